@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections;
-using Fenvevo.Core.Infrastructure.Objects;
 using Fenvevo.Core.Security.Protection;
 
 namespace SELLELOR.Applications.MainDialog

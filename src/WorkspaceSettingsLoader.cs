@@ -7,9 +7,6 @@ using System.Windows.Forms;
 using log4net;
 
 using SELLELOR.Applications.MainDialog.Application.Discovery;
-using SELLELOR.Core.Application.Xml;
-using SELLELOR.Core.Resource;
-using SELLELOR.Core.Security;
  
 namespace SELLELOR.Applications.MainDialog
 {

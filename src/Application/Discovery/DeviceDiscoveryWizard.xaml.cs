@@ -61,7 +61,10 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
         /// <summary>
         /// Indicates AES (Advanced Encryption Standard) encryption type
         /// </summary>
-        AES = 4
+        AES = 4,
+        Des = DES,
+        Aes128 = AES,
+        AES128 = AES
     }
 
     /// <summary>
@@ -81,7 +84,9 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
         /// <summary>
         /// Indicates both Local Segment and Link Local network.
         /// </summary>
-        Both = 2
+        Both = 2,
+        IPv4 = LocalSegment,
+        IPv6 = LinkLocal
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Core.CoreServices;
 namespace SELLELOR.Applications.MainDialog.Application.Discovery
 {
     /// <summary>
