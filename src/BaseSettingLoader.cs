@@ -37,6 +37,8 @@ namespace SELLELOR.Applications.MainDialog
 
 				if(bProtected)
 					data = ProtectionService.Instance.DataProtector.Unprotect(br.ReadBytes((int)fs.Length));
+				else
+					data = br.ReadBytes((int)fs.Length);
 				
 				br.Close();
 			}

@@ -45,7 +45,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             this.keyDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.supportTypeDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.baseModelNameDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dataSet1 = new SELLELOR.Applications.MainDialog.Application.SetupWizard.DataSet1();
+            this.dataSet1 = new SELLELOR.Applications.MainDialog.DataSet1();
             this.dataSet1BindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.labelAddDevice = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewDeviceList)).BeginInit();

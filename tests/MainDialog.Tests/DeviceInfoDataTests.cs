@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using SELLELOR.Data.DeviceInfoData;
+using SELLELOR.Data.DeviceInfoData.ValueObject;
+using Xunit;
+
+namespace MainDialog.Tests
+{
+    public class DeviceInfoDataTests
+    {
+        private static DeviceSettingsValue Device(string mac, string ip)
+        {
+            DeviceSettingsValue device = new DeviceSettingsValue();
+            DeviceSettingsValue.CommunicationSettings login;
+            login.authtype = DeviceSettingsValue.AUTHENTICATION_TYPE.LOCAL;
+            login.strUserName = "admin";
+            login.strPassword = "secret";
+            device.CommunicationData = login;
+            device.MacAddress = mac;
+            device.IPAddress = ip;
+            device.ModelName = "MFP 4020ci";
+            device.BaseModelName = "MFP-4020";
+            device.SupportType = DeviceSettingsValue.SUPPORT_TYPE.HP;
+            device.CommunicationMethod = DeviceSettingsValue.COMMUNICATION_METHOD.SSL;
+            return device;
+        }
+
+        [Fact]
+        public void AddedUpdatedAndDeletedDevicesSurviveANewStoreKeyedByMac()
+        {
+            Assert.NotNull(TestEnvironment.AppData);
+            Assert.Null(new DeviceInfoData().GetDeviceInfoList());
+
+            Assert.True(new DeviceInfoData().AddDeviceInfo(Device("001AAB000002", "127.0.0.2")));
+            Assert.True(new DeviceInfoData().AddDeviceInfo(Device("001AAB000003", "127.0.0.3")));
+            DeviceSettingsValue moved = Device("001AAB000002", "127.0.0.9");
+            moved.HostName = "printer2";
+            Assert.True(new DeviceInfoData().UpdateDeviceInfoData(moved));
+            Assert.False(new DeviceInfoData().UpdateDeviceInfoData(Device("001AAB0000FF", "127.0.0.4")));
+
+            List<DeviceSettingsValue> stored = new DeviceInfoData().GetDeviceInfoList();
+            Assert.Equal(2, stored.Count);
+            DeviceSettingsValue first = stored[0];
+            Assert.Equal("127.0.0.9", first.IPAddress);
+            Assert.Equal("printer2", first.HostName);
+            Assert.Equal("MFP-4020", first.BaseModelName);
+            Assert.Equal(DeviceSettingsValue.SUPPORT_TYPE.HP_SUPPORT, first.SupportType);
+            Assert.Equal(DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP_SSL, first.CommunicationMethod);
+            Assert.Equal(DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC, first.CommunicationData.authtype);
+            Assert.Equal("secret", first.CommunicationData.strPassword);
+
+            DeviceSettingsValue key = new DeviceSettingsValue();
+            key.MacAddress = "001AAB000002";
+            Assert.True(new DeviceInfoData().DeleteDeviceInfoData(key));
+            Assert.Equal("127.0.0.3", Assert.Single(new DeviceInfoData().GetDeviceInfoList()).IPAddress);
+        }
+    }
+}
