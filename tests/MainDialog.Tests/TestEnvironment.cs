@@ -1,15 +1,27 @@
 using System;
 using System.IO;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+// The tests share the device stand-ins, the stores and the one WinForms thread of Mono.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestFramework("MainDialog.Tests.TestEnvironment", "MainDialog.Tests")]
 
 namespace MainDialog.Tests
 {
     /// <summary>
     /// Points the per-user application data folder (where ws.data and the other stores live) at a
-    /// folder made for this test run, before any store is touched.
+    /// folder made for this test run, before any test runs.
     /// </summary>
-    public static class TestEnvironment
+    public class TestEnvironment : XunitTestFramework
     {
         public static readonly string AppData = Init();
+
+        public TestEnvironment(IMessageSink messageSink) : base(messageSink)
+        {
+            Assert.NotNull(AppData);
+        }
 
         private static string Init()
         {

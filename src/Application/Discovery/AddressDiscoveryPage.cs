@@ -6,17 +6,14 @@ using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using SELLELOR.Applications.MainDialog.GUI;
-using SELLELOR.Applications.MainDialog.Resources;
-using SELLELOR.Applications.MainDialog.Settings;
-using SELLELOR.InformationValue.Software.Applications.MainDialog.Application.Settings;
 using Dns = Fenvevo.Core.Adaptors.Dns.Dns;
 
 namespace SELLELOR.Applications.MainDialog.Application.Discovery
 {
     public partial class AddressDiscoveryPage : WizardPage
     {
-        private const string ipHistoryFileName = "ip.history";
-        private const string hostHistoryFileName = "host.history";
+        internal const string ipHistoryFileName = "ip.history";
+        internal const string hostHistoryFileName = "host.history";
 
         /// <summary>
         /// Header cells must equal one of these names exactly apart from case; surrounding spaces

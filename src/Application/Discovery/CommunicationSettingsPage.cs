@@ -425,8 +425,8 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                     // 暗号化タイプ
                     this.comboBoxEncryptionType.SelectedItem = "AES";
                     this.comboBoxEncryptionType.SelectedItem = this.Parameters.EncryptionMode.Equals(EncryptionType.DES)
-                        ? EncryptionType.DES
-                        : EncryptionType.AES128;
+                        ? "DES"
+                        : "AES";
                 }
 
                 // Focus starts on the panel, so no input field is active when the page opens.

@@ -518,10 +518,10 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                             if (checkdev != ""){
                                 string modelname=dc.SnmpGetModelname();
                                 string basemodelname=dc.SnmpGetBaseModelname();
-                                // Unlike the SnmpListen event, this one has no "parameters" or
-                                // "mode" keys and adds "basemodelname". Listeners must handle both
-                                // shapes.
+                                // Unlike the SnmpListen event, this one adds "basemodelname".
                                 GlobalEventArgs nevent = new GlobalEventArgs(MainList.DISCOVERY_NEW_DEVICE_EVENT);
+                                nevent.GetProperties().Add("parameters", parameters);
+                                nevent.GetProperties().Add("mode", parameters.Mode);
                                 nevent.GetProperties().Add("ipaddress", sNextIP);
                                 nevent.GetProperties().Add("modelname", modelname);
                                 nevent.GetProperties().Add("basemodelname", basemodelname);

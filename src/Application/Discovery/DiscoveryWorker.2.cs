@@ -3,7 +3,6 @@ using System.Collections;
 using System.Net;
 using System.Threading;
 
-using SELLELOR.Utilities.DataStructure;
 using SELLELOR.Applications.MainDialog.Controller;
 using Fenvevo.Core.Adaptors;
 using Fenvevo.Core.Adaptors.Snmp;

@@ -2,16 +2,13 @@ using System;
 using System.Threading;
 using System.Net;
 using log4net;
-using SELLELOR.Utilities.DataStructure;
 using Fenvevo.Core.Adaptors;
 using Fenvevo.Core.Adaptors.Snmp;
 using Fenvevo.Core.Adaptors.Interfaces;
 using Fenvevo.Core.Adaptors.Dns;
 using Fenvevo.Core.Services.Messaging;
-using Fenvevo.Core.Adaptors.SupportModule.logger;
 
 using SELLELOR.Applications.MainDialog.GUI;
-using SELLELOR.Applications.MainDialog.Application.EnumData;
 using SELLELOR.Applications.MainDialog.Controller;
 
 namespace SELLELOR.Applications.MainDialog.Application.Discovery

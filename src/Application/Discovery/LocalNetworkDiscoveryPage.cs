@@ -3,7 +3,6 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
    using System.Windows.Forms;
    using System;
    using System.Data;
-   using DataConverter;
    using System.ComponentModel;
 
     /// <summary>

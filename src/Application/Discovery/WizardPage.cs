@@ -124,7 +124,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
 		protected void LoadPreviousHosts()
 		{
 			try {
-				ArrayList localPreviousHosts = DiscoveryHelper.GetPreviousIPs();
+				ArrayList localPreviousHosts = DiscoveryHelper.GetPreviousHosts();
 				for( int i=0; i<localPreviousHosts.Count; i++) {
 					string host = (string) localPreviousHosts[i];
 					previousHosts.Add(host);

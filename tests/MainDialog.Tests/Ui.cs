@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace MainDialog.Tests
+{
+    /// <summary>Runs a script inside a modal form's message loop, closing each message box it raises.</summary>
+    public static class Ui
+    {
+        /// <summary>The texts of the message boxes closed during the last Run.</summary>
+        public static readonly List<string> Messages = new List<string>();
+
+        public static void Run(Form form, Action script)
+        {
+            Messages.Clear();
+            Exception failure = null;
+            Timer closer = new Timer();
+            closer.Interval = 100;
+            closer.Tick += delegate
+            {
+                foreach (Form open in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (open.GetType().Name == "MessageBoxForm")
+                    {
+                        Messages.Add(string.Join(" ", open.Controls.Cast<Control>().Select(c => c.Text)) + (open.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(open) ?? ""));
+                        open.Close();
+                    }
+                }
+            };
+            form.Shown += delegate
+            {
+                closer.Start();
+                try
+                {
+                    script();
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                closer.Stop();
+                if (form.Visible)
+                    form.Close();
+            };
+            form.ShowDialog();
+            closer.Dispose();
+            if (failure != null)
+                throw new Exception("UI script failed", failure);
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        public static void Click(Control parent, string name)
+        {
+            Find<Button>(parent, name).PerformClick();
+        }
+    }
+}
