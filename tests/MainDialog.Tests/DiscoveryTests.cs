@@ -57,9 +57,10 @@ namespace MainDialog.Tests
             Assert.Equal(new[] { "127.0.0.2", "127.0.0.3" }, events.Select(e => (string)e["ipaddress"]).Distinct().OrderBy(ip => ip));
             Assert.All(events, e => Assert.Same(parameters, e["parameters"]));
 
+            DeviceStandIns.Start("127.0.0.1", new[] { ".1.3.6.1.2.1.43.5.1.1.3.1 int 3" });
             parameters = Parameters(DiscoveryMode.ByAddress);
             parameters.Addresses.Add("localhost");
-            Assert.Empty(Discover(parameters));
+            Assert.Equal(new[] { "127.0.0.1" }, Discover(parameters).Select(e => (string)e["ipaddress"]).Distinct());
         }
 
         [Fact]
