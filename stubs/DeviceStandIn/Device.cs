@@ -1,17 +1,21 @@
 // Part of the device stand-in (a network multifunction printer): what the device holds, read
-// from a text file and changed by SET requests.
+// from a text file and changed by SET requests and by its SOAP services.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml.Linq;
 using Fenvevo.Core.Adaptors.Snmp;
 
 namespace DeviceStandIn
 {
     /// <summary>
-    /// The device's MIB values and accounts. File lines: "oid type value" (type string, hex or
-    /// int), "account user password", "community read write"; '#' starts a comment.
+    /// The device's MIB values, accounts and workflows. File lines: "oid type value" (type
+    /// string, hex or int), "account user password [level [state]]" (level ADMIN or USER, state
+    /// NORMAL, LOCKED_OUT, PASSWORD_POLICY or PASSWORD_EXPIRED), "community read write",
+    /// "authentication OFF|LOCAL|NETWORK", "workflow-max count", "workflow owner name"; '#'
+    /// starts a comment.
     /// </summary>
     public class Device
     {
@@ -21,6 +25,10 @@ namespace DeviceStandIn
         public readonly Dictionary<string, string> Accounts = new Dictionary<string, string>();
         public string ReadCommunity = "public";
         public string WriteCommunity = "public";
+        public string Authentication = "OFF";
+        public int WorkflowMax = 20;
+        // The workflows by number, each the WorkflowSettingsValue element the program sent.
+        public readonly SortedDictionary<int, XElement> Workflows = new SortedDictionary<int, XElement>();
 
         public static Device Load(string path)
         {
@@ -44,10 +52,33 @@ namespace DeviceStandIn
                     device.ReadCommunity = parts[1];
                     device.WriteCommunity = rest;
                 }
+                else if (parts[0] == "authentication")
+                    device.Authentication = parts[1];
+                else if (parts[0] == "workflow-max")
+                    device.WorkflowMax = int.Parse(parts[1]);
+                else if (parts[0] == "workflow")
+                    device.AddWorkflow(new XElement(SoapService.Namespace + "WorkflowSettingsValue",
+                        new XElement(SoapService.Namespace + "WorkflowName", rest), new XElement(SoapService.Namespace + "OwnerName", parts[1])));
                 else
                     device.Mib[Normalize(parts[0])] = Value(parts[1], rest);
             }
             return device;
+        }
+
+        /// <summary>
+        /// Stores a workflow under the lowest free number, which it returns. A workflow with a
+        /// share password is opened only with it.
+        /// </summary>
+        public int AddWorkflow(XElement workflow)
+        {
+            int number = 1;
+            while (Workflows.ContainsKey(number))
+                number++;
+            workflow.SetElementValue(SoapService.Namespace + "WorkflowNumber", number);
+            bool password = ((string)workflow.Element(SoapService.Namespace + "SharePassword") ?? "").Length > 0;
+            workflow.SetElementValue(SoapService.Namespace + "AccessPermissionData", password ? "PASSWORD" : "FREE");
+            Workflows[number] = workflow;
+            return number;
         }
 
         public static string Normalize(string oid)

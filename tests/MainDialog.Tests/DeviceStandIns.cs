@@ -6,7 +6,10 @@ using DeviceStandIn;
 
 namespace MainDialog.Tests
 {
-    /// <summary>Device stand-ins started once per test run, one per loopback address.</summary>
+    /// <summary>
+    /// Device stand-ins (SNMP agent and SOAP services) started once per test run, one per
+    /// loopback address.
+    /// </summary>
     public static class DeviceStandIns
     {
         private static readonly Dictionary<string, Device> devices = new Dictionary<string, Device>();
@@ -39,7 +42,38 @@ namespace MainDialog.Tests
             }
         }
 
-        public static Device Start(string address, IEnumerable<string> lines)
+        /// <summary>
+        /// A device on 127.0.0.4 with the application platform only: authentication on, room for
+        /// two workflows, an administrator, a plain user and a locked-out account.
+        /// </summary>
+        public static Device PlatformOnly
+        {
+            get
+            {
+                return Start("127.0.0.4", new[]
+                {
+                    "account Admin Admin00 ADMIN",
+                    "account Scanner Scan1234 USER",
+                    "account Former Former00 USER LOCKED_OUT",
+                    "authentication LOCAL",
+                    "workflow-max 2",
+                }, true, false);
+            }
+        }
+
+        /// <summary>A device on 127.0.0.5 with the sheet extension only.</summary>
+        public static Device SheetExtensionOnly
+        {
+            get { return Start("127.0.0.5", new[] { "account Admin Admin00" }, false, true); }
+        }
+
+        /// <summary>A device on 127.0.0.6 with neither SOAP service.</summary>
+        public static Device WithoutServices
+        {
+            get { return Start("127.0.0.6", new[] { "account Admin Admin00" }, false, false); }
+        }
+
+        public static Device Start(string address, IEnumerable<string> lines, bool applicationPlatform = true, bool sheetExtension = true)
         {
             lock (devices)
             {
@@ -47,7 +81,7 @@ namespace MainDialog.Tests
                 if (!devices.TryGetValue(address, out device))
                 {
                     device = Device.Parse(lines);
-                    new SnmpAgent(IPAddress.Parse(address), device);
+                    DeviceStandIn.Program.Start(IPAddress.Parse(address), device, applicationPlatform, sheetExtension);
                     devices[address] = device;
                 }
                 return device;

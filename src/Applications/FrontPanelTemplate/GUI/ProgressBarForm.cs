@@ -1,0 +1,114 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace SELLELOR.Applications.FrontPanelTemplate.GUI
+{
+    /// <summary>
+    /// The modal "please wait" form shown while a worker thread talks to a device: a marquee
+    /// bar and Cancel. The worker ends ShowDialog by calling Hide through Invoke. The window is
+    /// made when the form is, on the caller's thread, so Showed is true from the start and the
+    /// worker's Invoke waits for ShowDialog's message loop: a worker that ends before the form
+    /// appears still ends it.
+    /// </summary>
+    public class ProgressBarForm : Form
+    {
+        private readonly Control owner;
+        private bool closeDisabled = false;
+
+        private Label labelMessage;
+        private ProgressBar progressBar;
+        private Button buttonCancel;
+
+        public ProgressBarForm(Control owner)
+        {
+            this.owner = owner;
+            InitializeComponent();
+            CreateHandle();
+        }
+
+        /// <summary>The user pressed Cancel or closed the form.</summary>
+        public bool Cancelled { get; private set; }
+
+        /// <summary>The form's window exists, so a worker may Invoke on it.</summary>
+        public bool Showed
+        {
+            get { return IsHandleCreated && !IsDisposed; }
+        }
+
+        /// <summary>
+        /// For work that must not be broken off: Cancel and the title bar's close do nothing.
+        /// </summary>
+        public void DisableCloseButton()
+        {
+            closeDisabled = true;
+            buttonCancel.Enabled = false;
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            Rectangle area = owner.RectangleToScreen(owner.ClientRectangle);
+            Location = new Point(area.Left + (area.Width - Width) / 2, area.Top + (area.Height - Height) / 2);
+        }
+
+        /// <summary>
+        /// A close while the form is visible is the user's; the modal loop that a Hide ended
+        /// also closes the form (under Mono), but then it is no longer visible.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (!Visible)
+                return;
+            if (closeDisabled)
+                e.Cancel = true;
+            else
+                Cancelled = true;
+        }
+
+        private void buttonCancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void InitializeComponent()
+        {
+            labelMessage = new Label();
+            progressBar = new ProgressBar();
+            buttonCancel = new Button();
+            SuspendLayout();
+
+            labelMessage.AutoSize = true;
+            labelMessage.Location = new Point(12, 12);
+            labelMessage.Name = "labelMessage";
+            labelMessage.Text = "Communicating with the device. Please wait.";
+
+            progressBar.Location = new Point(12, 36);
+            progressBar.Name = "progressBar";
+            progressBar.Size = new Size(300, 18);
+            progressBar.Style = ProgressBarStyle.Marquee;
+
+            buttonCancel.Location = new Point(237, 64);
+            buttonCancel.Name = "buttonCancel";
+            buttonCancel.Size = new Size(75, 25);
+            buttonCancel.TabIndex = 0;
+            buttonCancel.Text = "Cancel";
+            buttonCancel.Click += new EventHandler(buttonCancel_Click);
+
+            ClientSize = new Size(324, 100);
+            Controls.Add(labelMessage);
+            Controls.Add(progressBar);
+            Controls.Add(buttonCancel);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = "ProgressBarForm";
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.Manual;
+            Text = "Workflow";
+            ResumeLayout(false);
+            PerformLayout();
+        }
+    }
+}
