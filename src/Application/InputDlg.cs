@@ -138,7 +138,8 @@ namespace SELLELOR.Applications.MainDialog.Application
 
             if (isDupplicateData)
             {
-                this.errorProvider1.BlinkRate = 0;
+                // The blink rate keeps its default: Mono's provider times the icon with it even
+                // when the icon never blinks, and refuses a rate of 0.
                 this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                 this.errorProvider1.SetError(labelDialog, DistributionSettingsDlg.resmgr.GetString("exc_list_ovewrite"));
                 // None overrides the OK result set on buttonOk and keeps the dialog open.

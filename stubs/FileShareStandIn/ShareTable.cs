@@ -68,6 +68,15 @@ namespace FileShareStandIn
             return Success;
         }
 
+        public int Delete(string name)
+        {
+            List<Share> shares = Load();
+            if (shares.RemoveAll(delegate(Share s) { return string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase); }) == 0)
+                return NoSuchShare;
+            Save(shares);
+            return Success;
+        }
+
         /// <summary>
         /// Allows the users on the share; users already allowed stay as they are.
         /// </summary>

@@ -11,6 +11,12 @@ namespace MainDialog.Tests
         /// <summary>The texts of the message boxes closed during the last Run.</summary>
         public static readonly List<string> Messages = new List<string>();
 
+        /// <summary>
+        /// Scripts for the forms the form under test opens, by type name, each run once when its
+        /// form is shown; the next Run starts without them.
+        /// </summary>
+        public static readonly Dictionary<string, Action<Form>> Nested = new Dictionary<string, Action<Form>>();
+
         public static void Run(Form form, Action script)
         {
             Messages.Clear();
@@ -25,6 +31,12 @@ namespace MainDialog.Tests
                     {
                         Messages.Add(string.Join(" ", open.Controls.Cast<Control>().Select(c => c.Text)) + (open.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(open) ?? ""));
                         open.Close();
+                    }
+                    else if (open.Visible && Nested.ContainsKey(open.GetType().Name))
+                    {
+                        Action<Form> nested = Nested[open.GetType().Name];
+                        Nested.Remove(open.GetType().Name);
+                        nested(open);
                     }
                 }
             };
@@ -45,6 +57,7 @@ namespace MainDialog.Tests
             };
             form.ShowDialog();
             closer.Dispose();
+            Nested.Clear();
             if (failure != null)
                 throw new Exception("UI script failed", failure);
         }

@@ -70,6 +70,14 @@ namespace SELLELOR.Data.FolderOperator
             return shares.Create(share);
         }
 
+        /// <summary>
+        /// Stops sharing the folder shared as ShareName; the folder itself stays.
+        /// </summary>
+        public int DeleteShareFolder(MonitoringFolderValue value)
+        {
+            return shares.Delete(value.ShareName);
+        }
+
         public int AddFolderUserData(MonitoringFolderValue value)
         {
             return shares.Grant(value.ShareName, ShareUsers(value));

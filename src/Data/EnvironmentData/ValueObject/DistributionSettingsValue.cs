@@ -11,6 +11,9 @@ namespace SELLELOR.Data.EnvironmentData.ValueObject
         {
             // The destination folder.
             public string sDestination;
+            // The values and the file names that send a received file to the destination.
+            public List<string> sValueList = new List<string>();
+            public List<string> sFileNameList = new List<string>();
         }
 
         public List<OutputCondition> OutputConditionList { get; set; }
