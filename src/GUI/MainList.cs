@@ -1179,7 +1179,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 string sHostname = String.Empty;
                 
                 logger.Debug("Get data for " + sIP);
-                SELLELOR.Applications.MainDialog.GUI.CheckDeviceAuthentication authObj = new SELLELOR.Applications.MainDialog.GUI.CheckDeviceAuthentication();
+                SELLELOR.Applications.MainDialog.CheckDeviceAuthentication authObj = new SELLELOR.Applications.MainDialog.CheckDeviceAuthentication();
                 SELLELOR.Applications.MainDialog.Controller.DeviceController invoker = new Controller.DeviceController(authObj.GetSnmpParameters(intf));
 
                 // Only update when the device still answers with the same MAC address

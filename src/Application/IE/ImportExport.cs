@@ -17,13 +17,10 @@ using SELLELOR.Data.DeviceInfoData.ValueObject;
 using SELLELOR.Data.EnvironmentData;
 using SELLELOR.Data.SupportModels;
 using SELLELOR.Applications.FrontPanelTemplate;
-using SELLELOR.Applications.FrontPanelTemplate.CommunicationSettings;
 using SELLELOR.Applications.FrontPanelTemplate.GUI;
-using SELLELOR.Applications.FrontPanelTemplate.SendFileController;
 using SELLELOR.Applications.MainDialog.Properties;
 using System.IO.IsolatedStorage;
 using System.Runtime.InteropServices;
-using SELLELOR.Core;
 using System.Linq;
 using SELLELOR.Applications.MainDialog.GUI;
 

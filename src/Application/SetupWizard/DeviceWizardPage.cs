@@ -13,22 +13,16 @@ using Fenvevo.Core.Adaptors.Snmp;
 using SELLELOR.Applications.MainDialog.Controller;
 using SELLELOR.Controller.SoapController;
 using SELLELOR.Applications.MainDialog.Application.Discovery;
-using SELLELOR.Applications.MainDialog.Application.NiceLabel;
 using SELLELOR.Data.DeviceInfoData.ValueObject;
 using SELLELOR.Data.EnvironmentData;
-using SELLELOR.Data.FTPSetting;
 using System.Collections.Generic;
 using SELLELOR.Data.SupportModels;
 using SELLELOR.Applications.FrontPanelTemplate.GUI;
-using SELLELOR.Applications.FrontPanelTemplate.UIMessages;
-using SELLELOR.Applications.MainDialog.Localization;
-using SELLELOR.Controller.OWPSoapController;
 using SELLELOR.Applications.MainDialog.GUI;
 using Fenvevo.Core.Services.Messaging;
 using SELLELOR.Applications.MainDialog.Application.model;
 using System.Reflection;
 using System.IO;
-using SELLELOR.Data.CommunicationSettings;
 
 namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 {

@@ -6,11 +6,9 @@ using SELLELOR.Applications.MainDialog.Application.Discovery;
 using SELLELOR.Data.DeviceInfoData.ValueObject;
 using log4net.Appender;
 using SELLELOR.Data.FolderOperator;
-using SELLELOR.Data.MonitoringFolder.ValueObject;
 using SELLELOR.Applications.MainDialog.GUI;
 using SELLELOR.Controller.SoapController;
 using SELLELOR.Controller.SoapController.ValueObject;
-using SELLELOR.Applications.MainDialog.FixedValues;
 
 namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 {

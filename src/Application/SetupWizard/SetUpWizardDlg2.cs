@@ -8,7 +8,6 @@ using SELLELOR.Applications.MainDialog.Application;
 using SELLELOR.Applications.MainDialog.Application.Discovery;
 using SELLELOR.Applications.MainDialog.GUI;
 using SELLELOR.Data.DeviceInfoData.ValueObject;
-using SELLELOR.Core.CoreServices;
 
 namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 {

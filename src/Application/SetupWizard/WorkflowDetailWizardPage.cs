@@ -19,11 +19,8 @@ using SELLELOR.Applications.FrontPanelTemplate.GUI;
 
 using SELLELOR.Applications.CommunicationSettings;
 using SELLELOR.Data.DeviceInfoData.ValueObject;
-using SELLELOR.Applications.OptionSetting;
 using SELLELOR.Applications.MonitoringFolder;
-using SELLELOR.Data.DistributionSettings.ValueObject;
 using SELLELOR.Data.DistributionHistory.ValueObject;
-using SELLELOR.Data.Configuration;
 using SELLELOR.Controller.SoapController.Exceptions;
 using SELLELOR.Controller.SendFileController;
 using SELLELOR.Data.SupportModels;
@@ -339,7 +336,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             WizardPageEventArgs e)
         {
 
-            if (!this.checValuesResult())
+            if (!this.checkValues())
             {
                 e.Cancel = true;
             }

@@ -66,7 +66,8 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
         {
             string path = textBox_Destination.Text.Trim();
             List<string> used = FolderRules.UsedFolders(FolderRules.Use.Receiving | FolderRules.Use.Error | FolderRules.Use.Deleted);
-            used.AddRange(conditions.ConvertAll<string>(delegate(DistributionSettingsValue.OutputCondition c) { return c.sDestination; }));
+            used.AddRange(OtherUsedFolders);
+            used.AddRange(Destinations);
             string error = FolderRules.Check(path, true, used);
             if (error != null)
             {
@@ -125,7 +126,16 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
             ShowCondition();
         }
 
-        private void buttonOk_Click(object sender, EventArgs e)
+        /// <summary>Folders that settings not saved yet use (the setup wizard's other pages).</summary>
+        internal List<string> OtherUsedFolders = new List<string>();
+
+        internal List<string> Destinations
+        {
+            get { return conditions.ConvertAll<string>(delegate(DistributionSettingsValue.OutputCondition c) { return c.sDestination; }); }
+        }
+
+        /// <summary>Stores the destinations; false, after a message, when the store refuses them.</summary>
+        internal bool Save()
         {
             List<DistributionSettingsValue> list = new List<DistributionSettingsValue>();
             if (conditions.Count > 0)
@@ -134,11 +144,16 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
                 value.OutputConditionList = conditions;
                 list.Add(value);
             }
-            if (!new DistributionStore().SetDistributionSettingsList(list))
-            {
-                MessageBox.Show(this, resmgr.GetString("exc_cannot_access_data"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (new DistributionStore().SetDistributionSettingsList(list))
+                return true;
+            MessageBox.Show(this, resmgr.GetString("exc_cannot_access_data"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
+        }
+
+        private void buttonOk_Click(object sender, EventArgs e)
+        {
+            if (!Save())
                 this.DialogResult = DialogResult.None;
-            }
         }
 
         private ListBox AddItemList(string labelId, string name, int x)

@@ -148,5 +148,11 @@ namespace SELLELOR.Controller.SoapController.ValueObject
         public ColorGrayscale ColorGrayscaleData { get; set; }
         public List<DisplaySheet> DisplaySheetList { get; set; }
         public List<WorkflowData> WorkFlowList { get; set; }
+
+        /// <summary>A copy that shares the lists with this value.</summary>
+        public WorkflowSettingsValue Clone()
+        {
+            return (WorkflowSettingsValue)MemberwiseClone();
+        }
     }
 }
