@@ -58,6 +58,11 @@ namespace SELLELOR.Applications.MainDialog.GUI
             this.toolStripButtonWizard = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonAddDevice = new System.Windows.Forms.ToolStripButton();
+            this.toolStripDropDownButtonDiscovery = new System.Windows.Forms.ToolStripDropDownButton();
+            this.iPAddressToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.iPRangeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.localNetworkToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.autoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripButtonDeviceLogin = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonPreferences = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
@@ -265,6 +270,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             this.toolStripButtonWizard,
             this.toolStripSeparator3,
             this.toolStripButtonAddDevice,
+            this.toolStripDropDownButtonDiscovery,
             this.toolStripButtonDeviceLogin,
             this.toolStripButtonPreferences,
             this.toolStripSeparator1,
@@ -299,6 +305,28 @@ namespace SELLELOR.Applications.MainDialog.GUI
             resources.ApplyResources(this.toolStripButtonAddDevice, "toolStripButtonAddDevice");
             this.toolStripButtonAddDevice.Name = "toolStripButtonAddDevice";
             this.toolStripButtonAddDevice.Click += new System.EventHandler(this.toolStripButtonAddDevice_Click);
+            // 
+            // toolStripDropDownButtonDiscovery
+            // 
+            this.toolStripDropDownButtonDiscovery.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.iPAddressToolStripMenuItem,
+            this.iPRangeToolStripMenuItem,
+            this.localNetworkToolStripMenuItem,
+            this.autoToolStripMenuItem});
+            resources.ApplyResources(this.toolStripDropDownButtonDiscovery, "toolStripDropDownButtonDiscovery");
+            this.toolStripDropDownButtonDiscovery.Name = "toolStripDropDownButtonDiscovery";
+            resources.ApplyResources(this.iPAddressToolStripMenuItem, "iPAddressToolStripMenuItem");
+            this.iPAddressToolStripMenuItem.Name = "iPAddressToolStripMenuItem";
+            this.iPAddressToolStripMenuItem.Click += new System.EventHandler(this.iPAddressToolStripMenuItem_Click);
+            resources.ApplyResources(this.iPRangeToolStripMenuItem, "iPRangeToolStripMenuItem");
+            this.iPRangeToolStripMenuItem.Name = "iPRangeToolStripMenuItem";
+            this.iPRangeToolStripMenuItem.Click += new System.EventHandler(this.iPRangeToolStripMenuItem_Click);
+            resources.ApplyResources(this.localNetworkToolStripMenuItem, "localNetworkToolStripMenuItem");
+            this.localNetworkToolStripMenuItem.Name = "localNetworkToolStripMenuItem";
+            this.localNetworkToolStripMenuItem.Click += new System.EventHandler(this.localNetworkToolStripMenuItem_Click);
+            resources.ApplyResources(this.autoToolStripMenuItem, "autoToolStripMenuItem");
+            this.autoToolStripMenuItem.Name = "autoToolStripMenuItem";
+            this.autoToolStripMenuItem.Click += new System.EventHandler(this.autoToolStripMenuItem_Click);
             // 
             // toolStripButtonDeviceLogin
             // 
@@ -434,6 +462,11 @@ namespace SELLELOR.Applications.MainDialog.GUI
         private System.Windows.Forms.Label labelSeparatorMainDialog;
         private System.Windows.Forms.ToolStrip toolStripMainDialog;
         private System.Windows.Forms.ToolStripButton toolStripButtonAddDevice;
+        private System.Windows.Forms.ToolStripDropDownButton toolStripDropDownButtonDiscovery;
+        private System.Windows.Forms.ToolStripMenuItem iPAddressToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem iPRangeToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem localNetworkToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem autoToolStripMenuItem;
         private System.Windows.Forms.ToolStripButton toolStripButtonDeviceLogin;
         private System.Windows.Forms.ToolStripButton toolStripButtonPreferences;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;

@@ -151,6 +151,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             logger.Debug("MainList: starting MainList");
 
             InitializeComponent();
+            EventManagerFactory.GetEventManager().AddHandler(MainList.DISCOVERY_NEW_DEVICE_EVENT, new GlobalEventHandler(this.HandleNewDeviceEvent));
         }
 
         private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -390,6 +391,64 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 logger.Error("MainList: iPAddressToolStripMenuItem_Click");
             }
             logger.Debug("MainList: iPAddressToolStripMenuItem_Click Finish");
+        }
+
+        /// <summary>
+        /// IP range search. The dialog starts with the saved ranges, and wsl.Ranges is cleared and
+        /// refilled with the dialog's ranges whether the user pressed Search or not.
+        /// </summary>
+        private void iPRangeToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            logger.Debug("MainList: iPRangeToolStripMenuItem_Click Called...");
+            try
+            {
+                SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryParameters discParam =
+                    SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryParameters.Default;
+                ArrayList ranges = wsl.Ranges;
+
+                foreach (SELLELOR.Applications.MainDialog.Application.Discovery.IPRange range in ranges)
+                {
+                    discParam.Ranges.Add(range);
+                }
+                discParam.Mode = SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryMode.ByRange;
+                SELLELOR.Applications.MainDialog.Application.Discovery.RangeDiscoveryDlg rangeDlg = new SELLELOR.Applications.MainDialog.Application.Discovery.RangeDiscoveryDlg();
+                rangeDlg.parameters = discParam;
+                DialogResult rangeRes = rangeDlg.ShowDialog(this);
+
+                ranges.Clear();
+
+                foreach (SELLELOR.Applications.MainDialog.Application.Discovery.IPRange range in discParam.Ranges)
+                {
+                    ranges.Add(range);
+                }
+
+                if (rangeRes == DialogResult.OK)
+                {
+                    this.nTotalDiscovered = 0;
+                    SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryProgressDlg monitor = new SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryProgressDlg();
+                    monitor.parameters = discParam;
+                    monitor.FormClosed += new FormClosedEventHandler(this.DiscoveryProgressDlg_FormClosed);
+                    monitor.Location = new Point(MainList.Instance.Location.X + MainList.Instance.Size.Width / 2 - monitor.Size.Width / 2,
+                        MainList.Instance.Location.Y + MainList.Instance.Size.Height / 2 - monitor.Size.Height / 2);
+                    monitor.ShowDialog(this);
+                }
+                else
+                {
+                    this.nTotalDiscovered = -1;
+                }
+
+                if (nTotalDiscovered == 0)
+                {
+                    logger.Error("MainList: iPRangeToolStripMenuItem_Click : Can not Found");
+                    MessageBox.Show(this, MainList.resmgr.GetString("IDS_DISCOVER_NOT_FOUND") , this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+                this.Focus();
+            }
+            catch
+            {
+                logger.Error("MainList: iPRangeToolStripMenuItem_Click");
+            }
+            logger.Debug("MainList: iPRangeToolStripMenuItem_Click Finish");
         }
 
         private void dataGridView1_MouseClick(object sender, MouseEventArgs e)
@@ -769,11 +828,11 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     // loaded from Devices.xml.
                     if (this.listSupportedModels.Contains(sBaseModelName))
                     {
-                        did.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.HP_SUPPORT.ToString();
+                        did.SupportType = HP;
                     }
                     else
                     {
-                        did.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.NO_SUPPORT.ToString();
+                        did.SupportType = NONE;
                     }
 
                     // A MAC not yet known adds a hash entry, a store entry and a grid row. A known
@@ -1001,22 +1060,22 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     did.SerialNumber = value.SerialNumber;
                     did.Hostname = value.HostName;
                     did.BaseModelName = value.BaseModelName;
-                    // A stored support type whose text equals NONE is derived again from the
-                    // supported model list; any other is kept as stored.
-                    if (value.SupportType.ToString().Equals(NONE))
+                    // A stored NO_SUPPORT type is derived again from the supported model list; any
+                    // other is kept as stored.
+                    if (value.SupportType == DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.NO_SUPPORT)
                     {
                         if (this.listSupportedModels.Contains(value.BaseModelName))
                         {
-                            did.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.HP_SUPPORT.ToString();
+                            did.SupportType = HP;
                         }
                         else
                         {
-                            did.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.NO_SUPPORT.ToString();
+                            did.SupportType = NONE;
                         }
                     }
                     else
                     {
-                        did.SupportType = value.SupportType.ToString();
+                        did.SupportType = value.SupportType == DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.SE_SUPPORT ? SE : value.SupportType == DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.HPNOTINSTALL_SUPPORT ? HPNOTINSTALL : HP;
                     }
 
                     // SSL is on only when the stored method is HTTP over SSL.
@@ -1225,8 +1284,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
         /// Order matters. The header checkbox has to exist before rows are added, because RowsAdded
         /// runs buttonEnable, which looks the checkbox up by name. Supported models load before
         /// LoadDataFile because LoadDataFile uses them to derive support types. hashDevices is
-        /// cleared first because LoadDataFile adds with Hashtable.Add. The discovery handler is
-        /// registered last, so an exception earlier in the try leaves it unregistered.
+        /// cleared first because LoadDataFile adds with Hashtable.Add.
         /// </summary>
         private void Form2_Load(object sender, EventArgs e)
         {
@@ -1253,8 +1311,6 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     this.setLastSelectedIndex();
                     MainList.lastAddedIndex = -1;
                 }
-
-                EventManagerFactory.GetEventManager().AddHandler(MainList.DISCOVERY_NEW_DEVICE_EVENT, new GlobalEventHandler(this.HandleNewDeviceEvent));
             }
             catch (Exception ex)
             {
