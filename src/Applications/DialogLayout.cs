@@ -27,13 +27,14 @@ namespace SELLELOR.Applications
 
         /// <summary>
         /// A fixed dialog of the given client size, centred on its owner, with OK (buttonOk, which
-        /// runs ok; ok sets DialogResult None to keep the dialog open) and Cancel.
+        /// runs ok; ok sets DialogResult OK to close the dialog) and Cancel. Under Mono a button
+        /// whose own DialogResult is OK closes its dialog once ok has shown a message box, so
+        /// buttonOk has none.
         /// </summary>
         public static void Dialog(Form form, string text, int width, int height, EventHandler ok)
         {
             Button buttonOk = Add(form, new Button(), resmgr.GetString("IDS_OK"), width - 168, height - 35, 75, 23);
             buttonOk.Name = "buttonOk";
-            buttonOk.DialogResult = DialogResult.OK;
             buttonOk.Click += ok;
             Button buttonCancel = Add(form, new Button(), resmgr.GetString("IDS_COMMON_CANCEL"), width - 87, height - 35, 75, 23);
             buttonCancel.DialogResult = DialogResult.Cancel;

@@ -11,6 +11,9 @@ namespace MainDialog.Tests
         /// <summary>The texts of the message boxes closed during the last Run.</summary>
         public static readonly List<string> Messages = new List<string>();
 
+        /// <summary>The button that answers the next message boxes (by its text); null closes them.</summary>
+        public static string Reply;
+
         /// <summary>
         /// Scripts for the forms the form under test opens, by type name, each run once when its
         /// form is shown; the next Run starts without them.
@@ -30,7 +33,11 @@ namespace MainDialog.Tests
                     if (open.GetType().Name == "MessageBoxForm")
                     {
                         Messages.Add(string.Join(" ", open.Controls.Cast<Control>().Select(c => c.Text)) + (open.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(open) ?? ""));
-                        open.Close();
+                        Button reply = open.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == Reply);
+                        if (reply != null)
+                            reply.PerformClick();
+                        else
+                            open.Close();
                     }
                     else if (open.Visible && Nested.ContainsKey(open.GetType().Name))
                     {
@@ -51,13 +58,14 @@ namespace MainDialog.Tests
                 {
                     failure = e;
                 }
-                closer.Stop();
                 if (form.Visible)
                     form.Close();
+                closer.Stop();
             };
             form.ShowDialog();
             closer.Dispose();
             Nested.Clear();
+            Reply = null;
             if (failure != null)
                 throw new Exception("UI script failed", failure);
         }

@@ -453,6 +453,8 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
             this.listViewRanges.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeaderStartIP,
             this.columnHeaderEndIP});
+            resources.ApplyResources(this.columnHeaderStartIP, "columnHeaderStartIP");
+            resources.ApplyResources(this.columnHeaderEndIP, "columnHeaderEndIP");
             this.listViewRanges.FullRowSelect = true;
             this.listViewRanges.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
             resources.ApplyResources(this.listViewRanges, "listViewRanges");

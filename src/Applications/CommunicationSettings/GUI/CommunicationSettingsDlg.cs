@@ -92,7 +92,10 @@ namespace SELLELOR.Applications.CommunicationSettings.GUI
             {
                 logger.Error("CommunicationSettingsDlg : buttonOk_Click() " + device.IPAddress + " " + error);
                 MessageBox.Show(this, resmgr.GetString(error), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                this.DialogResult = DialogResult.None;
+            }
+            else
+            {
+                this.DialogResult = DialogResult.OK;
             }
         }
 

@@ -152,8 +152,8 @@ namespace SELLELOR.Applications.DistributionSettings.GUI
 
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            if (!Save())
-                this.DialogResult = DialogResult.None;
+            if (Save())
+                this.DialogResult = DialogResult.OK;
         }
 
         private ListBox AddItemList(string labelId, string name, int x)

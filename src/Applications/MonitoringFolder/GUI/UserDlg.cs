@@ -49,8 +49,10 @@ namespace SELLELOR.Applications.MonitoringFolder.GUI
             {
                 errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                 errorProvider1.SetError(label_UserName, MonitoringFolderDlg.resmgr.GetString("exc_required_item"));
-                // None keeps the dialog open.
-                this.DialogResult = DialogResult.None;
+            }
+            else
+            {
+                this.DialogResult = DialogResult.OK;
             }
         }
 

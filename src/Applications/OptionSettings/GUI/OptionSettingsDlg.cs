@@ -74,7 +74,10 @@ namespace SELLELOR.Applications.OptionSettings.GUI
             if (error != null)
             {
                 MessageBox.Show(this, resmgr.GetString(error), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                this.DialogResult = DialogResult.None;
+            }
+            else
+            {
+                this.DialogResult = DialogResult.OK;
             }
         }
 

@@ -1,0 +1,82 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SELLELOR.Applications.MainDialog;
+using SELLELOR.Applications.MainDialog.GUI;
+using SELLELOR.Data.DeviceInfoData.ValueObject;
+using Xunit;
+using DeviceStore = SELLELOR.Data.DeviceInfoData.DeviceInfoData;
+
+namespace MainDialog.Tests
+{
+    public class MainListTests
+    {
+        private static DeviceSettingsValue Device(string ip, string mac, string baseModel, DeviceSettingsValue.SUPPORT_TYPE supportType)
+        {
+            DeviceSettingsValue device = new DeviceSettingsValue();
+            device.IPAddress = ip;
+            device.MacAddress = mac;
+            device.ModelName = baseModel + " model";
+            device.BaseModelName = baseModel;
+            device.SupportType = supportType;
+            device.CommunicationData = new DeviceSettingsValue.CommunicationSettings();
+            return device;
+        }
+
+        private static bool Enabled(string button)
+        {
+            return ((ToolStripItem)typeof(MainList).GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MainList.Instance)).Enabled;
+        }
+
+        private static void Select(DataGridView grid, string ip)
+        {
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[3].Value == ip).Cells[2];
+        }
+
+        /// <summary>
+        /// The main window as the program shows it: the stored devices in the grid, the device
+        /// buttons only for a supported one, Delete from grid and store, and Add device.
+        /// </summary>
+        [Fact]
+        public void MainWindowShowsStoredDevicesDeletesOneAndAddsAFoundOne()
+        {
+            File.Delete(Path.Combine(TestEnvironment.AppData, "RDT tool", "devices.xml"));
+            DeviceStore store = new DeviceStore();
+            store.AddDeviceInfo(Device("127.0.0.2", "0017C8A10002", "MFP-4020", DeviceSettingsValue.SUPPORT_TYPE.HP_SUPPORT));
+            store.AddDeviceInfo(Device("127.0.0.9", "0017C8FF0009", "OTHER-100", DeviceSettingsValue.SUPPORT_TYPE.NO_SUPPORT));
+            Assert.NotNull(DeviceStandIns.Second);
+            WorkspaceSettingsLoader wsl = WorkspaceSettingsLoader.Instance;
+            wsl.UseSnmpV3 = false;
+            wsl.ReadCommunity = wsl.WriteCommunity = "public";
+            wsl.SnmpTimeout = 3;
+            wsl.Targets.Clear();
+
+            MainList.InitializeForm();
+            Ui.Run(MainList.Instance, delegate
+            {
+                DataGridView grid = Ui.Find<DataGridView>(MainList.Instance, "deviceList");
+                Assert.Equal(2, grid.Rows.Count);
+                Select(grid, "127.0.0.2");
+                Assert.True(Enabled("toolStripButtonWorkflow") && Enabled("toolStripButtonDeviceLogin") && Enabled("toolStripButtonImportExport"));
+                Select(grid, "127.0.0.9");
+                Assert.False(Enabled("toolStripButtonWorkflow") || Enabled("toolStripButtonDeviceLogin") || Enabled("toolStripButtonImportExport"));
+
+                Ui.Reply = "Yes";
+                Ui.Click(MainList.Instance, "button_DeleteDevice");
+                Assert.Equal(new[] { "127.0.0.2" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value));
+                Assert.Equal("0017C8A10002", Assert.Single(store.GetDeviceInfoList()).MacAddress);
+
+                Ui.Nested["WizardDialog"] = delegate(Form wizard)
+                {
+                    Ui.Find<TextBox>(wizard, "textBoxIP").Text = "127.0.0.3";
+                    Ui.Click(wizard, "btnAdd");
+                    Ui.Click(wizard, "btnNext");
+                    Ui.Click(wizard, "btnNext");
+                };
+                ((ToolStripItem)typeof(MainList).GetField("toolStripButtonAddDevice", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MainList.Instance)).PerformClick();
+                Assert.Contains("127.0.0.3", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value));
+                Assert.Contains("0017C8B20003", store.GetDeviceInfoList().Select(d => d.MacAddress));
+            });
+        }
+    }
+}
