@@ -52,6 +52,8 @@ namespace MainDialog.Tests
                     failure = e;
                 }
                 closer.Stop();
+                // Mono ignores a close of a disabled form; a failed script may leave it disabled.
+                form.Enabled = true;
                 if (form.Visible)
                     form.Close();
             };

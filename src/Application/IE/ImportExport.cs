@@ -1073,72 +1073,72 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                                 break;
 
                             case Workflow_nameElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     setting.WorkflowName = xmlr.Value.ToString();
                                 break;
 
                             case Owner_nameElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     setting.OwnerName = xmlr.Value.ToString();
                                 break;
 
                             case Published_settingElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     setting.PublicityData = (WorkflowSettingsValue.Publicity)Enum.Parse(typeof(WorkflowSettingsValue.Publicity), xmlr.Value);
                                 break;
 
                             case PasswordElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     setting.SharePassword = DecryptString(xmlr.Value, EmcriptPassword);
                                 break;
 
                             case IP_addressElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     setting.IPAddress = xmlr.Value;
                                 break;
 
                             case Share_folderElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     setting.ShareFolder = xmlr.Value;
                                 break;
 
                             case Login_nameElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     setting.LoginUserName = xmlr.Value;
                                 break;
 
                             case Login_passwordElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     setting.LoginPassword = DecryptString(xmlr.Value, EmcriptPassword);
                                 break;
 
                             case DisplaySheetElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     lstDisplaySheet.Add((WorkflowSettingsValue.DisplaySheet)Enum.Parse(typeof(WorkflowSettingsValue.DisplaySheet), xmlr.Value));
                                 break;
 
                             case Image_modeElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     setting.ImageModeData = (WorkflowSettingsValue.ImageMode)Enum.Parse(typeof(WorkflowSettingsValue.ImageMode), xmlr.Value);
                                 break;
 
                             case ResolutionElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     commonSettings.resolution = (WorkflowSettingsValue.Resolution)Enum.Parse(typeof(WorkflowSettingsValue.Resolution), xmlr.Value);
                                 break;
 
                             case Output_per_pageElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     commonSettings.bOutputPerPage = (WorkflowSettingsValue.OnOff)Enum.Parse(typeof(WorkflowSettingsValue.OnOff), xmlr.Value);
                                 break;
 
                             case File_nameElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     commonSettings.sFileName = xmlr.Value;
                                 break;
 
                             case Continuous_scan_modeElement:
-                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                     commonSettings.bContinueScan = (WorkflowSettingsValue.OnOff)Enum.Parse(typeof(WorkflowSettingsValue.OnOff), xmlr.Value);
 
                                 setting.CommonSettingsData = commonSettings;
@@ -1154,11 +1154,11 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                                         switch (xmlr.LocalName)
                                         {
                                             case File_typeElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     blackWhiteSettings.fileType = (WorkflowSettingsValue.FileType)Enum.Parse(typeof(WorkflowSettingsValue.FileType), xmlr.Value);
                                                 break;
                                             case Original_imageElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     blackWhiteSettings.originalImage = (WorkflowSettingsValue.OriginalImage)Enum.Parse(typeof(WorkflowSettingsValue.OriginalImage), xmlr.Value);
                                                 break;
                                         }
@@ -1181,19 +1181,19 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                                         switch (xmlr.LocalName)
                                         {
                                             case File_typeElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     colorSettings.fileType = (WorkflowSettingsValue.FileType)Enum.Parse(typeof(WorkflowSettingsValue.FileType), xmlr.Value);
                                                 break;
                                             case Jpeg_imageElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     colorSettings.jpegImage = (WorkflowSettingsValue.JpegImage)Enum.Parse(typeof(WorkflowSettingsValue.JpegImage), xmlr.Value);
                                                 break;
                                             case Original_imageElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     colorSettings.originalImage = (WorkflowSettingsValue.OriginalImage)Enum.Parse(typeof(WorkflowSettingsValue.OriginalImage), xmlr.Value);
                                                 break;
                                             case HighCompressPDFElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     colorSettings.highCompressPDF = (WorkflowSettingsValue.HighCompressionPDFQuality)Enum.Parse(typeof(WorkflowSettingsValue.HighCompressionPDFQuality), xmlr.Value);
                                                 break;
                                         }
@@ -1216,31 +1216,31 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                                         switch (xmlr.LocalName)
                                         {
                                             case Index_item_typeElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     workflowData.indexCategory = (WorkflowSettingsValue.IndexCategory)Enum.Parse(typeof(WorkflowSettingsValue.IndexCategory), xmlr.Value);
                                                 break;
                                             case Index_item_nameElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     workflowData.sItemName = xmlr.Value;
                                                 break;
                                             case MessageElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     workflowData.sInstructionMessage = xmlr.Value;
                                                 break;
                                             case Multiple_item_selectedElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     workflowData.bMultipleSelected = (WorkflowSettingsValue.OnOff)Enum.Parse(typeof(WorkflowSettingsValue.OnOff), xmlr.Value);
                                                 break;
                                             case At_least_one_item_selectedElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     workflowData.bMustSelect = (WorkflowSettingsValue.OnOff)Enum.Parse(typeof(WorkflowSettingsValue.OnOff), xmlr.Value);
                                                 break;
                                             case Allow_new_item_selectedElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     workflowData.bNewItem = (WorkflowSettingsValue.OnOff)Enum.Parse(typeof(WorkflowSettingsValue.OnOff), xmlr.Value);
                                                 break;
                                             case Item_listElement:
-                                                if (xmlr.Read() && !xmlr.Value.Contains("\r\n"))
+                                                if (xmlr.Read() && !xmlr.Value.Contains("\n"))
                                                     lstSetting.Add(xmlr.Value);
                                                 break;
                                         }
@@ -1249,6 +1249,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                                     {
                                         workflowData.itemDataList = lstSetting;
                                         lstWorkflowData.Add(workflowData);
+                                        workflowData = new WorkflowSettingsValue.WorkflowData();
                                         lstSetting = new List<string>();
                                         break;
                                     }
@@ -1274,6 +1275,11 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                 errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                 errorProvider1.SetError(this.label1, resmgr.GetString("IDS_invalid_XML"));                
                 return false;
+            }
+            finally
+            {
+                if (xmlr != null)
+                    xmlr.Close();
             }
             return true;
         }//XMlfileRead

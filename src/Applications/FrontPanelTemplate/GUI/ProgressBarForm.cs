@@ -67,6 +67,17 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                 Cancelled = true;
         }
 
+        /// <summary>
+        /// Mono enables the owner again only when a modal form with a DialogResult closes, so the
+        /// worker's Hide gives the form one.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (!Visible && Modal)
+                DialogResult = DialogResult.OK;
+        }
+
         private void buttonCancel_Click(object sender, EventArgs e)
         {
             Close();
