@@ -58,6 +58,8 @@ namespace MainDialog.Tests
                 {
                     failure = e;
                 }
+                // Mono ignores a close of a disabled form; a failed script may leave it disabled.
+                form.Enabled = true;
                 if (form.Visible)
                     form.Close();
                 closer.Stop();
