@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using SELLELOR.Data.DeviceInfoData;
 using SELLELOR.Data.DeviceInfoData.ValueObject;
 using Xunit;
@@ -27,7 +28,8 @@ namespace MainDialog.Tests
         [Fact]
         public void AddedUpdatedAndDeletedDevicesSurviveANewStoreKeyedByMac()
         {
-            Assert.NotNull(TestEnvironment.AppData);
+            // The setup wizard's device pages stay subscribed to discovery and store what it finds.
+            File.Delete(Path.Combine(TestEnvironment.AppData, "RDT tool", "devices.xml"));
             Assert.Null(new DeviceInfoData().GetDeviceInfoList());
 
             Assert.True(new DeviceInfoData().AddDeviceInfo(Device("001AAB000002", "127.0.0.2")));
@@ -36,6 +38,7 @@ namespace MainDialog.Tests
             moved.HostName = "printer2";
             Assert.True(new DeviceInfoData().UpdateDeviceInfoData(moved));
             Assert.False(new DeviceInfoData().UpdateDeviceInfoData(Device("001AAB0000FF", "127.0.0.4")));
+            Assert.False(new DeviceInfoData().AddDeviceInfo(Device("001AAB000003", "127.0.0.8")));
 
             List<DeviceSettingsValue> stored = new DeviceInfoData().GetDeviceInfoList();
             Assert.Equal(2, stored.Count);

@@ -13,7 +13,8 @@ namespace MainDialog.Tests
 
         /// <summary>
         /// Scripts for the forms the form under test opens, by type name, each run once when its
-        /// form is shown; the next Run starts without them.
+        /// form is shown (a "MessageBoxForm" script answers the next message box instead of
+        /// closing it); the next Run starts without them.
         /// </summary>
         public static readonly Dictionary<string, Action<Form>> Nested = new Dictionary<string, Action<Form>>();
 
@@ -30,7 +31,14 @@ namespace MainDialog.Tests
                     if (open.GetType().Name == "MessageBoxForm")
                     {
                         Messages.Add(string.Join(" ", open.Controls.Cast<Control>().Select(c => c.Text)) + (open.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(open) ?? ""));
-                        open.Close();
+                        Action<Form> answer;
+                        if (Nested.TryGetValue("MessageBoxForm", out answer))
+                        {
+                            Nested.Remove("MessageBoxForm");
+                            answer(open);
+                        }
+                        else
+                            open.Close();
                     }
                     else if (open.Visible && Nested.ContainsKey(open.GetType().Name))
                     {
@@ -53,7 +61,11 @@ namespace MainDialog.Tests
                 }
                 closer.Stop();
                 if (form.Visible)
+                {
+                    // A form left disabled (a failed script) would refuse to close.
+                    form.Enabled = true;
                     form.Close();
+                }
             };
             form.ShowDialog();
             closer.Dispose();

@@ -214,7 +214,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 			// Removes each character this set matches, one at a time. Assigning Text inside this
 			// handler raises TextChanged again, so the handler re-enters and rescans the shortened
 			// text before the outer loop continues.
-			Regex regex = new Regex("[\\x2F\\x2A\\x3F\\x22\\x3C\\x3E\\x7C]+");
+			Regex regex = new Regex("[\\x2A\\x3F\\x22\\x3C\\x3E\\x7C]+");
 			for(int i=0; i<((TextBox)sender).TextLength; i++)
 			{
 				if(regex.IsMatch(((TextBox)sender).Text[i].ToString()))
@@ -241,7 +241,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 						e.Cancel = false;
 						return;
 					}
-					Regex regex = new Regex("[/*?\"<>|]");
+					Regex regex = new Regex("[*?\"<>|]");
 					if(regex.IsMatch(((TextBox)sender).Text))
 					{
 						errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
@@ -265,7 +265,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 		{
 			// Same stripping as the error-folder box. This box has no required-value check because
 			// the bin folder may stay empty.
-			Regex regex = new Regex("[\\x2F\\x2A\\x3F\\x22\\x3C\\x3E\\x7C]+");
+			Regex regex = new Regex("[\\x2A\\x3F\\x22\\x3C\\x3E\\x7C]+");
 			for(int i=0; i<((TextBox)sender).TextLength; i++)
 			{
 				if(regex.IsMatch(((TextBox)sender).Text[i].ToString()))

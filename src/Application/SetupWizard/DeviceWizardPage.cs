@@ -543,11 +543,11 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     // on Next.
                     if (listSupportedModels.Contains(sBaseModel))
                     {
-                        did.SupportType = DeviceSettingsValue.SUPPORT_TYPE.HP.ToString();
+                        did.SupportType = HP;
                     }
                     else
                     {
-                        did.SupportType = DeviceSettingsValue.SUPPORT_TYPE.NONE.ToString();
+                        did.SupportType = NONE;
                     }
 
                     // A new MAC is added to the table, the file and the grid. A known MAC is
@@ -893,7 +893,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     did.ModelName = _devsData.ModelName;
                     did.SerialNumber = _devsData.SerialNumber;
                     did.Hostname = _devsData.HostName;
-                    did.SupportType = _devsData.SupportType.ToString();
+                    did.SupportType = new string[] { NONE, HP, SE, HPNOTINSTALL }[(int)_devsData.SupportType];
                     did.BaseModelName = _devsData.BaseModelName;
                     // Only SSL is mapped; everything else keeps the default of a new
                     // DeviceInfoData.
@@ -1273,7 +1273,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 DataGridViewSelectedRowCollection selectedDevices = dataGridViewDeviceList.SelectedRows;
 
                 //only one row selected from the grid
-                switch (selectedDevices[0].Cells[7].Value.ToString())
+                switch (Convert.ToString(selectedDevices[0].Cells[7].Value))
                 {
                     case NONE:
                         EnableNextButton(false); 

@@ -28,7 +28,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
         internal static log4net.ILog logger = LogManager.GetLogger("SELLELOR.log");
 
-        public static System.Resources.ResourceManager resmgr = new System.Resources.ResourceManager("SELLELOR.Applications.MonitoringFolder.Resources.StringResources", System.Reflection.Assembly.GetExecutingAssembly());
+        public static System.Resources.ResourceManager resmgr = new System.Resources.ResourceManager("SELLELOR.Applications.MainDialog.Resources.StringResources", System.Reflection.Assembly.GetExecutingAssembly());
 
         /// <summary>
         /// Static. It is set from the loaded monitored folder, or by loadFolderId for a new one,
@@ -806,8 +806,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         private void textBox_FolderPath_TextChanged(object sender, EventArgs e)
         {
             // チェックする文字の取得
-            Regex regex = new Regex(@"[/*?""<>|]+");
-            // Strips / * ? " < > |. Colon and backslash stay because drive paths need them, so
+            Regex regex = new Regex(@"[*?""<>|]+");
+            // Strips * ? " < > |. Colon, slash and backslash stay because paths need them, so
             // "C:\Scan*" becomes "C:\Scan". Each assignment to Text re-enters this handler, which
             // then scans the shorter string.
             for (int i = 0; i < ((TextBox)sender).TextLength; i++)

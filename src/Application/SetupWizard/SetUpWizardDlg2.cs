@@ -625,6 +625,12 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             deleteAndErrorSettings = new DeleteAndErrorFolderSettings();
             endWizardPage = new EndWizardPage();
             endWizardPage.EndWizardPageType = EndWizardPage.EndWizardType.FOLDERS_SUMMARY;
+            // Changes on the receiving page are forwarded to the distribution page's check against
+            // the existing receiving folder. Both pages are new instances, so no earlier
+            // subscription is repeated. It comes before the pages are added, because the receiving
+            // page's Load raises the first change.
+            receivingFolderWizardPage.Changed += new ChangedEventHandler(distributionFolderWizardPage.checkExistingReceivingFolder);
+
             this.panel_wizardMain.Visible = false;
             button_Next.Visible = button_Back.Visible = true;
             panelContent.Controls.Clear();
@@ -632,11 +638,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             panelContent.Controls.Add(this.distributionFolderWizardPage);
             panelContent.Controls.Add(this.deleteAndErrorSettings);
             panelContent.Controls.Add(this.endWizardPage);
-
-            // Changes on the receiving page are forwarded to the distribution page's check against
-            // the existing receiving folder. Both pages are new instances, so no earlier
-            // subscription is repeated.
-            receivingFolderWizardPage.Changed += new ChangedEventHandler(distributionFolderWizardPage.checkExistingReceivingFolder);
 
             // pageIndex is -1 here, so this click shows the receiving page.
             button_Next_Click(sender, e);

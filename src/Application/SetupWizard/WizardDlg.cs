@@ -40,7 +40,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
         }
     }
 }

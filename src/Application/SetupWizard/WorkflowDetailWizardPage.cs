@@ -351,7 +351,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     if (Uri.CheckHostName(textBox_IPaddress.Text.Trim()) == UriHostNameType.Unknown)
                     {
                         //バリデーション(DNS検査)失敗
-                        errorProvider1.BlinkRate = 0;
                         errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                         errorProvider1.SetError(labelIPHostname, MainList.resmgr.GetString("IDS_Input_value"));
                         e.Cancel = true;
@@ -360,7 +359,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     else if (!DiscoveryHelper.IsHostNameValid(textBox_IPaddress.Text.Trim()))
                     {
                         //DNS検査成功＆入力値が不正
-                        errorProvider1.BlinkRate = 0;
                         errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                         errorProvider1.SetError(labelIPHostname, MainList.resmgr.GetString("IDS_Input_value"));
                         e.Cancel = true;
@@ -1345,7 +1343,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             if (!this.WorkflowNameUnique)
             {
                 this.EnableNextButton(false);
-                this.errorProvider1.BlinkRate = 0;
                 this.errorProvider1.BlinkStyle = System.Windows.Forms.ErrorBlinkStyle.NeverBlink;
                 this.errorProvider1.SetError(label_WorkflowName, FrontPanelTemplateDlg.resmgr.GetString("exc_list_ovewrite"));
             }

@@ -20,8 +20,15 @@ namespace SELLELOR.Data.DeviceInfoData
             return store.Load();
         }
 
+        /// <summary>
+        /// Adds the device; false when one with the same MacAddress is stored already (the main
+        /// window and the setup wizard both add each device that discovery finds).
+        /// </summary>
         public bool AddDeviceInfo(DeviceSettingsValue value)
         {
+            List<DeviceSettingsValue> stored = store.Load();
+            if (stored != null && stored.Exists(delegate(DeviceSettingsValue d) { return d.MacAddress == value.MacAddress; }))
+                return false;
             return store.Add(value);
         }
 

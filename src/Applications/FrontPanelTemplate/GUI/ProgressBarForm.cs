@@ -53,8 +53,19 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
         }
 
         /// <summary>
-        /// A close while the form is visible is the user's; the modal loop that a Hide ended
-        /// also closes the form (under Mono), but then it is no longer visible.
+        /// The worker's Hide ends ShowDialog. Under Mono the forms ShowDialog disabled are enabled
+        /// again only when the form closes, so a Hide while shown modally closes it.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (!Visible && Modal)
+                Close();
+        }
+
+        /// <summary>
+        /// A close while the form is visible is the user's; the close that follows a Hide comes
+        /// when it is no longer visible.
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
