@@ -61,7 +61,7 @@ namespace MainDialog.Tests
                 Select(grid, "127.0.0.9");
                 Assert.False(Enabled("toolStripButtonWorkflow") || Enabled("toolStripButtonDeviceLogin") || Enabled("toolStripButtonImportExport"));
 
-                Ui.Reply = "Yes";
+                Ui.Nested["MessageBoxForm"] = box => box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick();
                 Ui.Click(MainList.Instance, "button_DeleteDevice");
                 Assert.Equal(new[] { "127.0.0.2" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value));
                 Assert.Equal("0017C8A10002", Assert.Single(store.GetDeviceInfoList()).MacAddress);

@@ -11,12 +11,10 @@ namespace MainDialog.Tests
         /// <summary>The texts of the message boxes closed during the last Run.</summary>
         public static readonly List<string> Messages = new List<string>();
 
-        /// <summary>The button that answers the next message boxes (by its text); null closes them.</summary>
-        public static string Reply;
-
         /// <summary>
         /// Scripts for the forms the form under test opens, by type name, each run once when its
-        /// form is shown; the next Run starts without them.
+        /// form is shown (a "MessageBoxForm" script answers the next message box instead of
+        /// closing it); the next Run starts without them.
         /// </summary>
         public static readonly Dictionary<string, Action<Form>> Nested = new Dictionary<string, Action<Form>>();
 
@@ -33,9 +31,12 @@ namespace MainDialog.Tests
                     if (open.GetType().Name == "MessageBoxForm")
                     {
                         Messages.Add(string.Join(" ", open.Controls.Cast<Control>().Select(c => c.Text)) + (open.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(open) ?? ""));
-                        Button reply = open.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == Reply);
-                        if (reply != null)
-                            reply.PerformClick();
+                        Action<Form> answer;
+                        if (Nested.TryGetValue("MessageBoxForm", out answer))
+                        {
+                            Nested.Remove("MessageBoxForm");
+                            answer(open);
+                        }
                         else
                             open.Close();
                     }
@@ -58,16 +59,17 @@ namespace MainDialog.Tests
                 {
                     failure = e;
                 }
-                // Mono ignores a close of a disabled form; a failed script may leave it disabled.
-                form.Enabled = true;
                 if (form.Visible)
+                {
+                    // A form left disabled (a failed script) would refuse to close.
+                    form.Enabled = true;
                     form.Close();
+                }
                 closer.Stop();
             };
             form.ShowDialog();
             closer.Dispose();
             Nested.Clear();
-            Reply = null;
             if (failure != null)
                 throw new Exception("UI script failed", failure);
         }

@@ -53,8 +53,19 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
         }
 
         /// <summary>
-        /// A close while the form is visible is the user's; the modal loop that a Hide ended
-        /// also closes the form (under Mono), but then it is no longer visible.
+        /// The worker's Hide ends ShowDialog. Under Mono the forms ShowDialog disabled are enabled
+        /// again only when the form closes, so a Hide while shown modally closes it.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (!Visible && Modal)
+                Close();
+        }
+
+        /// <summary>
+        /// A close while the form is visible is the user's; the close that follows a Hide comes
+        /// when it is no longer visible.
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
@@ -65,17 +76,6 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                 e.Cancel = true;
             else
                 Cancelled = true;
-        }
-
-        /// <summary>
-        /// Mono enables the owner again only when a modal form with a DialogResult closes, so the
-        /// worker's Hide gives the form one.
-        /// </summary>
-        protected override void OnVisibleChanged(EventArgs e)
-        {
-            base.OnVisibleChanged(e);
-            if (!Visible && Modal)
-                DialogResult = DialogResult.OK;
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
