@@ -23,9 +23,9 @@ namespace MainDialog.Tests
             return device;
         }
 
-        private static bool Enabled(string button)
+        private static ToolStripItem Tool(string name)
         {
-            return ((ToolStripItem)typeof(MainList).GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MainList.Instance)).Enabled;
+            return (ToolStripItem)typeof(MainList).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MainList.Instance);
         }
 
         private static void Select(DataGridView grid, string ip)
@@ -57,9 +57,9 @@ namespace MainDialog.Tests
                 DataGridView grid = Ui.Find<DataGridView>(MainList.Instance, "deviceList");
                 Assert.Equal(2, grid.Rows.Count);
                 Select(grid, "127.0.0.2");
-                Assert.True(Enabled("toolStripButtonWorkflow") && Enabled("toolStripButtonDeviceLogin") && Enabled("toolStripButtonImportExport"));
+                Assert.True(Tool("toolStripButtonWorkflow").Enabled && Tool("toolStripButtonDeviceLogin").Enabled && Tool("toolStripButtonImportExport").Enabled);
                 Select(grid, "127.0.0.9");
-                Assert.False(Enabled("toolStripButtonWorkflow") || Enabled("toolStripButtonDeviceLogin") || Enabled("toolStripButtonImportExport"));
+                Assert.False(Tool("toolStripButtonWorkflow").Enabled || Tool("toolStripButtonDeviceLogin").Enabled || Tool("toolStripButtonImportExport").Enabled);
 
                 Ui.Nested["MessageBoxForm"] = box => box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick();
                 Ui.Click(MainList.Instance, "button_DeleteDevice");
@@ -73,7 +73,7 @@ namespace MainDialog.Tests
                     Ui.Click(wizard, "btnNext");
                     Ui.Click(wizard, "btnNext");
                 };
-                ((ToolStripItem)typeof(MainList).GetField("toolStripButtonAddDevice", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MainList.Instance)).PerformClick();
+                Tool("toolStripButtonAddDevice").PerformClick();
                 Assert.Contains("127.0.0.3", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value));
                 Assert.Contains("0017C8B20003", store.GetDeviceInfoList().Select(d => d.MacAddress));
             });

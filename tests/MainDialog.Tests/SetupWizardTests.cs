@@ -30,35 +30,16 @@ namespace MainDialog.Tests
         public SetupWizardTests()
         {
             rootExisted = Directory.Exists(defaultRoot);
-            Clean();
+            TestEnvironment.ClearStores();
         }
 
         public void Dispose()
         {
-            Clean();
+            TestEnvironment.ClearStores();
             if (!rootExisted && Directory.Exists(defaultRoot))
                 Directory.Delete(defaultRoot, true);
         }
 
-        private static void Clean()
-        {
-            string stores = Path.Combine(TestEnvironment.AppData, "RDT tool");
-            if (Directory.Exists(stores))
-            {
-                foreach (string file in Directory.GetFiles(stores, "*.xml"))
-                    File.Delete(file);
-            }
-        }
-
-        private static string Folder(string name)
-        {
-            return Directory.CreateDirectory(Path.Combine(TestEnvironment.AppData, "Folders", name)).FullName;
-        }
-
-        private static void Type(Control form, string name, string text)
-        {
-            Ui.Find<TextBox>(form, name).Text = text;
-        }
 
         private static string Page(SetUpWizardDlg2 wizard)
         {
@@ -95,7 +76,7 @@ namespace MainDialog.Tests
         [Fact]
         public void TheFolderWizardMakesTheDefaultFoldersSharesTheReceivingFolderAndSavesEachFolder()
         {
-            string destination = Folder("Invoices");
+            string destination = TestEnvironment.Folder("Invoices");
             string errorFolder = documents + MainList.resmgr.GetString("IDS_DEFAULT_ERROR_FOLDER_PATH");
             string deletedFolder = documents + MainList.resmgr.GetString("IDS_DEFAULT_DELETED_FOLDER_PATH");
             SetUpWizardDlg2 wizard = new SetUpWizardDlg2();
@@ -115,27 +96,27 @@ namespace MainDialog.Tests
 
                 Ui.Nested["UserDlg"] = delegate(Form dialog)
                 {
-                    Type(dialog, "textBox_UserName", "alice");
+                    Ui.Type(dialog, "textBox_UserName", "alice");
                     Ui.Click(dialog, "buttonOk");
                 };
                 Ui.Click(wizard, "button_User_New");
                 Next(wizard);
                 Assert.Equal("DistributionFolderWizardPage", Page(wizard));
 
-                Type(wizard, "textBox_Destination", documents + MainList.resmgr.GetString("IDS_DEFAULT_RECEIVING_FOLDER_PATH"));
+                Ui.Type(wizard, "textBox_Destination", documents + MainList.resmgr.GetString("IDS_DEFAULT_RECEIVING_FOLDER_PATH"));
                 Ui.Click(wizard, "button_Add");
                 Assert.Empty(Ui.Find<ListBox>(wizard, "listBox_Destinations").Items);
-                Type(wizard, "textBox_Destination", destination);
+                Ui.Type(wizard, "textBox_Destination", destination);
                 Ui.Click(wizard, "button_Add");
                 Next(wizard);
                 Assert.Equal("DeleteAndErrorFolderSettings", Page(wizard));
 
-                Type(wizard, "textBox_ErrorFolder", Path.Combine(destination, "Missing"));
+                Ui.Type(wizard, "textBox_ErrorFolder", Path.Combine(destination, "Missing"));
                 Next(wizard);
                 Assert.Equal("DeleteAndErrorFolderSettings", Page(wizard));
 
-                Type(wizard, "textBox_ErrorFolder", errorFolder);
-                Type(wizard, "textBox_BinFolder", deletedFolder);
+                Ui.Type(wizard, "textBox_ErrorFolder", errorFolder);
+                Ui.Type(wizard, "textBox_BinFolder", deletedFolder);
                 Next(wizard);
                 Assert.Equal("EndWizardPage", Page(wizard));
                 AnswerNoToGoOn();
@@ -195,12 +176,12 @@ namespace MainDialog.Tests
                 {
                     foreach (string address in new[] { "127.0.0.2", "127.0.0.3" })
                     {
-                        Type(discovery, "textBoxIP", address);
+                        Ui.Type(discovery, "textBoxIP", address);
                         Ui.Click(discovery, "btnAdd");
                     }
                     Ui.Click(discovery, "btnNext");
-                    Type(discovery, "textBoxListUsername", "Admin");
-                    Type(discovery, "textBoxListPassword", "Admin00");
+                    Ui.Type(discovery, "textBoxListUsername", "Admin");
+                    Ui.Type(discovery, "textBoxListPassword", "Admin00");
                     Ui.Click(discovery, "btnNext");
                 };
                 Ui.Click(wizard, "buttonAddDevice");
@@ -235,18 +216,18 @@ namespace MainDialog.Tests
         {
             MonitoringFolderValue receiving = new MonitoringFolderValue();
             receiving.FolderID = 1;
-            receiving.FolderPath = Folder("Receive");
+            receiving.FolderPath = TestEnvironment.Folder("Receive");
             receiving.ShareName = "Scan";
             receiving.UserName = new List<MonitoringFolderValue.UserNameParam>();
             Assert.True(new MonitoringFolderSettings().AddMonitoringFolder(receiving));
             DistributionSettingsValue distribution = new DistributionSettingsValue();
             DistributionSettingsValue.OutputCondition condition = new DistributionSettingsValue.OutputCondition();
-            condition.sDestination = Folder("Invoices");
+            condition.sDestination = TestEnvironment.Folder("Invoices");
             condition.sValueList.Add("Invoice");
             distribution.OutputConditionList = new List<DistributionSettingsValue.OutputCondition> { condition };
             Assert.True(new DistributionSettings().SetDistributionSettingsList(new List<DistributionSettingsValue> { distribution }));
             ErrorFolderSettingValue error = new ErrorFolderSettingValue();
-            error.ErrorFolderPath = Folder("Error");
+            error.ErrorFolderPath = TestEnvironment.Folder("Error");
             Assert.True(new ErrorFolderSettings().SetErrorFolderSettings(error));
 
             Assert.True(new DeviceStore().AddDeviceInfo(Device(ip, mac, DeviceSettingsValue.SUPPORT_TYPE.HP)));
@@ -265,11 +246,11 @@ namespace MainDialog.Tests
                 Ui.Click(wizard, "button_workflowWizard");
                 Next(wizard);
                 Assert.Equal("WorkflowDetailWizardPage", Page(wizard));
-                Type(wizard, "textBox_WorkflowName", name);
-                Type(wizard, "textBox_OwnerName", "Admin");
-                Type(wizard, "textBox_ShareFolder", "Scan");
-                Type(wizard, "textBox_FileName", "scan");
-                Type(wizard, "textBox_IPaddress", "127.0.0.1");
+                Ui.Type(wizard, "textBox_WorkflowName", name);
+                Ui.Type(wizard, "textBox_OwnerName", "Admin");
+                Ui.Type(wizard, "textBox_ShareFolder", "Scan");
+                Ui.Type(wizard, "textBox_FileName", "scan");
+                Ui.Type(wizard, "textBox_IPaddress", "127.0.0.1");
                 Next(wizard);
                 Assert.Equal("WorkflowControlWizardPage", Page(wizard));
                 Next(wizard);

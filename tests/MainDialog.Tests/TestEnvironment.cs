@@ -23,6 +23,23 @@ namespace MainDialog.Tests
             Assert.NotNull(AppData);
         }
 
+        /// <summary>Deletes the stores (the XML files beside ws.data), so a test starts with none.</summary>
+        public static void ClearStores()
+        {
+            string stores = Path.Combine(AppData, "RDT tool");
+            if (Directory.Exists(stores))
+            {
+                foreach (string file in Directory.GetFiles(stores, "*.xml"))
+                    File.Delete(file);
+            }
+        }
+
+        /// <summary>A folder made for the test run, for the folder settings.</summary>
+        public static string Folder(string name)
+        {
+            return Directory.CreateDirectory(Path.Combine(AppData, "Folders", name)).FullName;
+        }
+
         private static string Init()
         {
             string dir = Path.Combine(Path.GetTempPath(), "MainDialog.Tests." + Guid.NewGuid().ToString("N"));

@@ -33,22 +33,7 @@ namespace MainDialog.Tests
 
         public void Dispose()
         {
-            string stores = Path.Combine(TestEnvironment.AppData, "RDT tool");
-            if (Directory.Exists(stores))
-            {
-                foreach (string file in Directory.GetFiles(stores, "*.xml"))
-                    File.Delete(file);
-            }
-        }
-
-        private static string Folder(string name)
-        {
-            return Directory.CreateDirectory(Path.Combine(TestEnvironment.AppData, "Folders", name)).FullName;
-        }
-
-        private static void Type(Control form, string name, string text)
-        {
-            Ui.Find<TextBox>(form, name).Text = text;
+            TestEnvironment.ClearStores();
         }
 
         /// <summary>
@@ -58,7 +43,7 @@ namespace MainDialog.Tests
         {
             Ui.Nested[form] = delegate(Form nested)
             {
-                Type(nested, textBox, text);
+                Ui.Type(nested, textBox, text);
                 Ui.Click(nested, "buttonOk");
             };
         }
@@ -66,13 +51,13 @@ namespace MainDialog.Tests
         [Fact]
         public void AReceivingFolderNeedsAUserThenIsSharedAndStoredAndRemovedWithItsShare()
         {
-            string folder = Folder("Receive");
+            string folder = TestEnvironment.Folder("Receive");
             FolderOperatorController shares = new FolderOperatorController();
             MonitoringFolderDlg dialog = new MonitoringFolderDlg();
             Ui.Run(dialog, delegate
             {
-                Type(dialog, "textBox_FolderPath", folder);
-                Type(dialog, "textBox_ShareName", "Inbox");
+                Ui.Type(dialog, "textBox_FolderPath", folder);
+                Ui.Type(dialog, "textBox_ShareName", "Inbox");
                 Ui.Click(dialog, "button_Add");
                 Assert.Contains(MonitoringFolderDlg.resmgr.GetString("exc_required_item"), Assert.Single(Ui.Messages));
                 Assert.False(shares.IsShareFolder(folder));
@@ -97,20 +82,20 @@ namespace MainDialog.Tests
         [Fact]
         public void ADestinationIsNoErrorFolderAndIsSavedWithItsValuesAndFileNames()
         {
-            string errorFolder = Folder("Error");
-            string destination = Folder("Invoices");
+            string errorFolder = TestEnvironment.Folder("Error");
+            string destination = TestEnvironment.Folder("Invoices");
             ErrorFolderSettingValue error = new ErrorFolderSettingValue();
             error.ErrorFolderPath = errorFolder;
             new ErrorFolderSettings().SetErrorFolderSettings(error);
             DistributionSettingsDlg dialog = new DistributionSettingsDlg();
             Ui.Run(dialog, delegate
             {
-                Type(dialog, "textBox_Destination", errorFolder);
+                Ui.Type(dialog, "textBox_Destination", errorFolder);
                 Ui.Click(dialog, "button_Add");
                 Assert.Contains(DistributionSettingsDlg.resmgr.GetString("IDS_PathDuplication"), Assert.Single(Ui.Messages));
                 Assert.Empty(Ui.Find<ListBox>(dialog, "listBox_Destinations").Items);
 
-                Type(dialog, "textBox_Destination", destination);
+                Ui.Type(dialog, "textBox_Destination", destination);
                 Ui.Click(dialog, "button_Add");
                 Answer("InputDlg", "textBoxValue", "Invoice");
                 Ui.Click(dialog, "button_AddValues");
@@ -133,10 +118,10 @@ namespace MainDialog.Tests
             add.Mode = InputDlg.mode.ADD_OPERATION;
             Ui.Run(add, delegate
             {
-                Type(add, "textBoxValue", "Receipt");
+                Ui.Type(add, "textBoxValue", "Receipt");
                 Ui.Click(add, "buttonOk");
                 Assert.Equal(DialogResult.None, add.DialogResult);
-                Type(add, "textBoxValue", "Order");
+                Ui.Type(add, "textBoxValue", "Order");
                 Ui.Click(add, "buttonOk");
                 Assert.Equal(DialogResult.OK, add.DialogResult);
             });
@@ -146,10 +131,10 @@ namespace MainDialog.Tests
             edit.InputValue = "Invoice";
             Ui.Run(edit, delegate
             {
-                Type(edit, "textBoxValue", "Receipt");
+                Ui.Type(edit, "textBoxValue", "Receipt");
                 Ui.Click(edit, "buttonOk");
                 Assert.Equal(DialogResult.None, edit.DialogResult);
-                Type(edit, "textBoxValue", "Invoices");
+                Ui.Type(edit, "textBoxValue", "Invoices");
                 Ui.Click(edit, "buttonOk");
                 Assert.Equal(DialogResult.OK, edit.DialogResult);
                 Assert.True(edit.ValueChanged);
@@ -159,19 +144,19 @@ namespace MainDialog.Tests
         [Fact]
         public void PreferencesRefuseAMissingErrorFolderThenSaveBothFolders()
         {
-            string errorFolder = Folder("Error");
-            string binFolder = Folder("Deleted");
+            string errorFolder = TestEnvironment.Folder("Error");
+            string binFolder = TestEnvironment.Folder("Deleted");
             OptionSettingsDlg dialog = new OptionSettingsDlg();
             Ui.Run(dialog, delegate
             {
-                Type(dialog, "textBox_ErrorFolder", Path.Combine(errorFolder, "Missing"));
+                Ui.Type(dialog, "textBox_ErrorFolder", Path.Combine(errorFolder, "Missing"));
                 Ui.Click(dialog, "buttonOk");
                 Assert.Equal(DialogResult.None, dialog.DialogResult);
                 Assert.Contains(OptionSettingsDlg.resmgr.GetString("exc_cannot_access_folder"), Assert.Single(Ui.Messages));
                 Assert.Null(new ErrorFolderSettings().GetErrorFolderSettings());
 
-                Type(dialog, "textBox_ErrorFolder", errorFolder);
-                Type(dialog, "textBox_BinFolder", binFolder);
+                Ui.Type(dialog, "textBox_ErrorFolder", errorFolder);
+                Ui.Type(dialog, "textBox_BinFolder", binFolder);
                 Ui.Find<CheckBox>(dialog, "checkBox_Capacity").Checked = true;
                 Ui.Find<NumericUpDown>(dialog, "numericUpDown_CapacitySize").Value = 25;
                 Ui.Click(dialog, "buttonOk");
@@ -219,15 +204,15 @@ namespace MainDialog.Tests
             CommunicationSettingsDlg dialog = new CommunicationSettingsDlg(device);
             Ui.Run(dialog, delegate
             {
-                Type(dialog, "textBox_UserName", "Admin");
-                Type(dialog, "textBox_Password", "wrong");
+                Ui.Type(dialog, "textBox_UserName", "Admin");
+                Ui.Type(dialog, "textBox_Password", "wrong");
                 Ui.Find<RadioButton>(dialog, "radioButton_UserLocalAuthentication").Checked = true;
                 Ui.Click(dialog, "buttonOk");
                 Assert.Equal(DialogResult.None, dialog.DialogResult);
                 Assert.Contains(CommunicationSettingsDlg.resmgr.GetString("IDS_DEVICE_LOGIN_FAILED"), Assert.Single(Ui.Messages));
                 Assert.Null(Assert.Single(new DeviceStore().GetDeviceInfoList()).CommunicationData.strPassword);
 
-                Type(dialog, "textBox_Password", "Admin00");
+                Ui.Type(dialog, "textBox_Password", "Admin00");
                 Ui.Click(dialog, "buttonOk");
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
             });

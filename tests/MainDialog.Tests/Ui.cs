@@ -79,6 +79,11 @@ namespace MainDialog.Tests
             return (T)parent.Controls.Find(name, true).Single();
         }
 
+        public static void Type(Control parent, string name, string text)
+        {
+            Find<TextBox>(parent, name).Text = text;
+        }
+
         public static void Click(Control parent, string name)
         {
             Find<Button>(parent, name).PerformClick();

@@ -182,8 +182,8 @@ namespace Fenvevo.Core.Adaptors.Snmp
             SnmpData data = new SnmpData(target,
                 response.ErrorStatus == 0 && !exception ? SnmpWrapper.OperationStatus.Success : SnmpWrapper.OperationStatus.Failure,
                 response.ErrorStatus);
-            for (int i = 0; i < response.Oids.Count; i++)
-                data.Add(response.Oids[i], response.Values[i]);
+            foreach (SnmpValue value in response.Values)
+                data.Add(value);
             return data;
         }
     }

@@ -19,7 +19,7 @@ namespace Fenvevo.Core.Adaptors.Snmp
         public int ErrorStatus { get; private set; }
         public SnmpWrapper.OperationStatus OpStatus { get; internal set; }
 
-        internal void Add(string oid, SnmpValue value)
+        internal void Add(SnmpValue value)
         {
             values.Add(value);
         }
