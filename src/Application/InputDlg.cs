@@ -142,7 +142,8 @@ namespace SELLELOR.Applications.MainDialog.Application
                 // when the icon never blinks, and refuses a rate of 0.
                 this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                 this.errorProvider1.SetError(labelDialog, DistributionSettingsDlg.resmgr.GetString("exc_list_ovewrite"));
-                // None overrides the OK result set on buttonOk and keeps the dialog open.
+                // None keeps the dialog open; buttonOk has no DialogResult of its own, which
+                // under Mono would close the dialog before this handler runs.
                 this.DialogResult = DialogResult.None;
             }
             else

@@ -1,8 +1,8 @@
 // Stand-in for the operating system's folder sharing (Windows shares), which Mono lacks. It keeps
 // the shares of this PC (name, folder path, hidden flag and the users allowed on each) in one XML
-// file. Share names and paths compare without regard to case, as Windows compares them. The
-// results are the share service's codes: 0 success, 22 duplicate share, 24 unknown folder,
-// 25 no such share.
+// file. Share names and paths compare without regard to case, and paths with "\" and "/" alike,
+// as Windows compares them. The results are the share service's codes: 0 success, 22 duplicate
+// share, 24 unknown folder, 25 no such share.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,7 +52,9 @@ namespace FileShareStandIn
         {
             return Load().Find(delegate(Share s)
             {
-                return string.Equals(key == "Path" ? s.Path : s.Name, value, StringComparison.OrdinalIgnoreCase);
+                if (key == "Path")
+                    return string.Equals(s.Path.Replace('\\', '/'), value.Replace('\\', '/'), StringComparison.OrdinalIgnoreCase);
+                return string.Equals(s.Name, value, StringComparison.OrdinalIgnoreCase);
             });
         }
 

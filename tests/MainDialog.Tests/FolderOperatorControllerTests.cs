@@ -33,7 +33,9 @@ namespace MainDialog.Tests
             Assert.False(folders.IsShareFolder(folder));
             Assert.Null(folders.GetFolderUserData("Scan", false));
 
-            Assert.Equal(0, folders.SetShareFolder(Share("Scan", folder, "alice")));
+            // Shared with "\" as the setup wizard builds the path, found with "/" as the folder
+            // dialog returns it.
+            Assert.Equal(0, folders.SetShareFolder(Share("Scan", folder.Replace('/', '\\'), "alice")));
             Assert.NotEqual(0, new FolderOperatorController().SetShareFolder(Share("scan", folder, "bob")));
             Assert.NotEqual(0, new FolderOperatorController().SetShareFolder(Share("Gone", Path.Combine(folder, "missing"), "bob")));
 

@@ -73,9 +73,10 @@ namespace MainDialog.Tests
                     Ui.Click(wizard, "btnNext");
                     Ui.Click(wizard, "btnNext");
                 };
-                Tool("toolStripButtonAddDevice").PerformClick();
+                Ui.WithFocus(MainList.Instance, Tool("toolStripButtonAddDevice").PerformClick);
                 Assert.Contains("127.0.0.3", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value));
                 Assert.Contains("0017C8B20003", store.GetDeviceInfoList().Select(d => d.MacAddress));
+                Assert.True(MainList.Instance.Enabled);
             });
         }
     }

@@ -164,6 +164,15 @@ namespace MainDialog.Tests
             wsl.UseSnmpV3 = false;
             wsl.ReadCommunity = wsl.WriteCommunity = "public";
             wsl.SnmpTimeout = 3;
+            // An earlier wizard that showed its device page and was cancelled takes no part.
+            SetUpWizardDlg2 cancelled = new SetUpWizardDlg2();
+            DataGridView cancelledGrid = Ui.Find<DataGridView>(cancelled.DeviceListPage, "dataGridViewDeviceList");
+            Ui.Run(cancelled, delegate
+            {
+                Ui.Click(cancelled, "button_deviceWizard");
+                Ui.Click(cancelled, "button_Cancel");
+            });
+            int cancelledRows = cancelledGrid.Rows.Count;
             SetUpWizardDlg2 wizard = new SetUpWizardDlg2();
             Ui.Run(wizard, delegate
             {
@@ -202,6 +211,7 @@ namespace MainDialog.Tests
                 Next(wizard);
                 Assert.True(Ui.Find<Panel>(wizard, "panel_wizardMain").Visible);
             });
+            Assert.Equal(cancelledRows, cancelledGrid.Rows.Count);
             DeviceSettingsValue stored = Assert.Single(new DeviceStore().GetDeviceInfoList());
             Assert.Equal("127.0.0.2", stored.IPAddress);
             Assert.Equal("MFP-4020", stored.BaseModelName);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using SELLELOR.Applications.CommunicationSettings.GUI;
 using SELLELOR.Applications.DistributionHistory.GUI;
@@ -121,6 +122,7 @@ namespace MainDialog.Tests
                 Ui.Type(add, "textBoxValue", "Receipt");
                 Ui.Click(add, "buttonOk");
                 Assert.Equal(DialogResult.None, add.DialogResult);
+                Assert.Contains(add, System.Windows.Forms.Application.OpenForms.Cast<Form>());
                 Ui.Type(add, "textBoxValue", "Order");
                 Ui.Click(add, "buttonOk");
                 Assert.Equal(DialogResult.OK, add.DialogResult);
@@ -134,6 +136,7 @@ namespace MainDialog.Tests
                 Ui.Type(edit, "textBoxValue", "Receipt");
                 Ui.Click(edit, "buttonOk");
                 Assert.Equal(DialogResult.None, edit.DialogResult);
+                Assert.Contains(edit, System.Windows.Forms.Application.OpenForms.Cast<Form>());
                 Ui.Type(edit, "textBoxValue", "Invoices");
                 Ui.Click(edit, "buttonOk");
                 Assert.Equal(DialogResult.OK, edit.DialogResult);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace MainDialog.Tests
@@ -72,6 +73,33 @@ namespace MainDialog.Tests
             Nested.Clear();
             if (failure != null)
                 throw new Exception("UI script failed", failure);
+        }
+
+        [DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        [DllImport("libX11")]
+        private static extern int XFlush(IntPtr display);
+
+        /// <summary>
+        /// Runs an action while the form holds the X input focus, which Mono reports as the active
+        /// form, as a window manager does for the window the user works in; then the focus follows
+        /// the pointer again (1 is PointerRoot and RevertToPointerRoot), and no form is active.
+        /// </summary>
+        public static void WithFocus(Form form, Action action)
+        {
+            IntPtr display = (IntPtr)System.Type.GetType("System.Windows.Forms.XplatUIX11, System.Windows.Forms").GetField("DisplayHandle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
+            XFlush(display);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                XSetInputFocus(display, (IntPtr)1, 1, IntPtr.Zero);
+                XFlush(display);
+            }
         }
 
         public static T Find<T>(Control parent, string name) where T : Control

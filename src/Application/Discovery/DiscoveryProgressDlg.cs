@@ -181,18 +181,20 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
         }
 
         /// <summary>
-        /// This runs on the UI thread because the cancel worker was started from it. Close raises
-        /// FormClosed, which sets isClosed and calls Cancel. Cancel returns at once since
-        /// isCancelled is already set.
+        /// This runs on the UI thread because the cancel worker was started from it. Setting
+        /// DialogResult ends ShowDialog and raises FormClosed, which sets isClosed (so the Close
+        /// below is skipped) and calls Cancel. Cancel returns at once since isCancelled is already
+        /// set. FormClosed is what enables the forms ShowDialog disabled again under Mono, whatever
+        /// window is active; a Hide would end ShowDialog without it.
         /// </summary>
         private void backgroundWorkerCancel_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e){
             //---------------------------------------------------------------
             // When we get home from cancelling the background work,
-            // hide the form and close it.
+            // close the form.
             //---------------------------------------------------------------
 
             lock(this){
-                if (!isClosed) this.Hide();
+                if (!isClosed) this.DialogResult = DialogResult.Cancel;
             }
 
             lock(this){

@@ -331,6 +331,9 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         {
             SetUpWizardDlg2.logger.Debug("DeviceWizardPage: HandleNewDeviceEvent Called...");
             SetUpWizardDlg2.logger.Debug("HandleNewDeviceEvent");
+            // Nothing removes this handler, so the page of a wizard that has closed still gets
+            // discovery events; a page whose window is gone no longer acts on them.
+            if (!this.IsHandleCreated) return;
             // The properties must hold "ipaddress", "modelname", "basemodelname", "mode" and
             // "parameters". A missing "mode" fails when it is unboxed.
             if (e != null && e.GetProperties() != null)
