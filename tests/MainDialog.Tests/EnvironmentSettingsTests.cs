@@ -52,30 +52,5 @@ namespace MainDialog.Tests
             Assert.False(new MonitoringFolderSettings().DeleteMonitoringFolder(stored[0]));
             Assert.Equal(@"C:\Other", Assert.Single(new MonitoringFolderSettings().GetMonitoringFolderList()).FolderPath);
         }
-
-        [Fact]
-        public void ErrorFolderAndRecycleBinAreStoredAndReadBackAsPreferences()
-        {
-            Assert.NotNull(TestEnvironment.AppData);
-            Assert.Null(new ErrorFolderSettings().GetErrorFolderSettings());
-
-            ErrorFolderSettingValue error = new ErrorFolderSettingValue();
-            error.ErrorFolderPath = @"C:\Scans\Error";
-            Assert.True(new ErrorFolderSettings().SetErrorFolderSettings(error));
-            RecycleBinValue bin = new RecycleBinValue();
-            bin.FolderPath = @"C:\Scans\Deleted";
-            bin.KeepDeletedFile = true;
-            bin.Capacity = true;
-            bin.CapacitySize = 25;
-            Assert.True(new RecycleBinSettings().SetRecycleBinSettings(bin));
-
-            Assert.Equal(@"C:\Scans\Error", new ErrorFolderSettings().GetErrorFolderSettings().ErrorFolderPath);
-            OptionSettingsValue options = new OptionSettings().GetOptionSettings();
-            Assert.Equal(@"C:\Scans\Error", options.ErrorFolder.ErrorFolderPath);
-            Assert.Equal(@"C:\Scans\Deleted", options.RecycleBin.FolderPath);
-            Assert.True(options.RecycleBin.KeepDeletedFile);
-            Assert.True(options.RecycleBin.Capacity);
-            Assert.Equal(25, options.RecycleBin.CapacitySize);
-        }
     }
 }

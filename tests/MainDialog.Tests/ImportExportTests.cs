@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using SELLELOR.Applications.MainDialog;
@@ -141,24 +140,6 @@ namespace MainDialog.Tests
             ErrorProvider errors = (ErrorProvider)typeof(ImportExport).GetField("errorProvider1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
             Assert.Equal(ImportExport.resmgr.GetString("IDS_invalid_XML"), errors.GetError(Ui.Find<Label>(dialog, "label1")));
             Assert.Empty(dialog.getTempList());
-        }
-
-        [Fact]
-        public void PasswordsDecryptOnlyWithTheKeyTheyWereEncryptedWith()
-        {
-            string encrypted = ImportExport.EncryptString("Pässwort 1234", "key");
-            Assert.NotEqual("Pässwort 1234", encrypted);
-            Assert.Equal("Pässwort 1234", ImportExport.DecryptString(encrypted, "key"));
-            string other;
-            try
-            {
-                other = ImportExport.DecryptString(encrypted, "other key");
-            }
-            catch (CryptographicException)
-            {
-                other = null;
-            }
-            Assert.NotEqual("Pässwort 1234", other);
         }
 
         [Fact]

@@ -17,7 +17,6 @@ using SELLELOR.Data.EnvironmentData.ValueObject;
 using SELLELOR.Data.FolderOperator;
 using Xunit;
 using DeviceStore = SELLELOR.Data.DeviceInfoData.DeviceInfoData;
-using HistoryStore = SELLELOR.Data.DistributionHistory.DistributionHistory;
 
 namespace MainDialog.Tests
 {
@@ -176,14 +175,19 @@ namespace MainDialog.Tests
         [Fact]
         public void TheLogShowsTheHistoryNewestFirst()
         {
+            // The history as its store keeps it: history.xml beside ws.data, oldest first.
+            List<DistributionHistoryValue> history = new List<DistributionHistoryValue>();
             foreach (string file in new[] { "older.pdf", "newer.pdf" })
             {
                 DistributionHistoryValue entry = new DistributionHistoryValue();
                 entry.DistributionDate = DateTime.Now;
                 entry.FileName = file;
                 entry.Succeeded = true;
-                new HistoryStore().AddDistributionHistory(entry);
+                history.Add(entry);
             }
+            Directory.CreateDirectory(Path.Combine(TestEnvironment.AppData, "RDT tool"));
+            using (FileStream stream = File.Create(Path.Combine(TestEnvironment.AppData, "RDT tool", "history.xml")))
+                new System.Xml.Serialization.XmlSerializer(typeof(List<DistributionHistoryValue>)).Serialize(stream, history);
             ListView log = Ui.Find<ListView>(new DistributionHistoryDlg(), "listView_History");
             Assert.Equal(2, log.Items.Count);
             Assert.Equal("newer.pdf", log.Items[0].SubItems[1].Text);

@@ -19,10 +19,5 @@ namespace SELLELOR.Data.DistributionHistory
         {
             return store.Load();
         }
-
-        public bool AddDistributionHistory(DistributionHistoryValue value)
-        {
-            return store.Add(value);
-        }
     }
 }

@@ -49,7 +49,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
         {
             this.device = device;
             InitializeComponent();
-            Text = "Workflow - " + device.IPAddress;
+            Text = resmgr.GetString("IDS_WORKFLOW_TITLE") + " - " + device.IPAddress;
         }
 
         public bool LockedOutError { get; private set; }
@@ -393,11 +393,11 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
             buttonClose = new Button();
             SuspendLayout();
 
-            columnNumber.Text = "No.";
+            columnNumber.Text = resmgr.GetString("IDS_COLUMN_WORKFLOW_NUMBER");
             columnNumber.Width = 50;
-            columnName.Text = "Workflow name";
+            columnName.Text = resmgr.GetString("IDS_COLUMN_WORKFLOW_NAME");
             columnName.Width = 230;
-            columnOwner.Text = "Owner";
+            columnOwner.Text = resmgr.GetString("IDS_COLUMN_OWNER");
             columnOwner.Width = 150;
 
             listViewWorkflow.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -415,7 +415,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
             buttonClose.Name = "buttonClose";
             buttonClose.Size = new Size(75, 25);
             buttonClose.TabIndex = 1;
-            buttonClose.Text = "Close";
+            buttonClose.Text = resmgr.GetString("IDS_CLOSE");
 
             AcceptButton = buttonClose;
             CancelButton = buttonClose;

@@ -93,7 +93,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
             labelMessage.AutoSize = true;
             labelMessage.Location = new Point(12, 12);
             labelMessage.Name = "labelMessage";
-            labelMessage.Text = "Communicating with the device. Please wait.";
+            labelMessage.Text = FrontPanelTemplateDlg.resmgr.GetString("IDS_COMMUNICATING");
 
             progressBar.Location = new Point(12, 36);
             progressBar.Name = "progressBar";
@@ -104,7 +104,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
             buttonCancel.Name = "buttonCancel";
             buttonCancel.Size = new Size(75, 25);
             buttonCancel.TabIndex = 0;
-            buttonCancel.Text = "Cancel";
+            buttonCancel.Text = FrontPanelTemplateDlg.resmgr.GetString("IDS_COMMON_CANCEL");
             buttonCancel.Click += new EventHandler(buttonCancel_Click);
 
             ClientSize = new Size(324, 100);
@@ -117,7 +117,7 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
             Name = "ProgressBarForm";
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.Manual;
-            Text = "Workflow";
+            Text = FrontPanelTemplateDlg.resmgr.GetString("IDS_WORKFLOW_TITLE");
             ResumeLayout(false);
             PerformLayout();
         }
