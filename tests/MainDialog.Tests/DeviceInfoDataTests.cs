@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using SELLELOR.Data.DeviceInfoData;
 using SELLELOR.Data.DeviceInfoData.ValueObject;
 using Xunit;
@@ -55,6 +57,21 @@ namespace MainDialog.Tests
             key.MacAddress = "001AAB000002";
             Assert.True(new DeviceInfoData().DeleteDeviceInfoData(key));
             Assert.Equal("127.0.0.3", Assert.Single(new DeviceInfoData().GetDeviceInfoList()).IPAddress);
+        }
+
+        /// <summary>
+        /// Discovery reports each device on its own thread, and the main window and the setup
+        /// wizard's device page both store it: no device a thread adds is lost to another's write.
+        /// </summary>
+        [Fact]
+        public void DevicesStoredFromSeveralThreadsAtOnceAreAllKept()
+        {
+            File.Delete(Path.Combine(TestEnvironment.AppData, "RDT tool", "devices.xml"));
+            Parallel.For(0, 16, new ParallelOptions { MaxDegreeOfParallelism = 8 }, delegate(int i)
+            {
+                Assert.True(new DeviceInfoData().AddDeviceInfo(Device("001AAB0001" + i.ToString("X2"), "127.0.1." + i)));
+            });
+            Assert.Equal(16, new DeviceInfoData().GetDeviceInfoList().Select(d => d.MacAddress).Distinct().Count());
         }
     }
 }
