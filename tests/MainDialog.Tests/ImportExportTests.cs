@@ -210,7 +210,10 @@ namespace MainDialog.Tests
                 Ui.Click(dialog, "btnNext");
                 DataGridView source = Ui.Find<DataGridView>(dialog, "deviceList");
                 source.CurrentCell = source[3, 0];
-                Ui.Click(dialog, "btnNext");
+                // The progress window that reads the source gives the window back even when
+                // another window holds the focus.
+                Ui.WithFocus(dialog, delegate { Ui.Click(dialog, "btnNext"); });
+                Assert.True(dialog.Enabled);
                 Assert.True(Ui.Find<Panel>(dialog, "panel_Confirm").Visible);
                 Ui.Click(dialog, "btnNext");
                 BackgroundWorker worker = (BackgroundWorker)typeof(ImportExport).GetField("backgroundWorker2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);

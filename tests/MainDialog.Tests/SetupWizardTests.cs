@@ -164,14 +164,24 @@ namespace MainDialog.Tests
             wsl.UseSnmpV3 = false;
             wsl.ReadCommunity = wsl.WriteCommunity = "public";
             wsl.SnmpTimeout = 3;
-            // An earlier wizard that showed its device page and was cancelled takes no part.
+            // An earlier wizard that showed its device page and was cancelled takes no part. Its
+            // Cancel closes it also while the window that opened it holds the focus.
             SetUpWizardDlg2 cancelled = new SetUpWizardDlg2();
             DataGridView cancelledGrid = Ui.Find<DataGridView>(cancelled.DeviceListPage, "dataGridViewDeviceList");
-            Ui.Run(cancelled, delegate
+            Form owner = new Form();
+            bool closedByCancel = false;
+            cancelled.FormClosed += delegate { closedByCancel = true; };
+            Ui.Run(owner, delegate
             {
-                Ui.Click(cancelled, "button_deviceWizard");
-                Ui.Click(cancelled, "button_Cancel");
+                Ui.Nested["SetUpWizardDlg2"] = delegate
+                {
+                    Ui.Click(cancelled, "button_deviceWizard");
+                    Ui.WithFocus(owner, delegate { Wait(200); Ui.Click(cancelled, "button_Cancel"); });
+                    cancelled.Hide();
+                };
+                cancelled.ShowDialog(owner);
             });
+            Assert.True(closedByCancel);
             int cancelledRows = cancelledGrid.Rows.Count;
             SetUpWizardDlg2 wizard = new SetUpWizardDlg2();
             Ui.Run(wizard, delegate

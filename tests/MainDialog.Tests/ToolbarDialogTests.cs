@@ -118,6 +118,7 @@ namespace MainDialog.Tests
             add.Mode = InputDlg.mode.ADD_OPERATION;
             Ui.Run(add, delegate
             {
+                Assert.False(Ui.Find<Button>(add, "buttonOk").Enabled);
                 Ui.Type(add, "textBoxValue", "Receipt");
                 Ui.Click(add, "buttonOk");
                 Assert.Equal(DialogResult.None, add.DialogResult);
@@ -132,6 +133,7 @@ namespace MainDialog.Tests
             edit.InputValue = "Invoice";
             Ui.Run(edit, delegate
             {
+                Assert.True(Ui.Find<Button>(edit, "buttonOk").Enabled);
                 Ui.Type(edit, "textBoxValue", "Receipt");
                 Ui.Click(edit, "buttonOk");
                 Assert.Equal(DialogResult.None, edit.DialogResult);

@@ -273,6 +273,9 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                     else if (radioButton_ToFile.Checked == true)
                     {
                         bool result = XMLWrite(sfdFilename);
+                        // Under Mono a Close is ignored while another modal window is the active
+                        // one; a DialogResult ends the dialog whatever window is active.
+                        this.DialogResult = DialogResult.OK;
                         if (result == false)
                         {
                             logger.Debug("ImportExportDlg : Export to File() = Success");

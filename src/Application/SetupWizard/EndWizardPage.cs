@@ -309,7 +309,9 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 MessageBox.Show(
                     ParentForm, FrontPanelTemplate.GUI.FrontPanelTemplateDlg.resmgr.GetString("IDS_SET_SUCSESS"),ParentForm.Text,
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
-                // On success, the wizard closes; there is no further page.
+                // On success, the wizard closes; there is no further page. The DialogResult closes
+                // it under Mono also while another modal window is the active one.
+                ParentForm.DialogResult = DialogResult.OK;
                 ParentForm.Close();
 
                 return SubWizardIndex.None;

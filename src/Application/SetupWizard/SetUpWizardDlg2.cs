@@ -541,6 +541,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
         public void button_Cancel_Click(object sender, EventArgs e)
         {
+            // Closes also while another modal window is the active one, where Mono ignores Close.
+            this.DialogResult = DialogResult.Cancel;
             this.Close();
         }
 

@@ -54,18 +54,20 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
 
         /// <summary>
         /// The worker's Hide ends ShowDialog. Under Mono the forms ShowDialog disabled are enabled
-        /// again only when the form closes, so a Hide while shown modally closes it.
+        /// again only when the form closes, and a Close is ignored while another modal form is the
+        /// active one; setting DialogResult closes it whatever form is active, so a Hide while
+        /// shown modally does that.
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);
             if (!Visible && Modal)
-                Close();
+                DialogResult = DialogResult.Cancel;
         }
 
         /// <summary>
         /// A close while the form is visible is the user's; the close that follows a Hide comes
-        /// when it is no longer visible.
+        /// when it is no longer visible, and only ends the form: Cancelled stays false.
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
@@ -76,11 +78,6 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
                 e.Cancel = true;
             else
                 Cancelled = true;
-        }
-
-        private void buttonCancel_Click(object sender, EventArgs e)
-        {
-            Close();
         }
 
         private void InitializeComponent()
@@ -105,7 +102,8 @@ namespace SELLELOR.Applications.FrontPanelTemplate.GUI
             buttonCancel.Size = new Size(75, 25);
             buttonCancel.TabIndex = 0;
             buttonCancel.Text = FrontPanelTemplateDlg.resmgr.GetString("IDS_COMMON_CANCEL");
-            buttonCancel.Click += new EventHandler(buttonCancel_Click);
+            // Like the Hide, Cancel ends the form with a DialogResult, which Mono does not ignore.
+            buttonCancel.DialogResult = DialogResult.Cancel;
 
             ClientSize = new Size(324, 100);
             Controls.Add(labelMessage);
