@@ -112,6 +112,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             this.BaseModelName});
             this.deviceList.DataSource = this.bindingSource1;
             this.deviceList.EditMode = System.Windows.Forms.DataGridViewEditMode.EditProgrammatically;
+            this.deviceList.ReadOnly = true;
             this.deviceList.GridColor = System.Drawing.Color.LightGray;
             resources.ApplyResources(this.deviceList, "deviceList");
             this.deviceList.Name = "deviceList";

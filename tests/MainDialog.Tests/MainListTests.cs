@@ -58,6 +58,13 @@ namespace MainDialog.Tests
                 Assert.Equal(2, grid.Rows.Count);
                 Select(grid, "127.0.0.2");
                 Assert.True(Tool("toolStripButtonWorkflow").Enabled && Tool("toolStripButtonDeviceLogin").Enabled && Tool("toolStripButtonImportExport").Enabled);
+                // A click on the current cell, the first half of the double click that opens the
+                // device's workflows, begins no edit that would take the second click.
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex, false);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0);
+                foreach (string mouse in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(DataGridView).GetMethod(mouse, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { click });
+                Assert.False(grid.IsCurrentCellInEditMode);
                 Select(grid, "127.0.0.9");
                 Assert.False(Tool("toolStripButtonWorkflow").Enabled || Tool("toolStripButtonDeviceLogin").Enabled || Tool("toolStripButtonImportExport").Enabled);
 

@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using SELLELOR.Applications.FrontPanelTemplate.GUI;
@@ -125,6 +129,61 @@ namespace MainDialog.Tests
                 Assert.Equal("Invoices", list.Items[1].SubItems[1].Text);
             });
             Assert.Empty(Ui.Messages);
+        }
+
+        /// <summary>
+        /// A progress window's Cancel aborts the thread that waits for the device; the calls it
+        /// cut off must not keep the connections a later call to the device needs.
+        /// </summary>
+        [Fact]
+        public void CallsCutOffByAbortingTheirThreadLeaveTheDeviceReachable()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using (HttpListener device = new HttpListener())
+            {
+                device.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                device.Start();
+                bool holding = true;
+                new Thread(delegate()
+                {
+                    // Ends when the listener is closed at the test's end.
+                    while (device.IsListening)
+                    {
+                        HttpListenerContext call;
+                        try
+                        {
+                            call = device.GetContext();
+                        }
+                        catch (HttpListenerException)
+                        {
+                            return;
+                        }
+                        if (holding)
+                            continue;
+                        byte[] answer = Encoding.UTF8.GetBytes("<Envelope xmlns='" + SoapServiceClient.SoapNamespace + "'><Body><GetWorkflowCountResponse xmlns='" + SoapServiceClient.ServiceNamespace + "'><Count>2</Count></GetWorkflowCountResponse></Body></Envelope>");
+                        call.Response.OutputStream.Write(answer, 0, answer.Length);
+                        call.Response.Close();
+                    }
+                }) { IsBackground = true }.Start();
+
+                HPSoapController client = new HPSoapController(Device("127.0.0.1", "Admin", "Admin00"), port);
+                for (int i = 0; i < 3; i++)
+                {
+                    Thread cut = new Thread(delegate() { client.GetWorkflowCount(); });
+                    cut.Start();
+                    Thread.Sleep(500);
+                    cut.Abort();
+                    cut.Join();
+                }
+                holding = false;
+                Stopwatch watch = Stopwatch.StartNew();
+                Assert.Equal(2, client.GetWorkflowCount());
+                // The client's timeout is 10 s; a call that waited for a held connection takes most of it.
+                Assert.True(watch.ElapsedMilliseconds < 5000, watch.ElapsedMilliseconds + " ms");
+            }
         }
 
         [Fact]

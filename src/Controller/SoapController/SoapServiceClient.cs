@@ -145,9 +145,9 @@ namespace SELLELOR.Controller.SoapController
                 sessionId == null ? null : new XElement(SoapNamespace + "Header", Element("SessionId", sessionId)),
                 new XElement(SoapNamespace + "Body", Element(operation, arguments)));
             byte[] body = Encoding.UTF8.GetBytes(envelope.ToString(SaveOptions.DisableFormatting));
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             try
             {
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                 request.Method = "POST";
                 request.ContentType = "text/xml; charset=utf-8";
                 request.Headers.Add("SOAPAction", "\"" + ServiceNamespace.NamespaceName + "#" + operation + "\"");
@@ -166,7 +166,11 @@ namespace SELLELOR.Controller.SoapController
             catch (WebException ex)
             {
                 if (ex.Response == null)
+                {
+                    // A call cut off (a timeout, or its thread aborted) frees its connection to the device.
+                    request.Abort();
                     throw new SoapControllerException(SoapControllerException.COMMUNICATION_ERROR, url + " " + operation + ": " + ex.Message);
+                }
                 using (ex.Response)
                 {
                     return Answer(ex.Response, operation);
