@@ -35,12 +35,17 @@ namespace SELLELOR.Applications.MainDialog
 				FileStream fs = new FileStream(fileName,FileMode.Open);
 				BinaryReader br = new BinaryReader(fs);
 
-				if(bProtected)
-					data = ProtectionService.Instance.DataProtector.Unprotect(br.ReadBytes((int)fs.Length));
-				else
-					data = br.ReadBytes((int)fs.Length);
-				
-				br.Close();
+				try
+				{
+					if(bProtected)
+						data = ProtectionService.Instance.DataProtector.Unprotect(br.ReadBytes((int)fs.Length));
+					else
+						data = br.ReadBytes((int)fs.Length);
+				}
+				finally
+				{
+					br.Close();
+				}
 			}
 			else
 			{
@@ -71,9 +76,15 @@ namespace SELLELOR.Applications.MainDialog
 			if (!di1.Exists) Directory.CreateDirectory(defaultPath);
 
 			BinaryWriter bw = new BinaryWriter(new FileStream(fileName,FileMode.Create));
-			bw.Write(data);
-			bw.Flush();
-			bw.Close();
+			try
+			{
+				bw.Write(data);
+				bw.Flush();
+			}
+			finally
+			{
+				bw.Close();
+			}
 		}
 	}
 }

@@ -328,10 +328,9 @@ namespace SELLELOR.Applications.MainDialog
 
 						if (n.Name == "target")
 						{
-							// Only the first child's value is read, so a target element must start
-							// with a text node; an empty element gives a null FirstChild and
-							// throws here.
-							string z = n.FirstChild.Value;
+							// An empty target is saved as an element with no text and reads back
+							// as "".
+							string z = n.InnerText;
 							// Targets are matched by exact string, so loading twice into this
 							// shared instance never duplicates an address.
 							if (!alTargets.Contains(z))
@@ -351,9 +350,12 @@ namespace SELLELOR.Applications.MainDialog
 								Applications.MainDialog.Application.Discovery.IPRange r = new SELLELOR.Applications.MainDialog.Application.Discovery.IPRange();
 								r.FirstIP = t[0];
 								r.LastIP = t[1];
-								// Unlike targets, ranges are not checked for duplicates, so each
-								// Load on the shared instance appends the saved ranges again.
-								alRanges.Add(r);
+								// Like targets, a range already held is not added again.
+								bool bKnown = false;
+								foreach (IPRange k in alRanges)
+									bKnown |= k.FirstIP == r.FirstIP && k.LastIP == r.LastIP;
+								if (!bKnown)
+									alRanges.Add(r);
 							}			
 						}
 					}

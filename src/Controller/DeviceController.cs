@@ -22,7 +22,7 @@ namespace SELLELOR.Applications.MainDialog.Controller
         /// </summary>
         public DeviceController(ISnmpAdaptor adapter, SnmpTarget target)
         {
-            snmpAdaptor = AdaptorFactory.Instance.GetSnmpAdaptor();
+            snmpAdaptor = adapter;
             parameters = null;
             _target = target;
         }
@@ -393,7 +393,7 @@ namespace SELLELOR.Applications.MainDialog.Controller
             string strStatus = null;
             // -1 means not read. A null reply leaves it at -1, and GetStatusString then treats it
             // as no error.
-            sbyte nPrinterDetectedErrorState = -1;
+            int nPrinterDetectedErrorState = -1;
             sbyte nPrinterStatus = -1;
             SnmpTarget currentTarget = _target ?? new SnmpTarget(parameters.ToHashtable());
 
@@ -411,9 +411,8 @@ namespace SELLELOR.Applications.MainDialog.Controller
                         SnmpValue resValue = resData.ToValue(0);
                         if (resValue.Octet.Length != 0)
                         {
-                            // Only the first octet is used. A value above 127 does not fit an
-                            // sbyte, so Convert throws and the method returns null.
-                            nPrinterDetectedErrorState = System.Convert.ToSByte(resValue.Octet[0]);
+                            // Only the first octet is used; its top bit (low paper) is kept.
+                            nPrinterDetectedErrorState = resValue.Octet[0];
                         }
                     }
                     else
@@ -466,11 +465,11 @@ namespace SELLELOR.Applications.MainDialog.Controller
         /// reads "Paper Jam". Reordering the tests changes what is reported when several bits are
         /// set.
         /// </summary>
-        private static string GetStatusString(sbyte detectedErrorState, sbyte printerStatus)
+        private static string GetStatusString(int detectedErrorState, sbyte printerStatus)
         {
             string ret;
 
-            // Only values 1 to 127 reach the bit tests. The -1 default and 0 go to the printer
+            // Only values 1 to 255 reach the bit tests. The -1 default and 0 go to the printer
             // status branch.
             if (detectedErrorState > 0)
             {

@@ -58,6 +58,26 @@ namespace MainDialog.Tests
         }
 
         [Fact]
+        public void LowPaperIsAStatusSoTheLoginIsChecked()
+        {
+            DeviceStandIns.Start("127.0.0.26", new[]
+            {
+                "account Admin Admin00",
+                ".1.3.6.1.2.1.25.3.5.1.1.1 int 3",
+                ".1.3.6.1.2.1.25.3.5.1.2.1 hex 80",
+                ".1.3.6.1.4.1.1347.42.24.1.6.0 string T",
+            });
+            Assert.Equal("Low Paper", Controller("127.0.0.26").SnmpGetStatus());
+            DeviceInfoData did = new DeviceInfoData();
+            did.IPAddress = "127.0.0.26";
+            did.UseLocalSettings = true;
+            did.SnmpTimeout = 1;
+            did.UserAccountUsername = "Admin";
+            did.UserAccountPassword = "Admin00";
+            Assert.Equal(CheckDeviceAuthentication.EStatus.SUCCESS, new CheckDeviceAuthentication().IsAuthenticated(did));
+        }
+
+        [Fact]
         public void NoAgentGivesTheEmptyResultAfterTheTimeout()
         {
             Stopwatch watch = Stopwatch.StartNew();

@@ -67,5 +67,21 @@ namespace MainDialog.Tests
             Assert.Equal("admin", wsl.UserAccountUsername);
             Assert.Equal("secret", wsl.UserAccountPassword);
         }
+
+        [Fact]
+        public void AnEmptyTargetIsSavedAndLoadedBack()
+        {
+            Assert.NotNull(TestEnvironment.AppData);
+            WorkspaceSettingsLoader wsl = WorkspaceSettingsLoader.Instance;
+            wsl.Targets.Clear();
+            wsl.Targets.Add("");
+            wsl.Targets.Add("127.0.0.2");
+            wsl.Save();
+
+            wsl.Targets.Clear();
+            Assert.True(wsl.Load());
+            Assert.Equal(new object[] { "", "127.0.0.2" }, wsl.Targets.ToArray());
+            wsl.Targets.Clear();
+        }
     }
 }
