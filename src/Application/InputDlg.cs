@@ -31,12 +31,13 @@ namespace SELLELOR.Applications.MainDialog.Application
         public InputDlg()
         {
             InitializeComponent();
-            errorProvider1.RightToLeft = RightToLeftLayout;
 
             // Replaces the provider created by the designer. The new one is added to components,
-            // so Dispose frees it. ContainerControl must be set again on the new instance.
+            // so Dispose frees it. ContainerControl and RightToLeft must be set again on the new
+            // instance.
             errorProvider1 = new CustomErrorProvider(components);
             errorProvider1.ContainerControl = this;
+            errorProvider1.RightToLeft = RightToLeftLayout;
 
             // Virtual hook for subclasses. It runs before a derived constructor body, so it cannot
             // rely on fields that body sets.
@@ -51,6 +52,7 @@ namespace SELLELOR.Applications.MainDialog.Application
 
             errorProvider1 = new CustomErrorProvider(components);
             errorProvider1.ContainerControl = this;
+            errorProvider1.RightToLeft = RightToLeftLayout;
 
             attachedHandlers();
         }
@@ -163,6 +165,8 @@ namespace SELLELOR.Applications.MainDialog.Application
 
         private void InputDlg_HelpButtonClicked(object sender, CancelEventArgs e)
         {
+            // Cancelled, so the form does not enter help mode and show help again on the next click.
+            e.Cancel = true;
             this.showHELP();
         }
 
