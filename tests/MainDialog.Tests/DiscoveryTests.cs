@@ -79,6 +79,7 @@ namespace MainDialog.Tests
         {
             WizardDialog wizard = new WizardDialog();
             wizard.parameters = Parameters(DiscoveryMode.ByAddress);
+            wizard.parameters.EncryptionMode = EncryptionType.DES;
             int refusals = 0;
             Ui.Run(wizard, delegate
             {
@@ -107,6 +108,25 @@ namespace MainDialog.Tests
             Assert.Equal(DialogResult.OK, wizard.DialogResult);
             Assert.Equal(new[] { "127.0.0.2" }, wizard.parameters.Addresses);
             Assert.Equal("longenough", wizard.parameters.Password);
+            Assert.Equal(EncryptionType.DES, wizard.parameters.EncryptionMode);
+        }
+
+        [Fact]
+        public void AddressPageOffersStoredHostNamesInTheHostNameBox()
+        {
+            WizardDialog wizard = new WizardDialog();
+            wizard.parameters = Parameters(DiscoveryMode.ByAddress);
+            Ui.Run(wizard, delegate
+            {
+                Ui.Find<TextBox>(wizard, "textBoxIP").Text = "127.0.0.2";
+                Ui.Click(wizard, "btnAdd");
+                Ui.Find<RadioButton>(wizard, "rdoHostname").Checked = true;
+                Ui.Find<TextBox>(wizard, "textBoxHostname").Text = "printer-1.example";
+                Ui.Click(wizard, "btnAdd");
+            });
+            List<string> hosts = Ui.Find<TextBox>(new AddressDiscoveryPage(), "textBoxHostname").AutoCompleteCustomSource.Cast<string>().ToList();
+            Assert.Contains("printer-1.example", hosts);
+            Assert.DoesNotContain("127.0.0.2", hosts);
         }
 
         [Fact]
@@ -140,6 +160,12 @@ namespace MainDialog.Tests
             while ((ip = queue.GetNextIP()) != null)
                 walked.Add(ip);
             Assert.Equal(new[] { "10.0.0.254", "10.0.0.255", "10.0.1.0", "10.0.1.1" }, walked);
+        }
+
+        [Fact]
+        public void NextLinkLocalAddressKeepsItsScope()
+        {
+            Assert.Equal("fe80::2%2", BaseInetAddress.GetNextIP("fe80::1%2", null));
         }
     }
 }

@@ -257,7 +257,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
 
             // Applied to the lowercased device login name: an optional "@" part of up to 256
             // printable ASCII characters may follow the name part.
-            System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"^[\u0001-\u0009\u000B-\u003F\u0041-\u07FF\u0001-\uFFFF]{0,64}(@[\x20-\x3F\x40-\x7E]{0,256}){0,1}$");
+            System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"^[\u0001-\u0009\u000B-\u003F\u0041-\u07FF\u0800-\uFFFF]{0,64}(@[\x20-\x3F\x40-\x7E]{0,256}){0,1}$");
 
             // ユーザー一覧のログイン名チェック
             System.Text.RegularExpressions.Match comp = reg.Match(this.textBoxListUsername.Text.ToLower());

@@ -160,23 +160,22 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
             // We're now in the far-off background thread
             //---------------------------------------------------------------
 
-            lock(discoveriesInProgress){
-                //-----------------------------------------------------------
-                // (Try to) mark all discoveries in progress as cancelled
-                //-----------------------------------------------------------
-                foreach (DiscoveryWorker discovery in discoveriesInProgress) {
-                    // StopDiscovery runs under the same lock the prepare thread uses to add
-                    // workers. A worker added after this loop has released the lock is not stopped
-                    // here.
-                    discovery.StopDiscovery();
-                }
-            }
-
             //---------------------------------------------------------------
             // (Try to) wait until the prepare thread has finished
             //---------------------------------------------------------------
             while (backgroundWorkerPrepare.IsBusy){
                 System.Threading.Thread.Sleep(100);
+            }
+
+            lock(discoveriesInProgress){
+                //-----------------------------------------------------------
+                // (Try to) mark all discoveries in progress as cancelled
+                //-----------------------------------------------------------
+                foreach (DiscoveryWorker discovery in discoveriesInProgress) {
+                    // The prepare thread has finished adding workers by now, so every worker it
+                    // started is in the list and is stopped here.
+                    discovery.StopDiscovery();
+                }
             }
         }
 

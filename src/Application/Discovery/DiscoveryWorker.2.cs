@@ -56,8 +56,8 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
             #region Run Method
             /// <summary>
             /// Probes only ipAddress, up to SnmpRetries + 1 times, and announces the device on the
-            /// first non-empty reply. It always clears the running flag, raises Stopped and frees
-            /// the adaptor on exit, except when no adaptor was obtained.
+            /// first non-empty reply. It always clears the running flag and raises Stopped on exit,
+            /// and frees the adaptor when one was obtained.
             /// </summary>
             public void run()
             {
@@ -75,8 +75,11 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                 if (ada == null)
                 {
                     logger.Debug("Some how adapter is null");
-                    // This return skips clearing bIsRunning and raising Stopped, so IsRunning
-                    // stays true and StopDiscovery will join this thread.
+                    lock (this)
+                    {
+                        bIsRunning = false;
+                    }
+                    if (Stopped != null) Stopped(this, new DiscoveryEventArgs("Some how adapter is null"));
                     return;
                 }
 

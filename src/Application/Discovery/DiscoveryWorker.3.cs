@@ -91,9 +91,15 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                     AdaptorFactory f = AdaptorFactory.Instance;
                     SnmpAdaptor ada = (SnmpAdaptor)f.GetAdaptor("Snmp");
                     SnmpTarget target = null;
-                    // Returning here leaves bIsRunning true and never raises Stopped, so IsRunning
-                    // keeps reporting an active discovery.
-                    if (ada == null) return;
+                    if (ada == null)
+                    {
+                        lock (this)
+                        {
+                            bIsRunning = false;
+                        }
+                        if (Stopped != null) Stopped(this, new DiscoveryEventArgs("No adaptor"));
+                        return;
+                    }
 
                     Hashtable param = GetHashtable();
                     param["address"] = broadcastAddress;
@@ -186,7 +192,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                         logger.Debug("some exception" + ex.ToString());
                         lock (reqidList)
                         {
-                            for (int i = 0; i < reqidList.Count; i++)
+                            for (int i = reqidList.Count - 1; i >= 0; i--)
                             {
                                 logger.Debug(" Stop reqid : " + reqidList[i]);
 

@@ -72,8 +72,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
             {
 
                 IncrementByteArray(address);
-                // This path keeps no scope id, unlike the lastIP path below.
-                return new System.Net.IPAddress(address).ToString();
+                return new System.Net.IPAddress(address, currentIP.ScopeId).ToString();
             }
 
             byte[] lastAddress = System.Net.IPAddress.Parse(lastIP).GetAddressBytes();
