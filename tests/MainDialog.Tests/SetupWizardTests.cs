@@ -255,9 +255,10 @@ namespace MainDialog.Tests
 
         /// <summary>
         /// Runs the workflow wizard for the stored device up to Finish with a workflow of that
-        /// name; the page the wizard shows then, or null when it closed.
+        /// name, pressed by finish when given; the page the wizard shows then, or null when it
+        /// closed.
         /// </summary>
-        private static string RegisterWorkflow(string name)
+        private static string RegisterWorkflow(string name, Action<SetUpWizardDlg2> finish = null)
         {
             SetUpWizardDlg2 wizard = new SetUpWizardDlg2();
             string page = null;
@@ -275,11 +276,12 @@ namespace MainDialog.Tests
                 Assert.Equal("WorkflowControlWizardPage", Page(wizard));
                 Next(wizard);
                 Assert.Equal("EndWizardPage", Page(wizard));
-                Next(wizard);
+                (finish ?? Next)(wizard);
                 Wait(200);
                 page = wizard.Visible ? Page(wizard) : null;
+                // Back on the details Next waits for another name; on the summary Finish stays.
                 if (page != null)
-                    Assert.False(NextEnabled(wizard));
+                    Assert.Equal(page == "EndWizardPage", NextEnabled(wizard));
             });
             return page;
         }
@@ -300,6 +302,47 @@ namespace MainDialog.Tests
 
             Assert.Equal("WorkflowDetailWizardPage", RegisterWorkflow("Receipts"));
             Assert.Contains(MainList.resmgr.GetString("exc_list_ovewrite"), Assert.Single(Ui.Messages));
+            Assert.Single(device.Workflows);
+        }
+
+        [Fact]
+        public void TheWorkflowWizardStaysOnTheSummaryWithOneMessageWhenTheFinishFails()
+        {
+            DeviceStandIn.Device device = DeviceStandIns.Start("127.0.0.25", new[] { "account Admin Admin00 ADMIN", "authentication LOCAL" });
+            StoreFoldersAndDevice("127.0.0.25", "0017C8A10025");
+
+            // The device no longer tells its authentication when Finish is pressed.
+            Assert.Equal("EndWizardPage", RegisterWorkflow("Receipts", delegate(SetUpWizardDlg2 wizard)
+            {
+                device.Authentication = "UNKNOWN";
+                Next(wizard);
+                Wait(1000);
+                device.Authentication = "LOCAL";
+            }));
+            Assert.Contains(MainList.resmgr.GetString("exc_cannot_access_device"), Assert.Single(Ui.Messages));
+            Assert.Empty(device.Workflows);
+
+            // A workflow without a name on the device fails the name check; the progress window
+            // does not wait for the user's Cancel.
+            device.AddWorkflow(new XElement(DeviceStandIn.SoapService.Namespace + "WorkflowSettingsValue"));
+            Assert.Equal("EndWizardPage", RegisterWorkflow("Receipts", delegate(SetUpWizardDlg2 wizard)
+            {
+                Ui.Nested["ProgressBarForm"] = delegate(Form progress)
+                {
+                    Timer cancel = new Timer();
+                    cancel.Interval = 3000;
+                    cancel.Tick += delegate
+                    {
+                        cancel.Dispose();
+                        if (progress.Visible)
+                            Ui.Click(progress, "buttonCancel");
+                    };
+                    cancel.Start();
+                };
+                Next(wizard);
+                Wait(1000);
+            }));
+            Assert.Contains(MainList.resmgr.GetString("IDS_SET_ERROR"), Assert.Single(Ui.Messages));
             Assert.Single(device.Workflows);
         }
 

@@ -399,8 +399,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         bool bAuthenticationMode = false;
                         // Fills m_DeviceAuthentication, which generateSettingValue later reads to
                         // pick the owner type on MFPAUTH devices.
-                        checkAuthentication(true);
-                        if (pb2.Cancelled) return;
+                        if (!checkAuthentication(true) || pb2.Cancelled) return;
 
                         if (!frontPanel.getLoginUser(true))
                         {
@@ -501,7 +500,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         int nListNumber = -1;
 
                         m_workflowSettingValue = generateSettingValue(m_workflowSettingValue, ref nListNumber, bAuthenticationMode);
-                        if (pb2.Cancelled) return;
+                        if (pb2.Cancelled || error) return;
 
                         // A positive result means the add succeeded. Zero or less is a failure,
                         // and -2 picks the exc_list_max text instead of the generic set error.
@@ -539,6 +538,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         }
                     }
                 }
+                else if (pb2.Showed) pb2.Invoke(new MethodInvoker(delegate() { pb2.Hide(); }));
             }
             catch (System.Threading.ThreadAbortException)
             {
@@ -548,6 +548,14 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             {
                 error = true;
                 SetUpWizardDlg2.logger.Error("EndWizardPage : EndWizardPage_SubWizardNext(): Exception ex=" + ex.Message);
+                if (pb2.Cancelled) return;
+                if (pb2.Showed) pb2.Invoke(new MethodInvoker(delegate() { pb2.Hide(); }));
+                Invoke(new MethodInvoker(delegate()
+                {
+                    MessageBox.Show(
+                        ParentForm, FrontPanelTemplate.GUI.FrontPanelTemplateDlg.resmgr.GetString("IDS_SET_ERROR"), ParentForm.Text,
+                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }));
             }
         }
         #endregion
@@ -556,8 +564,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// <summary>
         /// Copies the wizard pages' values into the settings sent to the device. radio is always
         /// set to 1. update chooses between the existing workflow id and -1, and between sending
-        /// only changed passwords and marking both as specified. If anything throws, an error
-        /// message is shown and the partly filled value is still returned.
+        /// only changed passwords and marking both as specified. If anything throws, error is set,
+        /// the progress dialog is hidden and an error message is shown; Run then sends nothing.
         /// </summary>
         private WorkflowSettingsValue generateSettingValue(WorkflowSettingsValue workflowSettingsValue, ref int radio, bool update)
         {
@@ -779,6 +787,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             catch (Exception ex)
             {
                 SetUpWizardDlg2.logger.Error("EndWizardPage : generateSettingValue(): ex = " + ex.Message);
+                error = true;
+                if (pb2.Showed) pb2.Invoke(new MethodInvoker(delegate() { pb2.Hide(); }));
                 Invoke(new MethodInvoker(delegate()
                 {
                     MessageBox.Show(

@@ -491,6 +491,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
                 WizardDlg wizmsg = new WizardDlg(this.setupWizardID);
                 DialogResult dr = wizmsg.ShowDialog();
+                wizmsg.Dispose();
 
                 if (dr == DialogResult.Yes)
                 {

@@ -725,7 +725,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         }
         private void textBox_IPaddress_Validated(object sender, EventArgs e)
         {
-            textBox_IPaddress.Text.Trim();
+            textBox_IPaddress.Text = textBox_IPaddress.Text.Trim();
         }
 
         private void textBox_LoginUserName_Validated(object sender, EventArgs e)
@@ -792,7 +792,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     return false;
 
                 //device Controller呼び出しのため、Authenticationが異常だと、ごにょごにょする。
-                soapController.GetUserInfomation(ref userInfo);
+                try { soapController.GetUserInfomation(ref userInfo); }
+                catch { controllerLogout(soapController, false); throw; }
                 if (!controllerLogout(soapController, true))
                     return false;
 
@@ -1018,7 +1019,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     return DeviceSettingsValue.SUPPORT_TYPE.NOT_DEFINED;
                     //increment workflow to find number of workflows existing on device...
                     if (soapController.GetWorkflowCount() == -1)
-                        throw new Exception();
+                        throw new SoapControllerException(SoapControllerException.COMMUNICATION_ERROR, "GetWorkflowCount() = -1");
                     m_deviceSettingsValue.SupportType = DeviceSettingsValue.SUPPORT_TYPE.SheetExtention;
                     SetUpWizardDlg2.logger.Debug("WorkflowDetailWizardPage: checkHyPasSupport SUPPORT_TYPE = SeetExtention");
             }
@@ -1099,7 +1100,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     return -1;
 
                 //work out how many items are on the device
-                workflowCount = soapController.GetWorkflowCount();
+                try { workflowCount = soapController.GetWorkflowCount(); }
+                catch { controllerLogout(soapController, false); throw; }
 
                 if (!controllerLogout(soapController, true))
                     return -1;
