@@ -88,6 +88,45 @@ namespace MainDialog.Tests
             return workflow;
         }
 
+        /// <summary>
+        /// Stores the devices (address, MAC, base model) with the administrator's login and returns
+        /// the main window's grid rows for them.
+        /// </summary>
+        private static DataSet1 StoreDevices(params string[][] devices)
+        {
+            DataSet1 grid = new DataSet1();
+            foreach (string[] device in devices)
+            {
+                DeviceSettingsValue stored = new DeviceSettingsValue();
+                stored.IPAddress = device[0];
+                stored.MacAddress = device[1];
+                stored.ModelName = "MFP " + device[2];
+                stored.BaseModelName = device[2];
+                stored.SupportType = DeviceSettingsValue.SUPPORT_TYPE.HP;
+                DeviceSettingsValue.CommunicationSettings login = new DeviceSettingsValue.CommunicationSettings();
+                login.authtype = DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
+                login.strUserName = "Admin";
+                login.strPassword = "Admin00";
+                stored.CommunicationData = login;
+                Assert.True(new DeviceInfoData().AddDeviceInfo(stored));
+                grid.DataTable1.AddDataTable1Row(stored.ModelName, stored.IPAddress, "host", stored.MacAddress, "SN", "HP", stored.BaseModelName);
+            }
+            return grid;
+        }
+
+        /// <summary>Clicks Next on the confirm page and waits until the workflows are on the targets.</summary>
+        private static void Apply(ImportExport dialog)
+        {
+            Ui.Click(dialog, "btnNext");
+            BackgroundWorker worker = (BackgroundWorker)typeof(ImportExport).GetField("backgroundWorker2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            for (int i = 0; i < 300 && worker.IsBusy; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            System.Windows.Forms.Application.DoEvents();
+        }
+
         [Fact]
         public void ExportedWorkflowsComeBackFieldByFieldWithThePasswordsEncryptedInTheFile()
         {
@@ -183,24 +222,7 @@ namespace MainDialog.Tests
             target.AddWorkflow(new XElement(DeviceStandIn.SoapService.Namespace + "WorkflowSettingsValue",
                                             new XElement(DeviceStandIn.SoapService.Namespace + "WorkflowName", "Old")));
 
-            // The stored devices and the main window's grid rows, and the targets as MainList collects them.
-            DataSet1 grid = new DataSet1();
-            foreach (string[] device in new[] { new[] { "127.0.0.2", "0017C8A10002", "MFP-4020" }, new[] { "127.0.0.4", "0017C8A10004", "MFP-5030" } })
-            {
-                DeviceSettingsValue stored = new DeviceSettingsValue();
-                stored.IPAddress = device[0];
-                stored.MacAddress = device[1];
-                stored.ModelName = "MFP " + device[2];
-                stored.BaseModelName = device[2];
-                stored.SupportType = DeviceSettingsValue.SUPPORT_TYPE.HP;
-                DeviceSettingsValue.CommunicationSettings login = new DeviceSettingsValue.CommunicationSettings();
-                login.authtype = DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
-                login.strUserName = "Admin";
-                login.strPassword = "Admin00";
-                stored.CommunicationData = login;
-                Assert.True(new DeviceInfoData().AddDeviceInfo(stored));
-                grid.DataTable1.AddDataTable1Row(stored.ModelName, stored.IPAddress, "host", stored.MacAddress, "SN", "HP", stored.BaseModelName);
-            }
+            DataSet1 grid = StoreDevices(new[] { "127.0.0.2", "0017C8A10002", "MFP-4020" }, new[] { "127.0.0.4", "0017C8A10004", "MFP-5030" });
             List<DeviceSettingsValue> targets = new DeviceInfoData().GetDeviceInfoList().Where(d => d.IPAddress == "127.0.0.4").ToList();
 
             ImportExport dialog = Dialog(targets, grid);
@@ -215,18 +237,39 @@ namespace MainDialog.Tests
                 Ui.WithFocus(dialog, delegate { Ui.Click(dialog, "btnNext"); });
                 Assert.True(dialog.Enabled);
                 Assert.True(Ui.Find<Panel>(dialog, "panel_Confirm").Visible);
-                Ui.Click(dialog, "btnNext");
-                BackgroundWorker worker = (BackgroundWorker)typeof(ImportExport).GetField("backgroundWorker2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                for (int i = 0; i < 300 && worker.IsBusy; i++)
-                {
-                    System.Windows.Forms.Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                }
-                System.Windows.Forms.Application.DoEvents();
+                Apply(dialog);
                 DataGridView result = Ui.Find<DataGridView>(dialog, "deviceListResult");
                 Assert.Equal(ImportExport.resmgr.GetString("IDS_SET_SUCSESS"), result[2, 0].Value);
                 Assert.Equal("127.0.0.4", result[4, 0].Value);
                 Assert.True(Ui.Find<Button>(dialog, "button_Close").Enabled);
+            });
+            Assert.Empty(Ui.Messages);
+            Assert.Equal(new[] { "Scan to PC", "Invoices" }, target.Workflows.Values.Select(w => (string)w.Element(DeviceStandIn.SoapService.Namespace + "WorkflowName")));
+        }
+
+        [Fact]
+        public void ImportFromADeviceChosenAfterGoingBackSendsThatDevicesWorkflows()
+        {
+            Assert.NotNull(DeviceStandIns.First);
+            DeviceStandIn.Device target = DeviceStandIns.Start("127.0.0.29", new[] { "account Admin Admin00 ADMIN", "workflow Admin Orders" });
+            DataSet1 grid = StoreDevices(new[] { "127.0.0.29", "0017C8A10029", "MFP-5030" }, new[] { "127.0.0.2", "0017C8A10002", "MFP-4020" });
+            List<DeviceSettingsValue> targets = new DeviceInfoData().GetDeviceInfoList().Where(d => d.IPAddress == "127.0.0.29").ToList();
+
+            ImportExport dialog = Dialog(targets, grid);
+            Ui.Run(dialog, delegate
+            {
+                Ui.Find<CheckBox>(dialog, "checkBox_overwrite").Checked = true;
+                Ui.Click(dialog, "btnNext");
+                DataGridView source = Ui.Find<DataGridView>(dialog, "deviceList");
+                source.CurrentCell = source[3, 0];
+                Ui.Click(dialog, "btnNext");
+                // Back on the confirm page, and the other device as the source.
+                Ui.Click(dialog, "btnBack");
+                source.CurrentCell = source[3, 1];
+                Ui.Click(dialog, "btnNext");
+                Assert.Contains("127.0.0.2)", Ui.Find<TextBox>(dialog, "textBox_confirm").Text);
+                Apply(dialog);
+                Assert.Equal(ImportExport.resmgr.GetString("IDS_SET_SUCSESS"), Ui.Find<DataGridView>(dialog, "deviceListResult")[2, 0].Value);
             });
             Assert.Empty(Ui.Messages);
             Assert.Equal(new[] { "Scan to PC", "Invoices" }, target.Workflows.Values.Select(w => (string)w.Element(DeviceStandIn.SoapService.Namespace + "WorkflowName")));

@@ -109,6 +109,8 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
         private const int MF_GREYED = 0x00000001;
 
         private string sfdFilename = "";
+        // the parent of the help window, one for all the times help is opened
+        private Form helpForm = new Form();
 
         internal static log4net.ILog logger = log4net.LogManager.GetLogger("SELLELOR.log");
         public static System.Resources.ResourceManager resmgr = new System.Resources.ResourceManager(
@@ -126,6 +128,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
         {
             InitializeComponent();
             errorProvider1 = new CustomErrorProvider(components);
+            components.Add(helpForm);
             errorProvider1.ContainerControl = this;
             errorProvider1.RightToLeft = RightToLeftLayout;
 
@@ -309,6 +312,8 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
             catch (Exception ex)
             {
                 logger.Error("ImportExportDlg : btnNext_Click() : Called... ex=" + ex.Message);
+                if (ex is IOException || ex is UnauthorizedAccessException)
+                    MessageBox.Show(this, resmgr.GetString("exc_cannot_access_folder"), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }//btnNext_Click
 
@@ -613,6 +618,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                     catch (Exception ex)
                     {
                         logger.Error("ImportExportDlg : getWorkflowDetailData_from_Device(): ex = " + ex.Message);
+                        return false;
                     }
                 }//for
 
@@ -644,6 +650,8 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
 
                 if (lstWorkflowSettingsValueSource != null)
                 {
+                    TargetFrontPanels.Clear();
+                    m_converter.Clear();
                     for (int i = 0; i < Enumerable.Count(m_TargetDevice); i++)
                     {
                         getTargetDeviceAuthentication(m_TargetDevice[i]);
@@ -751,6 +759,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                 logger.Debug("ImportExportDlg : setToTargetDevice() : Called...");
 
                 int error = -2;
+                bool allSent = true;
 
                 //if checkoverwrite is ok, erase all first
                 if (checkBox_overwrite.Checked == true)
@@ -768,6 +777,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
 
                     if (error <= 0)
                     {
+                        allSent = false;
                         SupportModels NumberExceed = new SupportModels(m_TargetDeviceValue.BaseModelName);
 
                         if (TargetFrontPanel.getDataCountOnDevice() == NumberExceed.Workflow_Max ||
@@ -780,7 +790,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                     }
                 }
 
-                if (error > 0)
+                if (error > 0 && allSent)
                 {
                     logger.Debug("ImportExportDlg : setToTargetDevice() sendAddDataToDevice() = Success");
                     worker.ReportProgress(counter, ErrorCode.eSuccess);
@@ -1029,7 +1039,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
              	}
              	
                 bool invaliud_file = false;
-                xmlr = new XmlTextReader(textBox_filepath.Text);
+                xmlr = new XmlTextReader(textBox_filepath.Text.Trim());
                 xmlr.DtdProcessing = DtdProcessing.Prohibit;
                 while (xmlr.Read())
                 {
@@ -1568,7 +1578,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                     string path = AppDomain.CurrentDomain.BaseDirectory
                        + resmgr.GetString("help_path");
 
-                    Form form = new Form();
+                    Form form = helpForm;
 
                     Help.ShowHelp(form, path, HelpNavigator.Topic, "108164.html");
                 }
@@ -1579,7 +1589,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                         string path = AppDomain.CurrentDomain.BaseDirectory
                             + resmgr.GetString("help_path");
 
-                        Form form = new Form();
+                        Form form = helpForm;
 
                         Help.ShowHelp(form, path, HelpNavigator.Topic, "108193.html");
                     }
@@ -1588,7 +1598,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                         string path = AppDomain.CurrentDomain.BaseDirectory
                             + resmgr.GetString("help_path");
 
-                        Form form = new Form();
+                        Form form = helpForm;
 
                         Help.ShowHelp(form, path, HelpNavigator.Topic, "108251.html");
                     }
@@ -1597,7 +1607,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                         string path = AppDomain.CurrentDomain.BaseDirectory
                             + resmgr.GetString("help_path");
 
-                        Form form = new Form();
+                        Form form = helpForm;
 
                         Help.ShowHelp(form, path, HelpNavigator.Topic, "108309.html");
                     }
