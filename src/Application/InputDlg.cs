@@ -27,6 +27,8 @@ namespace SELLELOR.Applications.MainDialog.Application
         /// </summary>
         private List<string> listInputValues = new List<string>();
         private string originalValue = "";
+        // the parent of the help window, one for all the times help is opened
+        private Form helpForm = new Form();
 
         public InputDlg()
         {
@@ -36,6 +38,7 @@ namespace SELLELOR.Applications.MainDialog.Application
             // so Dispose frees it. ContainerControl and RightToLeft must be set again on the new
             // instance.
             errorProvider1 = new CustomErrorProvider(components);
+            components.Add(helpForm);
             errorProvider1.ContainerControl = this;
             errorProvider1.RightToLeft = RightToLeftLayout;
 
@@ -51,6 +54,7 @@ namespace SELLELOR.Applications.MainDialog.Application
             InitializeComponent();
 
             errorProvider1 = new CustomErrorProvider(components);
+            components.Add(helpForm);
             errorProvider1.ContainerControl = this;
             errorProvider1.RightToLeft = RightToLeftLayout;
 
@@ -179,18 +183,18 @@ namespace SELLELOR.Applications.MainDialog.Application
                 // The help topic is chosen by matching the title to resource text. A title that
                 // matches nothing shows no help, and any error is ignored.
                 if (DialogTitle.Equals(MonitoringFolderDlg.resmgr.GetString("ADD_FILETYPE_TITLE")))
-                    Help.ShowHelp(new Form(), strHelp, HelpNavigator.Topic, "107845.html");
+                    Help.ShowHelp(helpForm, strHelp, HelpNavigator.Topic, "107845.html");
                 else if (DialogTitle.Equals(MonitoringFolderDlg.resmgr.GetString("EDIT_FILETYPE_TITLE")))
-                    Help.ShowHelp(new Form(), strHelp, HelpNavigator.Topic, "107874.html");
+                    Help.ShowHelp(helpForm, strHelp, HelpNavigator.Topic, "107874.html");
                 else if (DialogTitle.Equals(DistributionSettingsDlg.resmgr.GetString("IDS_ADD_VALUE"))
                     || DialogTitle.Equals(DistributionSettingsDlg.resmgr.GetString("IDS_EDIT_VALUE")))
-                    Help.ShowHelp(new Form(), strHelp, HelpNavigator.Topic, "107990.html");
+                    Help.ShowHelp(helpForm, strHelp, HelpNavigator.Topic, "107990.html");
                 else if (DialogTitle.Equals(FrontPanelTemplateDlg.resmgr.GetString("IDS_ADD_ITEM_TITLE"))
                     || DialogTitle.Equals(FrontPanelTemplateDlg.resmgr.GetString("IDS_EDIT_ITEM_TITLE")))
-                    Help.ShowHelp(new Form(), strHelp, HelpNavigator.Topic, "108222.html");
+                    Help.ShowHelp(helpForm, strHelp, HelpNavigator.Topic, "108222.html");
                 else if (DialogTitle.Equals(DistributionSettingsDlg.resmgr.GetString("IDS_ADD_FILENAME"))
                     || DialogTitle.Equals(DistributionSettingsDlg.resmgr.GetString("IDS_EDIT_FILENAME")))
-                    Help.ShowHelp(new Form(), strHelp, HelpNavigator.Topic, "107990.html");
+                    Help.ShowHelp(helpForm, strHelp, HelpNavigator.Topic, "107990.html");
             }
             catch (Exception )
             {

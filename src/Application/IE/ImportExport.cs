@@ -456,6 +456,8 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
 
         private void helpButton_Click(object sender, CancelEventArgs e)
         {
+            // Cancelled, so the form does not enter help mode and show help again on the next click.
+            e.Cancel = true;
             ShowHELP();
         }
         #endregion

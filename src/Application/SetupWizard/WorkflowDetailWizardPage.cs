@@ -689,11 +689,11 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
         private void textBox_WorkflowName_Validated(object sender, EventArgs e)
         {
-            textBox_WorkflowName.Text.Trim();
+            textBox_WorkflowName.Text = textBox_WorkflowName.Text.Trim();
         }
         private void textBox_OwnerName_Validated(object sender, EventArgs e)
         {
-            textBox_OwnerName.Text.Trim();
+            textBox_OwnerName.Text = textBox_OwnerName.Text.Trim();
         }
         /// <summary>
         /// labelPublished acts as the checkbox caption and follows its enabled state.
@@ -716,12 +716,12 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         }
         private void textBox_ShareFolder_Validated(object sender, EventArgs e)
         {
-            textBox_ShareFolder.Text.Trim();
+            textBox_ShareFolder.Text = textBox_ShareFolder.Text.Trim();
         }
 
         private void textBox_FileName_Validated(object sender, EventArgs e)
         {
-            textBox_FileName.Text.Trim();
+            textBox_FileName.Text = textBox_FileName.Text.Trim();
         }
         private void textBox_IPaddress_Validated(object sender, EventArgs e)
         {
@@ -730,7 +730,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
         private void textBox_LoginUserName_Validated(object sender, EventArgs e)
         {
-            textBox_LoginUserName.Text.Trim();
+            textBox_LoginUserName.Text = textBox_LoginUserName.Text.Trim();
         }
 
         private void textBox_LoginPassword_Validated(object sender, EventArgs e)
