@@ -136,6 +136,61 @@ namespace MainDialog.Tests
             Assert.Equal(deletedFolder, new RecycleBinSettings().GetRecycleBinSettings().FolderPath);
         }
 
+        /// <summary>
+        /// Runs the folder wizard: the script on the receiving page, then a destination, the
+        /// default error folder, and Finish.
+        /// </summary>
+        private static void RunFolderWizard(Action<SetUpWizardDlg2> receiving)
+        {
+            SetUpWizardDlg2 wizard = new SetUpWizardDlg2();
+            Ui.Run(wizard, delegate
+            {
+                Ui.Click(wizard, "button_folderWizard");
+                receiving(wizard);
+                Next(wizard);
+                Ui.Type(wizard, "textBox_Destination", TestEnvironment.Folder("Invoices"));
+                Ui.Click(wizard, "button_Add");
+                Next(wizard);
+                Next(wizard);
+                Assert.Equal("EndWizardPage", Page(wizard));
+                AnswerNoToGoOn();
+                Next(wizard);
+            });
+        }
+
+        [Fact]
+        public void TheFolderWizardSavesAnAccountAddedTwiceOnce()
+        {
+            RunFolderWizard(delegate(SetUpWizardDlg2 wizard)
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    Ui.Nested["UserDlg"] = delegate(Form dialog)
+                    {
+                        Ui.Type(dialog, "textBox_UserName", "alice");
+                        Ui.Click(dialog, "buttonOk");
+                    };
+                    Ui.Click(wizard, "button_User_New");
+                }
+                Assert.Equal(2, Ui.Find<ListBox>(wizard, "listBox_Users").Items.Count);
+            });
+            Assert.Contains(MainList.resmgr.GetString("exc_list_overwrite_combination"), Assert.Single(Ui.Messages));
+            MonitoringFolderValue receiving = Assert.Single(new MonitoringFolderSettings().GetMonitoringFolderList());
+            Assert.Equal(new[] { Environment.UserName, "alice" }, receiving.UserName.Select(user => user.sUserName));
+        }
+
+        [Fact]
+        public void TheFolderWizardNeitherSharesNorSavesANetworkPath()
+        {
+            // The test folder written as a network path (\\host\share\...), which Mono reads as
+            // the same folder.
+            string network = @"\" + TestEnvironment.Folder("Network").Replace('/', '\\');
+            RunFolderWizard(delegate(SetUpWizardDlg2 wizard) { Ui.Type(wizard, "textBox_FolderPath", network); });
+            Assert.Contains(MainList.resmgr.GetString("exc_enter_network_address"), Assert.Single(Ui.Messages));
+            Assert.Null(new MonitoringFolderSettings().GetMonitoringFolderList());
+            Assert.False(new FolderOperatorController().IsShareFolder(network));
+        }
+
         private static DeviceSettingsValue Device(string ip, string mac, DeviceSettingsValue.SUPPORT_TYPE supportType)
         {
             DeviceSettingsValue device = new DeviceSettingsValue();

@@ -135,7 +135,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         dataGridViewDeviceList.ScrollBars = ScrollBars.None;
 
                 // Suspends notifications, index upkeep and constraint checks while discovery adds
-                // rows. It is paired with EndLoadData below once devices were found.
+                // rows. It is paired with EndLoadData below once devices were found, and at the
+                // end and in the catch for a run that was cancelled, found nothing or failed.
                 dataSet1.Tables[0].BeginLoadData();
                 DiscoveryParameters parameters = DiscoveryParameters.Default;
 
@@ -232,11 +233,13 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 }
 
                 dataGridViewDeviceList.ScrollBars = ScrollBars.Both;
+                dataSet1.Tables[0].EndLoadData();
             }
             catch (Exception ex)
             {
                 SetUpWizardDlg2.logger.Error("SetupWizard: addDevice() ex: " + ex.Message);
                 dataGridViewDeviceList.ScrollBars = ScrollBars.Both;
+                dataSet1.Tables[0].EndLoadData();
             }
         }
 
@@ -601,8 +604,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     // thread, then updates the grid row.
                     ThreadPool.QueueUserWorkItem(new WaitCallback(UpdateRowDataThread), did);
                 }
-                if ( sMac != null && sMac.Length != 0 )
-                    nTotalDiscovered++;
 
                 loaderSyncObject.Exit();
             }
@@ -1619,12 +1620,12 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             m_deviceSettingsValue = deviceSettings();
             m_deviceDataSet = dataSet1;
 
-            models = new SELLELOR.Data.SupportModels.SupportModels(m_deviceSettingsValue.BaseModelName);
-
             if (m_deviceSettingsValue.BaseModelName == null)
             {
                 m_deviceSettingsValue.BaseModelName = m_deviceSettingsValue.ModelName;
             }
+
+            models = new SELLELOR.Data.SupportModels.SupportModels(m_deviceSettingsValue.BaseModelName);
 
             if (CountChar(m_deviceSettingsValue.IPAddress, ':') >= 2)
             {

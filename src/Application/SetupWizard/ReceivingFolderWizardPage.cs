@@ -229,9 +229,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// <param name="e">発生したイベント</param>
         private void button_browse_Click(object sender, EventArgs e)
         {
+            FolderBrowserDialog dialog = new FolderBrowserDialog();
             try {
-                FolderBrowserDialog dialog = new FolderBrowserDialog();
-
                 dialog.Description = MonitoringFolderDlg.resmgr.GetString("IDS_SELECT_FOLDER");
                 dialog.RootFolder = Environment.SpecialFolder.MyComputer;
 
@@ -275,6 +274,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     this.ParentForm.Text,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
+            } finally {
+                dialog.Dispose();
             }
         }
 
@@ -316,9 +317,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 sDomain = Environment.MachineName;
             }
 
-            m_lstUsers.Add(sUser);
-            m_lstDomains.Add(sDomain);
-            
             // Uses the dialog's own Domain value rather than sDomain, so m_userDlg must still hold
             // the dialog whose result is being processed.
             if (m_userDlg.Domain.Equals("") || m_userDlg.Domain.Equals(null)
@@ -334,10 +332,14 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 if (this.listBox_Users.Items.Contains(sShareUser))
                     bSameUser = true;
             }
-            // A row matching an existing entry is not added to the list box; the user is warned
-            // instead.
+            // A row matching an existing entry is not added to the list box or the lists; the
+            // user is warned instead.
             if(!bSameUser)
-            this.listBox_Users.Items.Add(sShareUser);
+            {
+                m_lstUsers.Add(sUser);
+                m_lstDomains.Add(sDomain);
+                this.listBox_Users.Items.Add(sShareUser);
+            }
             else
                 MessageBox.Show(this, MonitoringFolderDlg.resmgr.GetString("exc_list_overwrite_combination"), MainList.resmgr.GetString("IDS_RECEIVING_SETUP_TITLE"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
@@ -1164,8 +1166,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 //フォルダパスの指定がなかった場合
                 if (!check)
                 {
-                    // These checks set error icons only. The conflict checks below are the ones
-                    // that stop the save with a message and an early return.
+                    // These checks set error icons, and any of them stops the save below with
+                    // the error's message, as the conflict checks after it do.
                     if (this.textBox_FolderPath.Text.Equals(""))
                     {
                         this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
@@ -1190,6 +1192,12 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 else
                 {
                     this.errorProvider1.SetError(label_ShareName, null);
+                }
+
+                if (check)
+                {
+                    MessageBox.Show(this, this.errorProvider1.GetError(label_FolderPath) + this.errorProvider1.GetError(label_ShareName), MainList.resmgr.GetString("IDS_RECEIVING_SETUP_TITLE"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 }
 
                 DSSA::DistributionSettings distSetting = new DSSA::DistributionSettings();
@@ -1243,7 +1251,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 {
                     // The ID is chosen again right before the add.
                     loadFolderId();
-                    SetMonitoringFolderData(false);
+                    if (!SetMonitoringFolderData(false))
+                        return;
 
                     //Delete default Distribution Folder when this folder is not monitoring folder
                     string defaultDistPath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)
@@ -1278,7 +1287,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 }
                 else if (m_lstFolderPaths.Contains(this.textBox_FolderPath.Text))
                 {
-                    SetMonitoringFolderData(true);
+                    if (!SetMonitoringFolderData(true))
+                        return;
                 }
 
                 logger.Debug("ReceivingFolderWizardPage : SaveReceiving() \r\nFolder path = " + folderID.ToString() +
@@ -1439,6 +1449,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     {
                         logger.Error("MonitoringFolderDlg : AddMonitoringFolder ERROR");
                         MessageBox.Show(this, MonitoringFolderDlg.resmgr.GetString("exc_cannot_access_data"), MainList.resmgr.GetString("IDS_RECEIVING_SETUP_TITLE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return false;
                     }
                 }
                 //追加
@@ -1473,6 +1484,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     {
                         logger.Error("AddMonitoringFolder ERROR");
                         MessageBox.Show(this, MonitoringFolderDlg.resmgr.GetString("exc_cannot_access_data"), MainList.resmgr.GetString("IDS_RECEIVING_SETUP_TITLE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return false;
                     }
                 }
 
@@ -1528,6 +1540,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     }
                     else
                     {
+                        // Its ID stays taken in the configuration, so loadFolderId skips it.
+                        m_hashDomains[value.FolderID.ToString()] = value.FolderPath;
                         string shareName = folderOperator.GetShareName(value.FolderPath);
                         // A share without a resolvable name is skipped but stays in the
                         // configuration.
