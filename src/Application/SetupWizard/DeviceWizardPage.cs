@@ -604,6 +604,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     // thread, then updates the grid row.
                     ThreadPool.QueueUserWorkItem(new WaitCallback(UpdateRowDataThread), did);
                 }
+                if ( sMac != null && sMac.Length != 0 )
+                    nTotalDiscovered++;
 
                 loaderSyncObject.Exit();
             }
