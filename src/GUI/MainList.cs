@@ -726,159 +726,164 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 // change, so pool threads running UpdateRowDataThread never see a half-added
                 // device.
                 loaderSyncObject.Enter();
-                logger.Debug("MainList: HandleNewDeviceEvent listSupportedModels.Contains(sModle) = " + sModel);
-                // The MAC address is the identity of a device everywhere: hash key, store key and
-                // grid Key column. An empty MAC means the SNMP queries failed, and nothing is
-                // stored.
-                if(sMac != "")
+                try
                 {
-                    logger.Debug("MainList: HandleNewDeviceEvent hashDevices.ContainsKey(sKey) = " +  sMac);
-
-                    SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did = new Applications.MainDialog.Application.model.DeviceInfoData();
-                    did.IPAddress       = sIp;
-                    did.ModelName       = sModel;
-                    did.BaseModelName   = sBaseModelName;
-                    did.Hostname        = sHost;
-                    did.PhysicalAddress = sMac;
-                    did.SerialNumber    = sSerial;
-
-                    // Auto mode takes SNMP and login credentials from the workspace settings.
-                    // ByAddress and LocalNetwork take them from the discovery parameters below.
-                    if (mode == Applications.MainDialog.Application.Discovery.DiscoveryMode.Auto)
+                    logger.Debug("MainList: HandleNewDeviceEvent listSupportedModels.Contains(sModle) = " + sModel);
+                    // The MAC address is the identity of a device everywhere: hash key, store key and
+                    // grid Key column. An empty MAC means the SNMP queries failed, and nothing is
+                    // stored.
+                    if(sMac != "")
                     {
-                        logger.Debug("MainList: HandleNewDeviceEvent mode == DiscoveryMode.Auto");
-                        did.SnmpRetries = this.wsl.SnmpRetries;
-                        did.SnmpTimeout = this.wsl.SnmpTimeout;
-                        did.ReadCommunity = this.wsl.ReadCommunity;
-                        did.WriteCommunity = this.wsl.WriteCommunity;
-                        did.UseSnmpV3 = this.wsl.UseSnmpV3;
-                        did.UserAccountUsername = this.wsl.UserAccountUsername;
-                        did.UserAccountPassword = this.wsl.UserAccountPassword;
-                        did.V3Username = this.wsl.V3Username;
-                        did.V3Password = this.wsl.V3Password;
-                        did.V3PrivacyPassword = this.wsl.V3PrivacyPassword;
-                        did.V3Authentication = this.wsl.V3Authentication;
-                        did.V3Privacy = this.wsl.V3Privacy;
-                        did.V3Hash = this.wsl.V3Hash;
-                        did.V3Encryption = this.wsl.V3Encryption;
-                    }
-                    DeviceData.ValueObject.DeviceSettingsValue dsettValue;
+                        logger.Debug("MainList: HandleNewDeviceEvent hashDevices.ContainsKey(sKey) = " +  sMac);
 
-                    if (mode == Applications.MainDialog.Application.Discovery.DiscoveryMode.ByAddress ||
-                        mode == Applications.MainDialog.Application.Discovery.DiscoveryMode.LocalNetwork)
-                    {
-                        logger.Debug("MainList: HandleNewDeviceEvent : mode == DiscoveryMode.ByAddress || mode == DiscoveryMode.LocalNetwork");
-                        SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryParameters parameters =
-                        (SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryParameters)prop["parameters"];
-                        if (parameters != null)
+                        SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did = new Applications.MainDialog.Application.model.DeviceInfoData();
+                        did.IPAddress       = sIp;
+                        did.ModelName       = sModel;
+                        did.BaseModelName   = sBaseModelName;
+                        did.Hostname        = sHost;
+                        did.PhysicalAddress = sMac;
+                        did.SerialNumber    = sSerial;
+
+                        // Auto mode takes SNMP and login credentials from the workspace settings.
+                        // ByAddress and LocalNetwork take them from the discovery parameters below.
+                        if (mode == Applications.MainDialog.Application.Discovery.DiscoveryMode.Auto)
                         {
-                            did.SnmpRetries = parameters.SnmpRetries;
-                            // For example, a timeout of 5000 is stored as 5.
-                            did.SnmpTimeout = parameters.SnmpTimeout / 1000; //convert milliseconds to seconds.
-                            did.ReadCommunity = parameters.ReadCommunity;
-                            did.WriteCommunity = parameters.WriteCommunity;
-                            // SNMPv3 is used only when the chosen version is SnmpV3; every other
-                            // version stores false.
-                            did.UseSnmpV3 = false;
-                            if (parameters.SnmpVersion.Equals(Application.Discovery.SnmpProtocolVersion.SnmpV3))
-                                did.UseSnmpV3 = true;
-                            did.UserAccountUsername = parameters.UserListLogin;
-                            did.UserAccountPassword = parameters.UserListPassword;
-                            did.V3Username = parameters.UserName;
-                            did.V3Password = parameters.Password;
-                            did.V3PrivacyPassword = parameters.PrivacyPassword;
-                            did.UseLocalSettings = parameters.UseLocalSettings;
-                            did.V3Authentication = parameters.AuthenticationEnabled;
-                            did.V3Privacy = parameters.EncryptionEnabled;
-                            did.SSL = parameters.IsUseSSL;
+                            logger.Debug("MainList: HandleNewDeviceEvent mode == DiscoveryMode.Auto");
+                            did.SnmpRetries = this.wsl.SnmpRetries;
+                            did.SnmpTimeout = this.wsl.SnmpTimeout;
+                            did.ReadCommunity = this.wsl.ReadCommunity;
+                            did.WriteCommunity = this.wsl.WriteCommunity;
+                            did.UseSnmpV3 = this.wsl.UseSnmpV3;
+                            did.UserAccountUsername = this.wsl.UserAccountUsername;
+                            did.UserAccountPassword = this.wsl.UserAccountPassword;
+                            did.V3Username = this.wsl.V3Username;
+                            did.V3Password = this.wsl.V3Password;
+                            did.V3PrivacyPassword = this.wsl.V3PrivacyPassword;
+                            did.V3Authentication = this.wsl.V3Authentication;
+                            did.V3Privacy = this.wsl.V3Privacy;
+                            did.V3Hash = this.wsl.V3Hash;
+                            did.V3Encryption = this.wsl.V3Encryption;
+                        }
+                        DeviceData.ValueObject.DeviceSettingsValue dsettValue;
 
-                            //Hash
-                            switch (parameters.AuthenticationMethod)
+                        if (mode == Applications.MainDialog.Application.Discovery.DiscoveryMode.ByAddress ||
+                            mode == Applications.MainDialog.Application.Discovery.DiscoveryMode.LocalNetwork)
+                        {
+                            logger.Debug("MainList: HandleNewDeviceEvent : mode == DiscoveryMode.ByAddress || mode == DiscoveryMode.LocalNetwork");
+                            SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryParameters parameters =
+                            (SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryParameters)prop["parameters"];
+                            if (parameters != null)
                             {
-                                case SELLELOR.Applications.MainDialog.Application.Discovery.AuthenticationType.MD5:
-                                    did.V3Hash = "MD5";
-                                    break;
-                                case SELLELOR.Applications.MainDialog.Application.Discovery.AuthenticationType.SHA1:
-                                    did.V3Hash = "SHA-1";
-                                    break;
-                                case SELLELOR.Applications.MainDialog.Application.Discovery.AuthenticationType.SHA224:
-                                    did.V3Hash = "SHA-224";
-                                    break;
-                                case SELLELOR.Applications.MainDialog.Application.Discovery.AuthenticationType.SHA256:
-                                    did.V3Hash = "SHA-256";
-                                    break;
-                                case SELLELOR.Applications.MainDialog.Application.Discovery.AuthenticationType.SHA384:
-                                    did.V3Hash = "SHA-384";
-                                    break;
-                                case SELLELOR.Applications.MainDialog.Application.Discovery.AuthenticationType.SHA512:
-                                    did.V3Hash = "SHA-512";
-                                    break;
+                                did.SnmpRetries = parameters.SnmpRetries;
+                                // For example, a timeout of 5000 is stored as 5.
+                                did.SnmpTimeout = parameters.SnmpTimeout / 1000; //convert milliseconds to seconds.
+                                did.ReadCommunity = parameters.ReadCommunity;
+                                did.WriteCommunity = parameters.WriteCommunity;
+                                // SNMPv3 is used only when the chosen version is SnmpV3; every other
+                                // version stores false.
+                                did.UseSnmpV3 = false;
+                                if (parameters.SnmpVersion.Equals(Application.Discovery.SnmpProtocolVersion.SnmpV3))
+                                    did.UseSnmpV3 = true;
+                                did.UserAccountUsername = parameters.UserListLogin;
+                                did.UserAccountPassword = parameters.UserListPassword;
+                                did.V3Username = parameters.UserName;
+                                did.V3Password = parameters.Password;
+                                did.V3PrivacyPassword = parameters.PrivacyPassword;
+                                did.UseLocalSettings = parameters.UseLocalSettings;
+                                did.V3Authentication = parameters.AuthenticationEnabled;
+                                did.V3Privacy = parameters.EncryptionEnabled;
+                                did.SSL = parameters.IsUseSSL;
+
+                                //Hash
+                                switch (parameters.AuthenticationMethod)
+                                {
+                                    case SELLELOR.Applications.MainDialog.Application.Discovery.AuthenticationType.MD5:
+                                        did.V3Hash = "MD5";
+                                        break;
+                                    case SELLELOR.Applications.MainDialog.Application.Discovery.AuthenticationType.SHA1:
+                                        did.V3Hash = "SHA-1";
+                                        break;
+                                    case SELLELOR.Applications.MainDialog.Application.Discovery.AuthenticationType.SHA224:
+                                        did.V3Hash = "SHA-224";
+                                        break;
+                                    case SELLELOR.Applications.MainDialog.Application.Discovery.AuthenticationType.SHA256:
+                                        did.V3Hash = "SHA-256";
+                                        break;
+                                    case SELLELOR.Applications.MainDialog.Application.Discovery.AuthenticationType.SHA384:
+                                        did.V3Hash = "SHA-384";
+                                        break;
+                                    case SELLELOR.Applications.MainDialog.Application.Discovery.AuthenticationType.SHA512:
+                                        did.V3Hash = "SHA-512";
+                                        break;
+                                }
+
+                                //Encryption
+                                if (parameters.EncryptionMode == Application.Discovery.EncryptionType.AES)
+                                    did.V3Encryption = "AES";
+                                else
+                                    did.V3Encryption = "DES";
                             }
-
-                            //Encryption
-                            if (parameters.EncryptionMode == Application.Discovery.EncryptionType.AES)
-                                did.V3Encryption = "AES";
-                            else
-                                did.V3Encryption = "DES";
                         }
-                    }
-                    dsettValue = generateSettingsValueforSupportType(did);
+                        dsettValue = generateSettingsValueforSupportType(did);
 
-                    // The support type follows only whether the base model name is in the list
-                    // loaded from Devices.xml.
-                    if (this.listSupportedModels.Contains(sBaseModelName))
-                    {
-                        did.SupportType = HP;
-                    }
-                    else
-                    {
-                        did.SupportType = NONE;
-                    }
+                        // The support type follows only whether the base model name is in the list
+                        // loaded from Devices.xml.
+                        if (this.listSupportedModels.Contains(sBaseModelName))
+                        {
+                            did.SupportType = HP;
+                        }
+                        else
+                        {
+                            did.SupportType = NONE;
+                        }
 
-                    // A MAC not yet known adds a hash entry, a store entry and a grid row. A known
-                    // MAC updates the store and, if present, the grid row.
-                    if(!this.hashDevices.ContainsKey(sMac))
-                    {
-                        this.hashDevices.Add(sMac, did);
-                        this.SaveData(did, devInfoMenues.ADD_DEVICE);
-                        DataSet1.DataTable1DataTable dt = (DataSet1.DataTable1DataTable)this.deviceDataSet.Tables[0];
-                        dt.AddDataTable1Row(did.ModelName, did.IPAddress, did.Hostname, did.PhysicalAddress, did.SerialNumber, did.SupportType, did.BaseModelName);
+                        // A MAC not yet known adds a hash entry, a store entry and a grid row. A known
+                        // MAC updates the store and, if present, the grid row.
+                        if(!this.hashDevices.ContainsKey(sMac))
+                        {
+                            this.hashDevices.Add(sMac, did);
+                            this.SaveData(did, devInfoMenues.ADD_DEVICE);
+                            DataSet1.DataTable1DataTable dt = (DataSet1.DataTable1DataTable)this.deviceDataSet.Tables[0];
+                            dt.AddDataTable1Row(did.ModelName, did.IPAddress, did.Hostname, did.PhysicalAddress, did.SerialNumber, did.SupportType, did.BaseModelName);
                         
-                        // Mark the device busy before probing other information,
-                        // because UpdateRowDataThread removes the mark again.
-                        if(!this.listBusyModels.Contains(did.PhysicalAddress))
-                        {
-                            this.listBusyModels.Add(did.PhysicalAddress);
+                            // Mark the device busy before probing other information,
+                            // because UpdateRowDataThread removes the mark again.
+                            if(!this.listBusyModels.Contains(did.PhysicalAddress))
+                            {
+                                this.listBusyModels.Add(did.PhysicalAddress);
+                            }
                         }
-                    }
-                    else
-                    {
-                        this.SaveData(did, devInfoMenues.UPDATE_DEVICE);
-                        DataSet1.DataTable1DataTable dt = (DataSet1.DataTable1DataTable)this.deviceDataSet.Tables[0];
-                        // A missing grid row leaves only the store updated.
-                        DataSet1.DataTable1Row dataRow = dt.FindByKey(did.PhysicalAddress);
-                        if (dataRow != null)
+                        else
                         {
-                            dataRow.BeginEdit();
-                            dataRow.IpAddress = did.IPAddress;
-                            dataRow.Hostname = did.Hostname;
-                            dataRow.SerialNumber = did.SerialNumber;
-                            dataRow.SupportType = did.SupportType;
-                            dataRow.BaseModelName = did.BaseModelName;
-                            dataRow.DisplayName = did.ModelName;
-                            // AcceptChanges ends the edit and commits the row, so it is not left
-                            // marked as modified.
-                            dataRow.AcceptChanges();
+                            this.SaveData(did, devInfoMenues.UPDATE_DEVICE);
+                            DataSet1.DataTable1DataTable dt = (DataSet1.DataTable1DataTable)this.deviceDataSet.Tables[0];
+                            // A missing grid row leaves only the store updated.
+                            DataSet1.DataTable1Row dataRow = dt.FindByKey(did.PhysicalAddress);
+                            if (dataRow != null)
+                            {
+                                dataRow.BeginEdit();
+                                dataRow.IpAddress = did.IPAddress;
+                                dataRow.Hostname = did.Hostname;
+                                dataRow.SerialNumber = did.SerialNumber;
+                                dataRow.SupportType = did.SupportType;
+                                dataRow.BaseModelName = did.BaseModelName;
+                                dataRow.DisplayName = did.ModelName;
+                                // AcceptChanges ends the edit and commits the row, so it is not left
+                                // marked as modified.
+                                dataRow.AcceptChanges();
+                            }
                         }
+                        // Probe each device on its own pool thread
+                        this.nTotalDiscovered++;
+                        ThreadPool.QueueUserWorkItem(new WaitCallback(this.UpdateRowDataThread), did);
                     }
-                    // Probe each device on its own pool thread
-                    this.nTotalDiscovered++;
-                    ThreadPool.QueueUserWorkItem(new WaitCallback(this.UpdateRowDataThread), did);
+                    if (sMac != null && sMac.Length != 0)
+                        this.nTotalDiscovered++;
                 }
-                if (sMac != null && sMac.Length != 0)
-                    this.nTotalDiscovered++;
-
-                loaderSyncObject.Exit();
+                finally
+                {
+                    loaderSyncObject.Exit();
+                }
             }
             logger.Debug("MainList: HandleNewDeviceEvent Finish");
         }
@@ -1001,12 +1006,13 @@ namespace SELLELOR.Applications.MainDialog.GUI
         private void RefreshData()
         {
             logger.Debug("MainList: RefreshData Called...");
+            // The whole walk is under the lock, as probes already queued replace hash entries.
+            loaderSyncObject.Enter();
             IDictionaryEnumerator id = this.hashDevices.GetEnumerator();
             while (id.MoveNext())
             {
                 Application.model.DeviceInfoData did = (Application.model.DeviceInfoData)id.Value;
 
-                loaderSyncObject.Enter();
                 // The check and the Add happen under one lock, so two callers cannot queue the
                 // same MAC twice. At most one probe per device is pending until
                 // UpdateDeviceGridRow clears the mark.
@@ -1015,8 +1021,8 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     this.listBusyModels.Add(did.PhysicalAddress);
                     ThreadPool.QueueUserWorkItem(new WaitCallback(this.UpdateRowDataThread), did);
                 }
-                loaderSyncObject.Exit();
             }
+            loaderSyncObject.Exit();
 
             logger.Debug("MainList: RefreshData Finish");
         }
@@ -1238,29 +1244,38 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 string sHostname = String.Empty;
                 
                 logger.Debug("Get data for " + sIP);
-                SELLELOR.Applications.MainDialog.CheckDeviceAuthentication authObj = new SELLELOR.Applications.MainDialog.CheckDeviceAuthentication();
-                SELLELOR.Applications.MainDialog.Controller.DeviceController invoker = new Controller.DeviceController(authObj.GetSnmpParameters(intf));
-
-                // Only update when the device still answers with the same MAC address
-                string sMac = invoker.SnmpGetIfPhysAddr();
-                if (sMac == intf.PhysicalAddress)
+                try
                 {
-                    intf.Status = SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData.EStatus.eReady;
+                    SELLELOR.Applications.MainDialog.CheckDeviceAuthentication authObj = new SELLELOR.Applications.MainDialog.CheckDeviceAuthentication();
+                    SELLELOR.Applications.MainDialog.Controller.DeviceController invoker = new Controller.DeviceController(authObj.GetSnmpParameters(intf));
 
-                    sModelNbr = invoker.SnmpGetModelname();
-                    intf.ModelName = sModelNbr;
-                    logger.Debug(" Model Name " + sModelNbr);
+                    // Only update when the device still answers with the same MAC address
+                    string sMac = invoker.SnmpGetIfPhysAddr();
+                    if (sMac == intf.PhysicalAddress)
+                    {
+                        intf.Status = SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData.EStatus.eReady;
 
-                    sBasemodelName = invoker.SnmpGetBaseModelname();
-                    intf.BaseModelName = sBasemodelName;
-                    logger.Debug(" Base Model Name " + sBasemodelName);
+                        sModelNbr = invoker.SnmpGetModelname();
+                        intf.ModelName = sModelNbr;
+                        logger.Debug(" Model Name " + sModelNbr);
 
-                    sHostname = invoker.SnmpGetHostname();
-                    intf.Hostname = sHostname;
-                    logger.Debug(" Hostname " + sHostname);
+                        sBasemodelName = invoker.SnmpGetBaseModelname();
+                        intf.BaseModelName = sBasemodelName;
+                        logger.Debug(" Base Model Name " + sBasemodelName);
 
-                    intf.IPAddress = sIP;
-                    logger.Debug("MainList: UpdateRowDataThread connect");
+                        sHostname = invoker.SnmpGetHostname();
+                        intf.Hostname = sHostname;
+                        logger.Debug(" Hostname " + sHostname);
+
+                        intf.IPAddress = sIP;
+                        logger.Debug("MainList: UpdateRowDataThread connect");
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // A device that errors keeps its old values, as one that does not answer.
+                    logger.Error("MainList: UpdateRowDataThread : Can not get data for " + sIP);
+                    logger.Debug(ex.ToString());
                 }
 
                 // The copy goes into the hash under the lock, so the UI thread and other probes
@@ -1268,9 +1283,11 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 loaderSyncObject.Enter();
                 SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did =
                     (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)this.hashDevices[intf.PhysicalAddress];
-                // The hash holds a clone, not the object this thread worked on.
+                // The hash holds a clone, not the object this thread worked on. A device deleted
+                // meanwhile is not put back.
                 did = (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)intf.Clone();
-                this.hashDevices[intf.PhysicalAddress] = did;
+                if (this.hashDevices.ContainsKey(intf.PhysicalAddress))
+                    this.hashDevices[intf.PhysicalAddress] = did;
                 loaderSyncObject.Exit();
 
                 // Called after Exit, because UpdateDeviceGridRow takes loaderSyncObject itself on
@@ -1775,6 +1792,8 @@ namespace SELLELOR.Applications.MainDialog.GUI
             }
             finally
             {
+                // Ends the load mode also after a cancel, a search finding nothing or an error
+                deviceDataSet.Tables[0].EndLoadData();
                 // Focus the main UI after the wizard
                 Activate();
                 BringToFront();

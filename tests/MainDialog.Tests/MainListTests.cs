@@ -34,8 +34,33 @@ namespace MainDialog.Tests
         }
 
         /// <summary>
+        /// Searches for one address from the main window's tool, or cancels the address wizard
+        /// when address is null; a message that nothing was found is answered with OK.
+        /// </summary>
+        private static void Search(string tool, string address)
+        {
+            WorkspaceSettingsLoader.Instance.Targets.Clear();
+            Ui.Nested["WizardDialog"] = delegate(Form wizard)
+            {
+                if (address == null)
+                {
+                    Ui.Click(wizard, "btnCancel");
+                    return;
+                }
+                Ui.Find<TextBox>(wizard, "textBoxIP").Text = address;
+                Ui.Click(wizard, "btnAdd");
+                Ui.Click(wizard, "btnNext");
+                Ui.Click(wizard, "btnNext");
+            };
+            Ui.Nested["MessageBoxForm"] = box => box.Controls.OfType<Button>().Single().PerformClick();
+            Ui.WithFocus(MainList.Instance, Tool(tool).PerformClick);
+            Ui.Nested.Remove("MessageBoxForm");
+        }
+
+        /// <summary>
         /// The main window as the program shows it: the stored devices in the grid, the device
-        /// buttons only for a supported one, Delete from grid and store, and Add device.
+        /// buttons only for a supported one, Delete from grid and store, and Add device, also
+        /// cancelled or finding nothing.
         /// </summary>
         [Fact]
         public void MainWindowShowsStoredDevicesDeletesOneAndAddsAFoundOne()
@@ -84,6 +109,20 @@ namespace MainDialog.Tests
                 Assert.Contains("127.0.0.3", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value));
                 Assert.Contains("0017C8B20003", store.GetDeviceInfoList().Select(d => d.MacAddress));
                 Assert.True(MainList.Instance.Enabled);
+
+                // Add device cancelled, or searching and finding nothing, leaves the emptied list
+                // live: a device found next through the Discover menu shows in the grid.
+                foreach (string address in new[] { null, "127.0.0.28" })
+                {
+                    grid.CurrentCell = grid.Rows[0].Cells[2];
+                    grid.SelectAll();
+                    Ui.Nested["MessageBoxForm"] = box => box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick();
+                    Ui.Click(MainList.Instance, "button_DeleteDevice");
+                    Assert.Equal(0, grid.Rows.Count);
+                    Search("toolStripButtonAddDevice", address);
+                    Search("iPAddressToolStripMenuItem", "127.0.0.3");
+                    Assert.Equal(new[] { "127.0.0.3" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value));
+                }
             });
         }
     }

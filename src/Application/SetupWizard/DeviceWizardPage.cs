@@ -135,7 +135,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         dataGridViewDeviceList.ScrollBars = ScrollBars.None;
 
                 // Suspends notifications, index upkeep and constraint checks while discovery adds
-                // rows. It is paired with EndLoadData below once devices were found.
+                // rows. It is paired with EndLoadData below, also after a cancel or a search that
+                // found nothing.
                 dataSet1.Tables[0].BeginLoadData();
                 DiscoveryParameters parameters = DiscoveryParameters.Default;
 
@@ -221,6 +222,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 {
                     nTotalDiscovered = -1;
                 }
+                dataSet1.Tables[0].EndLoadData();
 
                 // Only an OK run that found nothing reaches 0 here. A cancelled wizard set -1, so
                 // no message is shown.
