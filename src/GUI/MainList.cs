@@ -83,6 +83,8 @@ namespace SELLELOR.Applications.MainDialog.GUI
         /// Form1Closing checks it before calling ExitThread.
         /// </summary>
         private bool bOpenForms = false;
+        // the parent of the help window, one for all the times help is opened
+        private Form helpForm = new Form();
         /// <summary>
         /// -1 means no row to select. Any other value must be a valid grid row index when
         /// Form2_Load runs, which resets it to -1.
@@ -151,6 +153,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             logger.Debug("MainList: starting MainList");
 
             InitializeComponent();
+            components.Add(helpForm);
             EventManagerFactory.GetEventManager().AddHandler(MainList.DISCOVERY_NEW_DEVICE_EVENT, new GlobalEventHandler(this.HandleNewDeviceEvent));
         }
 
@@ -1650,7 +1653,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             try
             {
                 string path =  System.AppDomain.CurrentDomain.BaseDirectory + resmgr.GetString("help_path");
-                Form dummyDlg = new Form();
+                Form dummyDlg = helpForm;
                 Help.ShowHelp(dummyDlg, path, HelpNavigator.Topic, "72105.html");
             }
             catch (Exception ex)
@@ -1934,6 +1937,8 @@ namespace SELLELOR.Applications.MainDialog.GUI
 
         private void MainList_HelpButtonClicked(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // Cancelled, so the form does not enter help mode and show help again on the next click.
+            e.Cancel = true;
             ShowHELP();
         }
 

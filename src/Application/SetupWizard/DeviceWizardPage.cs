@@ -450,164 +450,169 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 // Held across the file write and the table edits below; it is released only at the
                 // end of the block.
                 loaderSyncObject.Enter();
-                SetUpWizardDlg2.logger.Debug("DeviceWizardPage: HandleNewDeviceEvent listSupportedModels.Contains(sModle) = " + sModel);
-
-                // A device without a MAC is never recorded. The MAC is the key in hashDevices, in
-                // the stored file and in the grid table.
-                if (sMac != "")
+                try
                 {
-                    SetUpWizardDlg2.logger.Debug("DeviceWizardPage: HandleNewDeviceEvent hashDevices.ContainsKey(sKey) = " + sMac);
+                    SetUpWizardDlg2.logger.Debug("DeviceWizardPage: HandleNewDeviceEvent listSupportedModels.Contains(sModle) = " + sModel);
 
-                    DeviceInfoData did = new DeviceInfoData();
-                    did.IPAddress = sIp;
-                    did.ModelName = sModel;
-                    did.BaseModelName = sBaseModel;
-                    did.Hostname = sHost;
-                    did.PhysicalAddress = sMac;
-                    did.SerialNumber = sSerial;
-
-                    // Auto discovery takes the workspace-wide settings. ByAddress and LocalNetwork
-                    // take the discovery parameters. Any other mode keeps the defaults of a new
-                    // DeviceInfoData.
-                    if (mode == DiscoveryMode.Auto)
+                    // A device without a MAC is never recorded. The MAC is the key in hashDevices, in
+                    // the stored file and in the grid table.
+                    if (sMac != "")
                     {
-                        SetUpWizardDlg2.logger.Debug("DeviceWizardPage: HandleNewDeviceEvent mode == DiscoveryMode.Auto");
-                        did.SnmpRetries = wsl.SnmpRetries;
-                        did.SnmpTimeout = wsl.SnmpTimeout;
-                        did.ReadCommunity = wsl.ReadCommunity;
-                        did.WriteCommunity = wsl.WriteCommunity;
-                        did.UseSnmpV3 = wsl.UseSnmpV3;
-                        did.UserAccountUsername = wsl.UserAccountUsername;
-                        did.UserAccountPassword = wsl.UserAccountPassword;
-                        did.V3Username = wsl.V3Username;
-                        did.V3Password = wsl.V3Password;
-                        did.V3PrivacyPassword = wsl.V3PrivacyPassword;
-                        did.V3Authentication = wsl.V3Authentication;
-                        did.V3Privacy = wsl.V3Privacy;
-                        did.V3Hash = wsl.V3Hash;
-                        did.V3Encryption = wsl.V3Encryption;
-                    }
-                    if (mode == DiscoveryMode.ByAddress || mode == DiscoveryMode.LocalNetwork)
-                    {
-                        SetUpWizardDlg2.logger.Debug("DeviceWizardPage: HandleNewDeviceEvent : mode == DiscoveryMode.ByAddress || mode == DiscoveryMode.LocalNetwork");
+                        SetUpWizardDlg2.logger.Debug("DeviceWizardPage: HandleNewDeviceEvent hashDevices.ContainsKey(sKey) = " + sMac);
 
-                        DiscoveryParameters parameters = (DiscoveryParameters)table["parameters"];
-                        if (parameters != null)
+                        DeviceInfoData did = new DeviceInfoData();
+                        did.IPAddress = sIp;
+                        did.ModelName = sModel;
+                        did.BaseModelName = sBaseModel;
+                        did.Hostname = sHost;
+                        did.PhysicalAddress = sMac;
+                        did.SerialNumber = sSerial;
+
+                        // Auto discovery takes the workspace-wide settings. ByAddress and LocalNetwork
+                        // take the discovery parameters. Any other mode keeps the defaults of a new
+                        // DeviceInfoData.
+                        if (mode == DiscoveryMode.Auto)
                         {
-                            did.SnmpRetries = parameters.SnmpRetries;
-                            // Scaled down by 1000; for example, 3000 is stored as 3. The Auto
-                            // branch above copies the workspace timeout unscaled.
-                            did.SnmpTimeout = parameters.SnmpTimeout / 1000;
-                            did.ReadCommunity = parameters.ReadCommunity;
-                            did.WriteCommunity = parameters.WriteCommunity;
-                            did.UseSnmpV3 = false;
-                            if (parameters.SnmpVersion.Equals(SnmpProtocolVersion.SnmpV3))
-                                did.UseSnmpV3 = true;
-                            did.UserAccountUsername = parameters.UserListLogin;
-                            did.UserAccountPassword = parameters.UserListPassword;
-                            did.V3Username = parameters.UserName;
-                            did.V3Password = parameters.Password;
-                            did.V3PrivacyPassword = parameters.PrivacyPassword;
-                            did.UseLocalSettings = parameters.UseLocalSettings;
-                            did.V3Authentication = parameters.AuthenticationEnabled;
-                            did.V3Privacy = parameters.EncryptionEnabled;
-                            did.SSL = parameters.IsUseSSL;
+                            SetUpWizardDlg2.logger.Debug("DeviceWizardPage: HandleNewDeviceEvent mode == DiscoveryMode.Auto");
+                            did.SnmpRetries = wsl.SnmpRetries;
+                            did.SnmpTimeout = wsl.SnmpTimeout;
+                            did.ReadCommunity = wsl.ReadCommunity;
+                            did.WriteCommunity = wsl.WriteCommunity;
+                            did.UseSnmpV3 = wsl.UseSnmpV3;
+                            did.UserAccountUsername = wsl.UserAccountUsername;
+                            did.UserAccountPassword = wsl.UserAccountPassword;
+                            did.V3Username = wsl.V3Username;
+                            did.V3Password = wsl.V3Password;
+                            did.V3PrivacyPassword = wsl.V3PrivacyPassword;
+                            did.V3Authentication = wsl.V3Authentication;
+                            did.V3Privacy = wsl.V3Privacy;
+                            did.V3Hash = wsl.V3Hash;
+                            did.V3Encryption = wsl.V3Encryption;
+                        }
+                        if (mode == DiscoveryMode.ByAddress || mode == DiscoveryMode.LocalNetwork)
+                        {
+                            SetUpWizardDlg2.logger.Debug("DeviceWizardPage: HandleNewDeviceEvent : mode == DiscoveryMode.ByAddress || mode == DiscoveryMode.LocalNetwork");
 
-                            // Authentication types not listed here leave V3Hash at its default.
-                            switch (parameters.AuthenticationMethod)
+                            DiscoveryParameters parameters = (DiscoveryParameters)table["parameters"];
+                            if (parameters != null)
                             {
-                                case AuthenticationType.MD5:
-                                    did.V3Hash = "MD5";
-                                    break;
-                                case AuthenticationType.SHA1:
-                                    did.V3Hash = "SHA-1";
-                                    break;
-                                case AuthenticationType.SHA224:
-                                    did.V3Hash = "SHA-224";
-                                    break;
-                                case AuthenticationType.SHA256:
-                                    did.V3Hash = "SHA-256";
-                                    break;
-                                case AuthenticationType.SHA384:
-                                    did.V3Hash = "SHA-384";
-                                    break;
-                                case AuthenticationType.SHA512:
-                                    did.V3Hash = "SHA-512";
-                                    break;
+                                did.SnmpRetries = parameters.SnmpRetries;
+                                // Scaled down by 1000; for example, 3000 is stored as 3. The Auto
+                                // branch above copies the workspace timeout unscaled.
+                                did.SnmpTimeout = parameters.SnmpTimeout / 1000;
+                                did.ReadCommunity = parameters.ReadCommunity;
+                                did.WriteCommunity = parameters.WriteCommunity;
+                                did.UseSnmpV3 = false;
+                                if (parameters.SnmpVersion.Equals(SnmpProtocolVersion.SnmpV3))
+                                    did.UseSnmpV3 = true;
+                                did.UserAccountUsername = parameters.UserListLogin;
+                                did.UserAccountPassword = parameters.UserListPassword;
+                                did.V3Username = parameters.UserName;
+                                did.V3Password = parameters.Password;
+                                did.V3PrivacyPassword = parameters.PrivacyPassword;
+                                did.UseLocalSettings = parameters.UseLocalSettings;
+                                did.V3Authentication = parameters.AuthenticationEnabled;
+                                did.V3Privacy = parameters.EncryptionEnabled;
+                                did.SSL = parameters.IsUseSSL;
+
+                                // Authentication types not listed here leave V3Hash at its default.
+                                switch (parameters.AuthenticationMethod)
+                                {
+                                    case AuthenticationType.MD5:
+                                        did.V3Hash = "MD5";
+                                        break;
+                                    case AuthenticationType.SHA1:
+                                        did.V3Hash = "SHA-1";
+                                        break;
+                                    case AuthenticationType.SHA224:
+                                        did.V3Hash = "SHA-224";
+                                        break;
+                                    case AuthenticationType.SHA256:
+                                        did.V3Hash = "SHA-256";
+                                        break;
+                                    case AuthenticationType.SHA384:
+                                        did.V3Hash = "SHA-384";
+                                        break;
+                                    case AuthenticationType.SHA512:
+                                        did.V3Hash = "SHA-512";
+                                        break;
+                                }
+                                // Every encryption mode other than AES is stored as "DES".
+                                if (parameters.EncryptionMode == EncryptionType.AES)
+                                    did.V3Encryption = "AES";
+                                else
+                                    did.V3Encryption = "DES";
                             }
-                            // Every encryption mode other than AES is stored as "DES".
-                            if (parameters.EncryptionMode == EncryptionType.AES)
-                                did.V3Encryption = "AES";
-                            else
-                                did.V3Encryption = "DES";
                         }
-                    }
 
-                    DeviceSettingsValue testsettingsValue = generateSettingsValueforSupportType(did);
-                    // Here the support type depends only on Devices.xml and is either HP or NONE.
-                    // SE and HPNOTINSTALL come only from the stored file or from the device check
-                    // on Next.
-                    if (listSupportedModels.Contains(sBaseModel))
-                    {
-                        did.SupportType = HP;
-                    }
-                    else
-                    {
-                        did.SupportType = NONE;
-                    }
+                        DeviceSettingsValue testsettingsValue = generateSettingsValueforSupportType(did);
+                        // Here the support type depends only on Devices.xml and is either HP or NONE.
+                        // SE and HPNOTINSTALL come only from the stored file or from the device check
+                        // on Next.
+                        if (listSupportedModels.Contains(sBaseModel))
+                        {
+                            did.SupportType = HP;
+                        }
+                        else
+                        {
+                            did.SupportType = NONE;
+                        }
 
-                    // A new MAC is added to the table, the file and the grid. A known MAC is
-                    // updated in the file and its grid row is rewritten. AcceptChanges leaves that
-                    // row in the unchanged state.
-                    if (!hashDevices.ContainsKey(sMac))
-                    {
-                        hashDevices.Add(sMac, did);
-                        SaveData(did, MainList.devInfoMenues.ADD_DEVICE);
+                        // A new MAC is added to the table, the file and the grid. A known MAC is
+                        // updated in the file and its grid row is rewritten. AcceptChanges leaves that
+                        // row in the unchanged state.
+                        if (!hashDevices.ContainsKey(sMac))
+                        {
+                            hashDevices.Add(sMac, did);
+                            SaveData(did, MainList.devInfoMenues.ADD_DEVICE);
                         
-                        DataSet1.DataTable1DataTable datatable = (DataSet1.DataTable1DataTable)dataSet1.Tables[0];
-                        DataSet1.DataTable1Row newrow = datatable.AddDataTable1Row(did.ModelName,
-                                                                                    did.IPAddress,
-                                                                                    did.Hostname,
-                                                                                    did.PhysicalAddress,
-                                                                                    did.SerialNumber,
-                                                                                    did.SupportType,
-                                                                                    did.BaseModelName);
+                            DataSet1.DataTable1DataTable datatable = (DataSet1.DataTable1DataTable)dataSet1.Tables[0];
+                            DataSet1.DataTable1Row newrow = datatable.AddDataTable1Row(did.ModelName,
+                                                                                        did.IPAddress,
+                                                                                        did.Hostname,
+                                                                                        did.PhysicalAddress,
+                                                                                        did.SerialNumber,
+                                                                                        did.SupportType,
+                                                                                        did.BaseModelName);
 
-                        if (!listBusyModels.Contains(did.PhysicalAddress))
-                        {
-                            listBusyModels.Add(did.PhysicalAddress);
+                            if (!listBusyModels.Contains(did.PhysicalAddress))
+                            {
+                                listBusyModels.Add(did.PhysicalAddress);
+                            }
                         }
-                    }
-                    else
-                    {
-                        SaveData(did, MainList.devInfoMenues.UPDATE_DEVICE);
-
-                        DataSet1.DataTable1DataTable datatable = (DataSet1.DataTable1DataTable)dataSet1.Tables[0];
-                        DataSet1.DataTable1Row row = datatable.FindByKey(did.PhysicalAddress);
-
-                        if (row != null)
+                        else
                         {
-                            row.BeginEdit();
-                            row.IpAddress = did.IPAddress;
-                            row.Hostname = did.Hostname;
-                            row.SerialNumber = did.SerialNumber;
-                            row.SupportType = did.SupportType;
-                            row.BaseModelName = did.BaseModelName;
-                            row.DisplayName = did.ModelName;
-                            row.AcceptChanges();
+                            SaveData(did, MainList.devInfoMenues.UPDATE_DEVICE);
+
+                            DataSet1.DataTable1DataTable datatable = (DataSet1.DataTable1DataTable)dataSet1.Tables[0];
+                            DataSet1.DataTable1Row row = datatable.FindByKey(did.PhysicalAddress);
+
+                            if (row != null)
+                            {
+                                row.BeginEdit();
+                                row.IpAddress = did.IPAddress;
+                                row.Hostname = did.Hostname;
+                                row.SerialNumber = did.SerialNumber;
+                                row.SupportType = did.SupportType;
+                                row.BaseModelName = did.BaseModelName;
+                                row.DisplayName = did.ModelName;
+                                row.AcceptChanges();
+                            }
                         }
+
+                        nTotalDiscovered++;
+
+                        // Re-reads the names from the device with the stored credentials on a pool
+                        // thread, then updates the grid row.
+                        ThreadPool.QueueUserWorkItem(new WaitCallback(UpdateRowDataThread), did);
                     }
-
-                    nTotalDiscovered++;
-
-                    // Re-reads the names from the device with the stored credentials on a pool
-                    // thread, then updates the grid row.
-                    ThreadPool.QueueUserWorkItem(new WaitCallback(UpdateRowDataThread), did);
+                    if ( sMac != null && sMac.Length != 0 )
+                        nTotalDiscovered++;
                 }
-                if ( sMac != null && sMac.Length != 0 )
-                    nTotalDiscovered++;
-
-                loaderSyncObject.Exit();
+                finally
+                {
+                    loaderSyncObject.Exit();
+                }
             }
             SetUpWizardDlg2.logger.Debug("DeviceWizardPage: HandleNewDeviceEvent Finish");
         }
@@ -758,36 +763,45 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
                 SetUpWizardDlg2.logger.Debug("Get data for " + sIP);
 
-                CheckDeviceAuthentication checkAuthenAdapter = new CheckDeviceAuthentication();
-
-                SELLELOR.Applications.MainDialog.Controller.DeviceController device = new
-                    SELLELOR.Applications.MainDialog.Controller.DeviceController(checkAuthenAdapter.GetSnmpParameters(did));
-
-                // get the MAC for this IP
-                String sMacAddress = device.SnmpGetIfPhysAddr();
-                                
-                // if device is still the correct mac address
-                if (sMacAddress == did.PhysicalAddress)
+                try
                 {
+                    CheckDeviceAuthentication checkAuthenAdapter = new CheckDeviceAuthentication();
+
+                    SELLELOR.Applications.MainDialog.Controller.DeviceController device = new
+                        SELLELOR.Applications.MainDialog.Controller.DeviceController(checkAuthenAdapter.GetSnmpParameters(did));
+
+                    // get the MAC for this IP
+                    String sMacAddress = device.SnmpGetIfPhysAddr();
+                                
+                    // if device is still the correct mac address
+                    if (sMacAddress == did.PhysicalAddress)
+                    {
                     
-                    // Set the ready status of updates
-                    did.Status = DeviceInfoData.EStatus.eReady;
+                        // Set the ready status of updates
+                        did.Status = DeviceInfoData.EStatus.eReady;
 
-                    // get device name for each device
-                    sModel = device.SnmpGetModelname();
-                    did.ModelName = sModel;
-                    SetUpWizardDlg2.logger.Debug(" Model Name " + sModel);
+                        // get device name for each device
+                        sModel = device.SnmpGetModelname();
+                        did.ModelName = sModel;
+                        SetUpWizardDlg2.logger.Debug(" Model Name " + sModel);
 
-                    sBaseModel = device.SnmpGetBaseModelname();
-                    did.BaseModelName = sBaseModel;
-                    SetUpWizardDlg2.logger.Debug(" Base Model Name " + sBaseModel);
+                        sBaseModel = device.SnmpGetBaseModelname();
+                        did.BaseModelName = sBaseModel;
+                        SetUpWizardDlg2.logger.Debug(" Base Model Name " + sBaseModel);
 
-                    sHostName = device.SnmpGetHostname();
-                    did.Hostname = sHostName;
-                    SetUpWizardDlg2.logger.Debug(" Hostname " + sHostName);
+                        sHostName = device.SnmpGetHostname();
+                        did.Hostname = sHostName;
+                        SetUpWizardDlg2.logger.Debug(" Hostname " + sHostName);
 
-                    did.IPAddress = sIP;
-                    // all done here
+                        did.IPAddress = sIP;
+                        // all done here
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // A device that errors keeps its old values, as one that does not answer.
+                    SetUpWizardDlg2.logger.Error("DeviceWizardPage: UpdateRowDataThread : Can not get data for " + sIP);
+                    SetUpWizardDlg2.logger.Debug(ex.ToString());
                 }
 
                 SetUpWizardDlg2.logger.Debug("DeviceWizardPage: UpdateRowDataThread connect");
@@ -796,9 +810,9 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 DeviceInfoData oldDevice = (DeviceInfoData)hashDevices[did.PhysicalAddress];
                 //reassignment the device object
                 oldDevice = (DeviceInfoData)did.Clone();
-                // The indexer adds the entry again if the MAC was removed in the meantime, for
-                // example by a delete.
-                hashDevices[did.PhysicalAddress] = oldDevice;
+                // A device removed in the meantime, for example by a delete, is not put back.
+                if (hashDevices.ContainsKey(did.PhysicalAddress))
+                    hashDevices[did.PhysicalAddress] = oldDevice;
                 loaderSyncObject.Exit();
                 // Posted to the UI thread; this thread does not wait for it.
                 UpdateDeviceGridRow(did);
