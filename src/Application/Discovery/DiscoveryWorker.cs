@@ -75,10 +75,10 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                 // The Stopped handler is attached after the thread object is built, so a run that
                 // finishes very quickly could raise Stopped before this subscription exists.
                 broadcast.Stopped += new EventHandler<DiscoveryEventArgs>(OnDiscoveryStop);
-                broadcastThread.Start();
-                // MyThread is assigned only after Start, and StopDiscovery joins through it; a
-                // stop issued in that gap would dereference a null thread.
+                // MyThread is assigned before Start, so a stop that sees the worker running can
+                // join it.
                 broadcast.MyThread = broadcastThread;
+                broadcastThread.Start();
             }
             else
             {
@@ -96,8 +96,8 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                     Unicast unicast = unicasts[i];
                     Thread unicastThread = new Thread(new ThreadStart(unicast.run));
                     unicast.Stopped += new EventHandler<DiscoveryEventArgs>(OnDiscoveryStop);
-                    unicastThread.Start();
                     unicast.MyThread = unicastThread;
+                    unicastThread.Start();
                 }
                 else
                 {
