@@ -167,16 +167,16 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
 
         internal class DiscoveryEventArgs : EventArgs
         {
-            private readonly String someValue;
+            private readonly String message;
 
-            public DiscoveryEventArgs(String someValue)
+            public DiscoveryEventArgs(String message)
             {
-                this.someValue = someValue;
+                this.message = message;
             }
 
-            public String SomeValue
+            public String Message
             {
-                get { return someValue; }
+                get { return message; }
             }
         }
 
