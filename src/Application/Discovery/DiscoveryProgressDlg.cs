@@ -600,15 +600,15 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
         }
 
         private void timerPulse_Tick(object sender, EventArgs e) {
-            bool allTasksAreFinished = false;
+            bool anyTaskIsActive = false;
             lock (discoveriesInProgress) {
                 // This flag becomes true as soon as any worker still reports itself active. So the
                 // dialog finishes only on a tick where no worker is active.
-                foreach (DiscoveryWorker task in discoveriesInProgress)if(task.IsDiscoveryActive())allTasksAreFinished=true;
+                foreach (DiscoveryWorker task in discoveriesInProgress)if(task.IsDiscoveryActive())anyTaskIsActive=true;
             }
 
-            if (allTasksAreFinished)  logger.Debug("Waiting for discover to finish...");
-            if (!allTasksAreFinished) {
+            if (anyTaskIsActive)  logger.Debug("Waiting for discover to finish...");
+            if (!anyTaskIsActive) {
                 lock(discoveriesInProgress){
                     // The list is emptied before Cancel. The cancel worker's StopDiscovery loop
                     // then finds nothing to stop. If the list was empty from the start (no
