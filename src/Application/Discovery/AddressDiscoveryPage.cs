@@ -136,7 +136,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
         {
             //validate and add to list 
 
-            string txtHostname = textBoxHostname.Text.Trim();
+            string target = textBoxHostname.Text.Trim();
             
             // The mode comes from which text box is enabled, which radioButton_CheckedChanged
             // keeps in step with the radio buttons.
@@ -167,16 +167,16 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
 
                 // The parsed address's string form is what gets stored and compared, so "::0001"
                 // and "::1" count as the same target.
-                txtHostname = netIP.ToString();
+                target = netIP.ToString();
 
                 // History is saved as soon as a new address is seen, before the duplicate check on
                 // the target list.
-                if (!previousIPs.Contains(txtHostname))
+                if (!previousIPs.Contains(target))
                 {
                     // 현재 리스트 파일에 없는 IP 인 경우
-                    logger.Debug("AddressDiscoveryPage : buttonAdd_Click() = previousIP =" + txtHostname);
+                    logger.Debug("AddressDiscoveryPage : buttonAdd_Click() = previousIP =" + target);
 
-                    previousIPs.Add(txtHostname);
+                    previousIPs.Add(target);
                     SavePreviousIPs();
                 }
             }
@@ -184,27 +184,27 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
             {
                 // A host name must pass both Uri.CheckHostName and
                 // DiscoveryHelper.IsHostNameValid.
-                if (Uri.CheckHostName(txtHostname) == UriHostNameType.Unknown || (!DiscoveryHelper.IsHostNameValid(txtHostname)))
+                if (Uri.CheckHostName(target) == UriHostNameType.Unknown || (!DiscoveryHelper.IsHostNameValid(target)))
                 {
-                    logger.Debug("AddressDiscoveryPage : buttonAdd_Click() = IsHostNameValid = False : textBoxIP = " + txtHostname);
+                    logger.Debug("AddressDiscoveryPage : buttonAdd_Click() = IsHostNameValid = False : textBoxIP = " + target);
 
                     MessageBox.Show(this, MainList.resmgr.GetString("IDS_DISCOVER_NOT_VALID_HOST"), MainList.resmgr.GetString("IDS_DISCOVER_ADD_DEVICES"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
                 
-                if (!previousHosts.Contains(txtHostname))
+                if (!previousHosts.Contains(target))
                 {
                     // 현재 리스트 파일에 없는 Host 인 경우
-                    logger.Debug("AddressDiscoveryPage : buttonAdd_Click() = IsHostNameValid = False : textBoxIP = " + txtHostname);
+                    logger.Debug("AddressDiscoveryPage : buttonAdd_Click() = IsHostNameValid = False : textBoxIP = " + target);
 
-                    previousHosts.Add(txtHostname);
+                    previousHosts.Add(target);
                     SavePreviousHosts();
                 }
             }
 
             // A duplicate is reported and not added, but history was already updated above.
-            if (!listBoxTargets.Items.Contains(txtHostname))
-                listBoxTargets.Items.Add(txtHostname);
+            if (!listBoxTargets.Items.Contains(target))
+                listBoxTargets.Items.Add(target);
             else
                 MessageBox.Show(this, MainList.resmgr.GetString("IDS_DISCOVER_TARGET_ALREADY_SELECTED"), MainList.resmgr.GetString("IDS_DISCOVER_ADD_DEVICES"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 
