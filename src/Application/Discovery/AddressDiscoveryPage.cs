@@ -294,7 +294,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
         protected void ImportAddresses(Stream myStream)
         {
             // The radio choice is read once and applies to every row.
-            bool ipAddress = rdoIpAddress.Checked;
+            bool useIPAddress = rdoIpAddress.Checked;
             int ipColumn = -1, hostColumn = -1;
             StreamReader reader = new StreamReader(myStream, Encoding.UTF8);
 
@@ -371,7 +371,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
 
                 if (hostname != null && ip != null)
                 {
-                    if (ipAddress) listBoxTargets.Items.Add(ip);
+                    if (useIPAddress) listBoxTargets.Items.Add(ip);
                     else listBoxTargets.Items.Add(hostname);
                 }
                 else if (hostname != null)
