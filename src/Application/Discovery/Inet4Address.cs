@@ -48,10 +48,10 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
         private static String ToString(int address)
         {
             return (String.Format("{0}.{1}.{2}.{3}",
-                    (int)((address >> 24) & 0xFF),
-                    (int)((address >> 16) & 0xFF),
-                    (int)((address >> 8) & 0xFF),
-                    (int)(address & 0xFF)));
+                    (address >> 24) & 0xFF,
+                    (address >> 16) & 0xFF,
+                    (address >> 8) & 0xFF,
+                    address & 0xFF));
         }
 
         public int GetMaskBitlength()
