@@ -209,7 +209,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                 if (this.textBoxPassword.Text.Trim().Equals(""))
                 {
                     this.textBoxPassword.Focus();
-                    MessageBox.Show((IWin32Window)this, SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("VALUE_CANNOTBE_EMPTY"),
+                    MessageBox.Show(this, SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("VALUE_CANNOTBE_EMPTY"),
                                     this.Parent.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     bStatus = false;
                     // The checks do not stop at the first failure, so one click can show more than
@@ -221,7 +221,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                 if ((this.Parameters.Password.Length > 0) && ((this.Parameters.Password.Length < 8) || (this.Parameters.Password.Length > 32)))
                 {
                     this.textBoxPassword.Focus();
-                    MessageBox.Show((IWin32Window)this, SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("IDS_COMMUNICATION_PASSWORD_ERROR"),
+                    MessageBox.Show(this, SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("IDS_COMMUNICATION_PASSWORD_ERROR"),
                                     this.Parent.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     bStatus = false;
                     nextPageIndex = -1; //PRQA S 1040
@@ -238,7 +238,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                 if (this.textBoxPrivacyPasswd.Text.Trim().Equals(""))
                 {
                     this.textBoxPrivacyPasswd.Focus();
-                    MessageBox.Show((IWin32Window)this, SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("VALUE_CANNOTBE_EMPTY"),
+                    MessageBox.Show(this, SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("VALUE_CANNOTBE_EMPTY"),
                                     this.Parent.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     bStatus = false;
                     nextPageIndex = -1; //PRQA S 1040
@@ -248,7 +248,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                 if ((this.Parameters.PrivacyPassword.Length > 0) && ((this.Parameters.PrivacyPassword.Length < 8) || (this.Parameters.PrivacyPassword.Length > 32)))
                 {
                     this.textBoxPrivacyPasswd.Focus();
-                    MessageBox.Show((IWin32Window)this, SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("IDS_COMMUNICATION_PASSWORD_ERROR"),
+                    MessageBox.Show(this, SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("IDS_COMMUNICATION_PASSWORD_ERROR"),
                                     this.Parent.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     bStatus = false;
                     nextPageIndex = -1; //PRQA S 1040
@@ -264,7 +264,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
             // An empty login name skips this check.
             if (!comp.Success && (this.textBoxListUsername.Text != ""))
             {
-                MessageBox.Show((IWin32Window)this,
+                MessageBox.Show(this,
                                 SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("IDS_COMMUNICATION_USER_LOGIN_NAME") + " " +
                                 SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("IDS_Input_value"),
                                 this.ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
