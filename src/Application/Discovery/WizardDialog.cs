@@ -47,7 +47,6 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
         /// </summary>
         private void LoadString()
         {
-            string hoster = SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("IDC_RESULT");
             Text = SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("IDS_DISCOVER_ADD_DEVICES_WIZARD");
             btnNext.Text = SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("IDS_NEXT_ARROW");
             btnBack.Text = SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("IDS_BACK_ARROW");

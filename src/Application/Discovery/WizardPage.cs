@@ -43,8 +43,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
 		/// </summary>
 		protected WizardDialog GetWizard()
 		{
-			WizardDialog wizard = (WizardDialog )this.ParentForm;
-			return wizard;
+			return (WizardDialog)this.ParentForm;
 		}
 
 		protected void EnableCancelButton(bool enableCancelButton)
@@ -75,10 +74,9 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
 		{
 			// With no WizardNext handler, the page reports 0. With several handlers attached, only
 			// the last handler's return value is used.
-			int nextIndex = 0;
 			if (WizardNext != null)
                 return WizardNext(this, e);
-			return nextIndex;
+			return 0;
 		}
 
 		[Category("Wizard")]
