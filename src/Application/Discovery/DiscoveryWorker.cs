@@ -115,7 +115,6 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
         /// </summary>
         public bool IsDiscoveryActive()
         {
-            bool bRet = false;
             bool bRetBroadcast = false;
             if (broadcast != null)
             {
@@ -132,9 +131,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                 }
             }
 
-            bRet = bRetUnicast || bRetBroadcast;
-
-            return bRet;
+            return bRetUnicast || bRetBroadcast;
         }
 
         public void StopDiscovery()
