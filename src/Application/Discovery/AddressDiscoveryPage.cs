@@ -399,10 +399,9 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
             ArrayList ipAddresses = DiscoveryHelper.GetIPAddressFromText(text);
             foreach (string ipAddress in ipAddresses)
             {
-                string x = ipAddress.ToString();
-                if (!listBoxTargets.Items.Contains(x))
+                if (!listBoxTargets.Items.Contains(ipAddress))
                 {
-                    listBoxTargets.Items.Add(x);
+                    listBoxTargets.Items.Add(ipAddress);
                 }
             }
 
