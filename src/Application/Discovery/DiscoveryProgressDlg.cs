@@ -239,7 +239,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                                     // Auto mode clears UnicastFlag. The LocalNetwork branch below
                                     // leaves it at the worker's default.
                                     discovery.UnicastFlag = false;
-                                    string submitted = discovery.StartNetworkDiscovery(parameters);
+                                    discovery.StartNetworkDiscovery(parameters);
                                     lock (discoveriesInProgress) {
                                         discoveriesInProgress.Add(discovery);
                                     }
@@ -322,7 +322,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                         DiscoveryWorker discovery = new DiscoveryWorker(sAddr, sMask);
                         discovery.UnicastFlag = false;
 
-                        string submitted = discovery.StartNetworkDiscovery(parameters);
+                        discovery.StartNetworkDiscovery(parameters);
                         lock (discoveriesInProgress) {
                             discoveriesInProgress.Add(discovery);
                         }
@@ -350,7 +350,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                                     string sMask = address.IPv4Mask.ToString();
 
                                     DiscoveryWorker discovery = new DiscoveryWorker(sAddr, sMask);
-                                    string submitted = discovery.StartNetworkDiscovery(parameters);
+                                    discovery.StartNetworkDiscovery(parameters);
                                     lock (discoveriesInProgress) {
                                         discoveriesInProgress.Add(discovery);
                                     }
@@ -423,7 +423,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                         logger.Debug("sAddr =" + sAddr + "\nsMask =" + sMask);
                         DiscoveryWorker discovery = new DiscoveryWorker(sAddr, sMask);
 
-                        string submitted = discovery.StartNetworkDiscovery(parameters);
+                        discovery.StartNetworkDiscovery(parameters);
                         lock (discoveriesInProgress) {
                             discoveriesInProgress.Add(discovery);
                         }
@@ -451,7 +451,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                     }
                     foreach (string sIp in hostList) {
                         DiscoveryWorker discovery = new DiscoveryWorker(sIp, "255.255.255.255");
-                        string submitted = discovery.StartNetworkDiscovery(parameters);
+                        discovery.StartNetworkDiscovery(parameters);
                         lock (discoveriesInProgress) {
                             discoveriesInProgress.Add(discovery);
                         }
