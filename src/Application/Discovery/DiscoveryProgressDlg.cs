@@ -445,8 +445,8 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                     } else {
                         List<string> hosts=null;
                         if (hosts == null || hosts.Count == 0) hosts = new List<string>(Fenvevo.Core.Adaptors.Dns.Dns.Resolve(address));
-                        foreach ( string tmp in hosts){
-                            hostList.Add( tmp);
+                        foreach ( string resolvedAddress in hosts){
+                            hostList.Add( resolvedAddress);
                         }
                     }
                     foreach (string sIp in hostList) {
