@@ -260,9 +260,9 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"^[\u0001-\u0009\u000B-\u003F\u0041-\u07FF\u0800-\uFFFF]{0,64}(@[\x20-\x3F\x40-\x7E]{0,256}){0,1}$");
 
             // ユーザー一覧のログイン名チェック
-            System.Text.RegularExpressions.Match comp = reg.Match(this.textBoxListUsername.Text.ToLower());
+            System.Text.RegularExpressions.Match match = reg.Match(this.textBoxListUsername.Text.ToLower());
             // An empty login name skips this check.
-            if (!comp.Success && (this.textBoxListUsername.Text != ""))
+            if (!match.Success && (this.textBoxListUsername.Text != ""))
             {
                 MessageBox.Show(this,
                                 SELLELOR.Applications.MainDialog.GUI.MainList.resmgr.GetString("IDS_COMMUNICATION_USER_LOGIN_NAME") + " " +
