@@ -239,7 +239,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                                     // Auto mode clears UnicastFlag. The LocalNetwork branch below
                                     // leaves it at the worker's default.
                                     discovery.UnicastFlag = false;
-                                    string submitted = discovery.StartNetworkDiscovery(parameters);
+                                    discovery.StartNetworkDiscovery(parameters);
                                     lock (discoveriesInProgress) {
                                         discoveriesInProgress.Add(discovery);
                                     }
@@ -322,7 +322,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                         DiscoveryWorker discovery = new DiscoveryWorker(sAddr, sMask);
                         discovery.UnicastFlag = false;
 
-                        string submitted = discovery.StartNetworkDiscovery(parameters);
+                        discovery.StartNetworkDiscovery(parameters);
                         lock (discoveriesInProgress) {
                             discoveriesInProgress.Add(discovery);
                         }
@@ -350,7 +350,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                                     string sMask = address.IPv4Mask.ToString();
 
                                     DiscoveryWorker discovery = new DiscoveryWorker(sAddr, sMask);
-                                    string submitted = discovery.StartNetworkDiscovery(parameters);
+                                    discovery.StartNetworkDiscovery(parameters);
                                     lock (discoveriesInProgress) {
                                         discoveriesInProgress.Add(discovery);
                                     }
@@ -423,7 +423,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                         logger.Debug("sAddr =" + sAddr + "\nsMask =" + sMask);
                         DiscoveryWorker discovery = new DiscoveryWorker(sAddr, sMask);
 
-                        string submitted = discovery.StartNetworkDiscovery(parameters);
+                        discovery.StartNetworkDiscovery(parameters);
                         lock (discoveriesInProgress) {
                             discoveriesInProgress.Add(discovery);
                         }
@@ -445,13 +445,13 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                     } else {
                         List<string> hosts=null;
                         if (hosts == null || hosts.Count == 0) hosts = new List<string>(Fenvevo.Core.Adaptors.Dns.Dns.Resolve(address));
-                        foreach ( string tmp in hosts){
-                            hostList.Add( tmp);
+                        foreach ( string resolvedAddress in hosts){
+                            hostList.Add( resolvedAddress);
                         }
                     }
                     foreach (string sIp in hostList) {
                         DiscoveryWorker discovery = new DiscoveryWorker(sIp, "255.255.255.255");
-                        string submitted = discovery.StartNetworkDiscovery(parameters);
+                        discovery.StartNetworkDiscovery(parameters);
                         lock (discoveriesInProgress) {
                             discoveriesInProgress.Add(discovery);
                         }
@@ -600,15 +600,15 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
         }
 
         private void timerPulse_Tick(object sender, EventArgs e) {
-            bool allTasksAreFinished = false;
+            bool anyTaskIsActive = false;
             lock (discoveriesInProgress) {
                 // This flag becomes true as soon as any worker still reports itself active. So the
                 // dialog finishes only on a tick where no worker is active.
-                foreach (DiscoveryWorker task in discoveriesInProgress)if(task.IsDiscoveryActive())allTasksAreFinished=true;
+                foreach (DiscoveryWorker task in discoveriesInProgress)if(task.IsDiscoveryActive())anyTaskIsActive=true;
             }
 
-            if (allTasksAreFinished)  logger.Debug("Waiting for discover to finish...");
-            if (!allTasksAreFinished) {
+            if (anyTaskIsActive)  logger.Debug("Waiting for discover to finish...");
+            if (!anyTaskIsActive) {
                 lock(discoveriesInProgress){
                     // The list is emptied before Cancel. The cancel worker's StopDiscovery loop
                     // then finds nothing to stop. If the list was empty from the start (no

@@ -115,7 +115,6 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
         /// </summary>
         public bool IsDiscoveryActive()
         {
-            bool bRet = false;
             bool bRetBroadcast = false;
             if (broadcast != null)
             {
@@ -132,9 +131,7 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
                 }
             }
 
-            bRet = bRetUnicast || bRetBroadcast;
-
-            return bRet;
+            return bRetUnicast || bRetBroadcast;
         }
 
         public void StopDiscovery()
@@ -167,16 +164,16 @@ namespace SELLELOR.Applications.MainDialog.Application.Discovery
 
         internal class DiscoveryEventArgs : EventArgs
         {
-            private readonly String someValue;
+            private readonly String message;
 
-            public DiscoveryEventArgs(String someValue)
+            public DiscoveryEventArgs(String message)
             {
-                this.someValue = someValue;
+                this.message = message;
             }
 
-            public String SomeValue
+            public String Message
             {
-                get { return someValue; }
+                get { return message; }
             }
         }
 
