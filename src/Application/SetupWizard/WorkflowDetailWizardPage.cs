@@ -86,7 +86,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// </summary>
         public DataSet1 DeviceDataSet
         {
-            get { return m_deviceDataSet as DataSet1; }
+            get { return m_deviceDataSet; }
             set { m_deviceDataSet = value; }
         }
 
@@ -298,12 +298,12 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     }
                     else
                     {
-                        FolderOperatorController tmpo = new FolderOperatorController();
+                        FolderOperatorController folderOperator = new FolderOperatorController();
                         string sharename = null;
                         // A local folder is accepted only when it is shared, and the box receives
                         // the share name rather than the selected path. A null or empty result
                         // clears the box.
-                        sharename = tmpo.GetShareName(folderDlg.SelectedPath.ToString()); 
+                        sharename = folderOperator.GetShareName(folderDlg.SelectedPath.ToString()); 
                         if (sharename == null || sharename == String.Empty)
                         {
                             MessageBox.Show(this, FrontPanelTemplateDlg.resmgr.GetString("exc_sharename"), this.ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
