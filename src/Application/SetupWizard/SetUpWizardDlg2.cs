@@ -489,9 +489,9 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     return;
                 }
 
-                WizardDlg wizmsg = new WizardDlg(this.setupWizardID);
-                DialogResult dr = wizmsg.ShowDialog();
-                wizmsg.Dispose();
+                WizardDlg continueDlg = new WizardDlg(this.setupWizardID);
+                DialogResult dr = continueDlg.ShowDialog();
+                continueDlg.Dispose();
 
                 if (dr == DialogResult.Yes)
                 {
@@ -604,22 +604,22 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         {
             // SpecialFolder.Personal is the user's Documents folder. The resource paths are
             // appended with no separator, so each must supply its own leading one.
-            string desktopPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+            string documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 
             // A missing root gets all three folders. Otherwise only the missing error or deleted
             // folder is created, and existing ones are left as they are.
-            if (!System.IO.Directory.Exists(desktopPath + MainList.resmgr.GetString("IDS_DEFAULT_ROOT_FOLDER_PATH")))
+            if (!System.IO.Directory.Exists(documentsPath + MainList.resmgr.GetString("IDS_DEFAULT_ROOT_FOLDER_PATH")))
             {
-                System.IO.Directory.CreateDirectory(desktopPath + MainList.resmgr.GetString("IDS_DEFAULT_ROOT_FOLDER_PATH"));
-                System.IO.Directory.CreateDirectory(desktopPath + MainList.resmgr.GetString("IDS_DEFAULT_ERROR_FOLDER_PATH"));
-                System.IO.Directory.CreateDirectory(desktopPath + MainList.resmgr.GetString("IDS_DEFAULT_DELETED_FOLDER_PATH"));
+                System.IO.Directory.CreateDirectory(documentsPath + MainList.resmgr.GetString("IDS_DEFAULT_ROOT_FOLDER_PATH"));
+                System.IO.Directory.CreateDirectory(documentsPath + MainList.resmgr.GetString("IDS_DEFAULT_ERROR_FOLDER_PATH"));
+                System.IO.Directory.CreateDirectory(documentsPath + MainList.resmgr.GetString("IDS_DEFAULT_DELETED_FOLDER_PATH"));
             }
             else
             {
-                if (!System.IO.Directory.Exists(desktopPath + MainList.resmgr.GetString("IDS_DEFAULT_ERROR_FOLDER_PATH")))
-                    System.IO.Directory.CreateDirectory(desktopPath + MainList.resmgr.GetString("IDS_DEFAULT_ERROR_FOLDER_PATH"));
-                if (!System.IO.Directory.Exists(desktopPath + MainList.resmgr.GetString("IDS_DEFAULT_DELETED_FOLDER_PATH")))
-                    System.IO.Directory.CreateDirectory(desktopPath + MainList.resmgr.GetString("IDS_DEFAULT_DELETED_FOLDER_PATH"));
+                if (!System.IO.Directory.Exists(documentsPath + MainList.resmgr.GetString("IDS_DEFAULT_ERROR_FOLDER_PATH")))
+                    System.IO.Directory.CreateDirectory(documentsPath + MainList.resmgr.GetString("IDS_DEFAULT_ERROR_FOLDER_PATH"));
+                if (!System.IO.Directory.Exists(documentsPath + MainList.resmgr.GetString("IDS_DEFAULT_DELETED_FOLDER_PATH")))
+                    System.IO.Directory.CreateDirectory(documentsPath + MainList.resmgr.GetString("IDS_DEFAULT_DELETED_FOLDER_PATH"));
             }
 
             setupWizardID = FOLDER_WIZARD_ID;
