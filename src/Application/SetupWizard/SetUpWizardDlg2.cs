@@ -14,10 +14,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
     public partial class SetUpWizardDlg2 : Form
     {
         #region Private Variables
-        /// <summary>
-        /// setFolderMessage matches these IDs against the page index. Their values 0, 1 and 2
-        /// therefore also select the receiving, distribution and other-folders titles.
-        /// </summary>
         private const int PAGE_COUNT = 7;
         private const int FOLDER_WIZARD_ID = 0;
         private const int DEVICE_WIZARD_ID = 1;
@@ -99,19 +95,19 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             labelInstruction.Visible = true;
             switch (pageIndex)
             {
-                case FOLDER_WIZARD_ID:
+                case (int)FolderSetupWizardPageIndex.ReceivingFolderWizardPage:
                     labelTitle.Text = MainList.resmgr.GetString("IDS_RECEIVING_SETUP_TITLE");
                     labelInstruction.Text = MainList.resmgr.GetString("IDS_RECEIVING_SETUP_INST");
                     break;
-                case DEVICE_WIZARD_ID:
+                case (int)FolderSetupWizardPageIndex.DistributionFolderWizardPage:
                     labelTitle.Text = MainList.resmgr.GetString("IDS_DIST_SETUP_TITLE");
                     labelInstruction.Text = MainList.resmgr.GetString("IDS_DIST_SETUP_INST");
                     break;
-                case WORKFLOW_WIZARD_ID:
+                case (int)FolderSetupWizardPageIndex.DeleteAndErrorFolderSettings:
                     labelTitle.Text = MainList.resmgr.GetString("IDS_OTHER_FOLDERS_TITLE");
                     labelInstruction.Text = MainList.resmgr.GetString("IDS_OTHER_FOLDERS_INST");
                     break;
-                case 3:
+                case (int)FolderSetupWizardPageIndex.EndWizardPage:
                     labelTitle.Text = MainList.resmgr.GetString("IDS_ENDPAGE_TITLE");
                     labelInstruction.Text = "";
                     break;
@@ -263,7 +259,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             }
             else if (setupWizardID == FOLDER_WIZARD_ID)
             {
-                if (pageIndex == 0)
+                if (pageIndex == (int)FolderSetupWizardPageIndex.ReceivingFolderWizardPage)
                 {
                     this._activePage = receivingFolderWizardPage;
                     // A true result from the check methods means the page is not ready, so
@@ -271,13 +267,13 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     if (receivingFolderWizardPage.checkReceiving())
                         return false;
                 }
-                else if (pageIndex == 1)
+                else if (pageIndex == (int)FolderSetupWizardPageIndex.DistributionFolderWizardPage)
                 {
                     this._activePage = distributionFolderWizardPage;
                     if (distributionFolderWizardPage.checkDistribution())
                         return false;
                 }
-                else if (pageIndex == 2) 
+                else if (pageIndex == (int)FolderSetupWizardPageIndex.DeleteAndErrorFolderSettings) 
                 {
                     this._activePage = deleteAndErrorSettings;
                     if (deleteAndErrorSettings.checkOtherFolder())
@@ -393,15 +389,15 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             }
             else if(setupWizardID == FOLDER_WIZARD_ID)
             {
-                if (pageIndex == 0)			                // receiving
+                if (pageIndex == (int)FolderSetupWizardPageIndex.ReceivingFolderWizardPage)			                // receiving
                 {
                     receivingFolderWizardPage.checkRequiredValues();
                 }
-                if (pageIndex == 1)			                // distribution
+                if (pageIndex == (int)FolderSetupWizardPageIndex.DistributionFolderWizardPage)			                // distribution
                 {
                     distributionFolderWizardPage.checkRequiredValues();
                 }
-                if (pageIndex == 2)			                // deletion and error
+                if (pageIndex == (int)FolderSetupWizardPageIndex.DeleteAndErrorFolderSettings)			                // deletion and error
                 {
                     deleteAndErrorSettings.checkOtherFolder(); 
                 }
@@ -726,10 +722,10 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 updateSummary us = new updateSummary(endWizardPage.setUpSummary);
                 switch (pageIndex)
                 {
-                    case 1:
+                    case (int)FolderSetupWizardPageIndex.DistributionFolderWizardPage:
                         us(MainList.resmgr.GetString("IDS_RECEIVING_PATH_SUMMARY"), ReceivingFolderWizardPage.summary);
                         break;
-                    case 3:
+                    case (int)FolderSetupWizardPageIndex.EndWizardPage:
                         us(MainList.resmgr.GetString("IDS_ERROR_PATH_SUMMARY"), DeleteAndErrorFolderSettings.errorSummary);
                         us(MainList.resmgr.GetString("IDS_DELETED_PATH_SUMMARY"), DeleteAndErrorFolderSettings.deleteSummary);
                         break;
