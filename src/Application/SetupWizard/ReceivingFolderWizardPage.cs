@@ -52,7 +52,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
         public static string DEFAULT_XPS = "xps";
 
-        private Hashtable m_hashDomains = new Hashtable();
+        private Hashtable m_hashFolderIds = new Hashtable();
 
         /// <summary>
         /// Parallel to m_lstDomains and to the rows of listBox_Users. Index i in all three is the
@@ -147,7 +147,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         {
             // Every list is recreated so reloading the page does not stack up entries, because
             // GetMonitoringFolderData only appends.
-            m_hashDomains = new Hashtable();
+            m_hashFolderIds = new Hashtable();
             m_lstUsers = new List<string>();
             m_lstDomains = new List<string>();
             m_lstFolderPaths = new List<string>();
@@ -157,7 +157,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             this.errorProvider1.RightToLeft = this.ParentForm.RightToLeftLayout;
 
             //監視フォルダ設定ボタンの使用可/不可
-            delete_users_button();
+            enableUserButtons();
 
             // Monitoring data 取得
             GetMonitoringFolderData();
@@ -363,7 +363,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
 
             // Relies on a selected row, since SelectedIndex -1 would throw here.
-            // delete_users_button disables this button when nothing is selected.
+            // enableUserButtons disables this button when nothing is selected.
             if (Environment.MachineName.Equals(m_lstDomains[this.listBox_Users.SelectedIndex]))
             {
                 // The dialog shows a local account with an empty domain; editUser maps empty back
@@ -447,7 +447,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
                     // Buttons are disabled first. Reselecting the first remaining row below fires
                     // SelectedIndexChanged, which enables them again.
-                    delete_users_button();
+                    enableUserButtons();
 
                     // 一個以上項目が存在する場合は 先頭位置にフォーカスを設定
                     if (this.listBox_Users.Items.Count > 0)
@@ -465,7 +465,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// <summary>
         /// 編集・削除ボタンの使用可/不可
         /// </summary>
-        private void delete_users_button()
+        private void enableUserButtons()
         {
             //削除ボタンの有効化 無効
             if (this.listBox_Users.Items.Count == 0 || this.listBox_Users.SelectedItems.Count <= 0)
@@ -504,7 +504,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             if (e.Button != System.Windows.Forms.MouseButtons.Right)
             {
                 // 削除ボタンの使用可/不可
-                delete_users_button();
+                enableUserButtons();
             }
             else
             {
@@ -545,12 +545,12 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// </summary>
         private void loadFolderId()
         {
-            // Picks the lowest ID from 1 to 10 that is not a key of m_hashDomains, where keys are
+            // Picks the lowest ID from 1 to 10 that is not a key of m_hashFolderIds, where keys are
             // the ID as a string. Keys "1" and "2" give 3. With all ten taken, folderID keeps its
             // previous value.
             for (int ii = 1; ii <= 10; ii++)
             {
-                if (!m_hashDomains.Contains(ii.ToString()))
+                if (!m_hashFolderIds.Contains(ii.ToString()))
                 {
                     folderID = ii;
                     break;
@@ -1254,30 +1254,30 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     if (!SetMonitoringFolderData(false))
                         return;
 
-                    //Delete default Distribution Folder when this folder is not monitoring folder
-                    string defaultDistPath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)
+                    //Delete default Receiving Folder when this folder is not monitoring folder
+                    string defaultReceivingPath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)
                         + MainList.resmgr.GetString("IDS_DEFAULT_RECEIVING_FOLDER_PATH");
                     // This runs after the add, so the list read back includes the new folder. If
                     // the user kept the default folder, it is found there and not deleted.
                     // Directory.Delete without recursion throws on a non-empty folder, and that
                     // error is only logged.
-                    bool delDistFolder = false;
+                    bool keepDefaultFolder = false;
                     DSSA::MonitoringFolderSettings monConfig = new DSSA::MonitoringFolderSettings();
                     List<SVCD::MonitoringFolderValue> monitoringFolderList = monConfig.GetMonitoringFolderList();
                     if (monitoringFolderList != null)
                     {
                         foreach (SVCD::MonitoringFolderValue monitoringFolder in monitoringFolderList)
                         {
-                            if (monitoringFolder.FolderPath.ToUpper() == defaultDistPath.ToUpper())
-                                delDistFolder = true;
+                            if (monitoringFolder.FolderPath.ToUpper() == defaultReceivingPath.ToUpper())
+                                keepDefaultFolder = true;
                         }
                     }
-                    if (!delDistFolder)
+                    if (!keepDefaultFolder)
                     {
                         try
                         {
-                            if (Directory.Exists(defaultDistPath))
-                                Directory.Delete(defaultDistPath);
+                            if (Directory.Exists(defaultReceivingPath))
+                                Directory.Delete(defaultReceivingPath);
                         }
                         catch (Exception ex)
                         {
@@ -1432,13 +1432,13 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 {
                     // Popup, interval and filter are kept from the stored entry with the same ID,
                     // so an update does not reset them to the defaults set above.
-                    foreach (SVCD::MonitoringFolderValue views in m_monitoringFolder)
+                    foreach (SVCD::MonitoringFolderValue storedFolder in m_monitoringFolder)
                     {
-                        if (views.FolderID.Equals(folderID))
+                        if (storedFolder.FolderID.Equals(folderID))
                         {
-                            valueObject.DisplayPopup = views.DisplayPopup;
-                            valueObject.IntervalValue = views.IntervalValue;
-                            valueObject.FilterInfo = views.FilterInfo;
+                            valueObject.DisplayPopup = storedFolder.DisplayPopup;
+                            valueObject.IntervalValue = storedFolder.IntervalValue;
+                            valueObject.FilterInfo = storedFolder.FilterInfo;
                         }
                     }
 
@@ -1541,7 +1541,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     else
                     {
                         // Its ID stays taken in the configuration, so loadFolderId skips it.
-                        m_hashDomains[value.FolderID.ToString()] = value.FolderPath;
+                        m_hashFolderIds[value.FolderID.ToString()] = value.FolderPath;
                         string shareName = folderOperator.GetShareName(value.FolderPath);
                         // A share without a resolvable name is skipped but stays in the
                         // configuration.
