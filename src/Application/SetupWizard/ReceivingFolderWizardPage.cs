@@ -76,11 +76,11 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// Error flags: true means the matching check failed, and checkReceiving returns true if
         /// any is set. LoadPage clears all three.
         /// </summary>
-        private bool folderPath;
+        private bool folderPathError;
 
-        private bool userList;
+        private bool userListError;
 
-        private bool shareName;
+        private bool shareNameError;
 
         /// <summary>
         /// addUser and editUser read Domain from this dialog, so it must stay assigned while their
@@ -175,11 +175,11 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             summary = textBox_FolderPath.Text;
 
             //シェアフォルダパスのチェック
-            folderPath = false;
+            folderPathError = false;
             //ユーザーのチェック
-            userList = false;
+            userListError = false;
             //シェアフォルダ名のチェック
-            shareName = false;
+            shareNameError = false;
         }
 
         #region 権限付与ユーザ
@@ -346,7 +346,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             this.errorProvider1.SetError(this.label11, "");
             // Clearing the flag lets setNextAccess remove the required-item error on the user
             // list.
-            this.userList = false;
+            this.userListError = false;
             setNextAccess();
         }
 
@@ -865,11 +865,11 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         {
             // Only clears error icons for checks that passed; the check methods set the errors
             // themselves.
-            if (!this.shareName)
+            if (!this.shareNameError)
                 this.errorProvider1.SetError(this.label_ShareName, "");
-            if (!this.folderPath)
+            if (!this.folderPathError)
                 this.errorProvider1.SetError(this.label_FolderPath, "");
-            if (!this.userList)
+            if (!this.userListError)
                 this.errorProvider1.SetError(this.label11, "");
         }
 
@@ -880,14 +880,14 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// </summary>
         private void checkUserList()
         {
-            userList = false;
+            userListError = false;
             //ユーザー
             if (this.listBox_Users.Items.Count == 0)
             {
                 this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                 this.errorProvider1.SetError(label11, MonitoringFolderDlg.resmgr.GetString("exc_required_item"));
 
-                userList = true;
+                userListError = true;
             }
         }
 
@@ -896,7 +896,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// </summary>
         private void checkShareName()
         {
-            shareName = false;
+            shareNameError = false;
 
             //共有名
             if (this.textBox_ShareName.Text.Length == 0)
@@ -904,7 +904,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                 this.errorProvider1.SetError(label_ShareName, MonitoringFolderDlg.resmgr.GetString("exc_required_item"));
 
-                shareName = true;
+                shareNameError = true;
             }
                 //フォルダパスが設定されている場合
             else if (!this.textBox_FolderPath.Text.Equals("") && Path.IsPathRooted(this.textBox_FolderPath.Text) && Directory.Exists(this.textBox_FolderPath.Text))
@@ -918,7 +918,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                         this.errorProvider1.SetError(label_ShareName, MonitoringFolderDlg.resmgr.GetString("IDS_SHARENAME_DUPLICATION"));
 
-                        shareName = true;
+                        shareNameError = true;
                     }
 
                     FSO::FolderOperatorController fsOperator = new FSO::FolderOperatorController();
@@ -932,7 +932,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                             this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                             this.errorProvider1.SetError(label_ShareName, MonitoringFolderDlg.resmgr.GetString("exc_set_share_name"));
 
-                            shareName = true;
+                            shareNameError = true;
                         }
                     }
                     else
@@ -943,7 +943,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                             this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                             this.errorProvider1.SetError(label_ShareName, MonitoringFolderDlg.resmgr.GetString("exc_set_share_folder"));
 
-                            shareName = true;
+                            shareNameError = true;
                         }
                     }
                 }
@@ -963,7 +963,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                             this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                             this.errorProvider1.SetError(label_ShareName, MonitoringFolderDlg.resmgr.GetString("exc_set_share_folder"));
 
-                            shareName = true;
+                            shareNameError = true;
                         }
                     }
                 }
@@ -975,7 +975,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// </summary>
         private void checkFolderPath()
         {
-            folderPath = false;
+            folderPathError = false;
             // 新しく作るフォルダかどうかをチェック
             if (!m_lstFolderPaths.Contains(this.textBox_FolderPath.Text))
             {
@@ -984,21 +984,21 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                     this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("exc_required_item"));
 
-                    folderPath = true;
+                    folderPathError = true;
                 }
                 else if (!Path.IsPathRooted(this.textBox_FolderPath.Text))
                 {
                     this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                     this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("IDS_Input_value"));
 
-                    folderPath = true;
+                    folderPathError = true;
                 }
                 else if (!Directory.Exists(this.textBox_FolderPath.Text))
                 {
                     this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                     this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("exc_cannot_access_folder"));
 
-                    folderPath = true;
+                    folderPathError = true;
                 }
 
                 // The path must not coincide with any distribution destination, any path held by
@@ -1023,7 +1023,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                                 this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                                 this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("IDS_PathDuplication"));
 
-                                folderPath = true;
+                                folderPathError = true;
                             }
                         }
                     }
@@ -1039,7 +1039,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                         this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("IDS_PathDuplication"));
 
-                        folderPath = true;
+                        folderPathError = true;
                     }
                 }
 
@@ -1053,7 +1053,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                         this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("IDS_PathDuplication"));
 
-                        folderPath = true;
+                        folderPathError = true;
                     }
                 }
 
@@ -1064,7 +1064,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                     this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("IDS_PathDuplication"));
 
-                    folderPath = true;
+                    folderPathError = true;
                 }
 
                 //Recycle Bin Folder Checking
@@ -1077,7 +1077,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                         this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("IDS_PathDuplication"));
 
-                        folderPath = true;
+                        folderPathError = true;
                     }
                 }
             }
@@ -1319,7 +1319,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             checkUserList();
             setNextAccess();
 
-            if (shareName || folderPath || userList)
+            if (shareNameError || folderPathError || userListError)
                 return true;
             else
                 return false;
