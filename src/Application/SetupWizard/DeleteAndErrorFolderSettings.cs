@@ -33,7 +33,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 		public static String errorSummary;
 		public static String deleteSummary;
 		private bool error = false;
-		private bool deleted = false;
+		private bool deletedFolderError = false;
         public static ResourceManager resmgr = new ResourceManager("SELLELOR.Applications.MainDialog.Resources.StringResources", Assembly.GetExecutingAssembly());
         private Button buttonBrowse;
         private Label labelError;
@@ -397,7 +397,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 		// deleted folder validation check
 		private void checkDeletedFolder()
 		{
-			deleted = false;
+			deletedFolderError = false;
 
 			// Both paths must be non-empty before they count as duplicates. Later failures on the
 			// same label overwrite this message.
@@ -405,7 +405,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 			{
 				errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
 				errorProvider1.SetError(selectFolderLabel2, OptionSettingsDlg.resmgr.GetString("IDS_PathDuplication"));
-				deleted = true;
+				deletedFolderError = true;
 			}
 
 			// validation check, skipped for empty text
@@ -420,14 +420,14 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 					{
 						errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
 						errorProvider1.SetError(selectFolderLabel2, OptionSettingsDlg.resmgr.GetString("exc_cannot_access_folder"));
-						deleted = true;
+						deletedFolderError = true;
 					}
 				}
 				else
 				{
 					errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
 					errorProvider1.SetError(selectFolderLabel2, OptionSettingsDlg.resmgr.GetString("IDS_Input_value"));
-					deleted = true;
+					deletedFolderError = true;
 				}
 			}
 
@@ -437,7 +437,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 			{
 				errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
 				errorProvider1.SetError(selectFolderLabel2, OptionSettingsDlg.resmgr.GetString("exc_enter_network_address"));
-				deleted = true;
+				deletedFolderError = true;
 			}
 
 			// monitoring folder
@@ -451,7 +451,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 					{
 						errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
 						errorProvider1.SetError(selectFolderLabel2, OptionSettingsDlg.resmgr.GetString("IDS_PathDuplication"));
-						deleted = true;
+						deletedFolderError = true;
 					}
 				}
 			}
@@ -460,7 +460,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 			{
 				errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
 				errorProvider1.SetError(selectFolderLabel2, OptionSettingsDlg.resmgr.GetString("IDS_PathDuplication"));
-				deleted = true;
+				deletedFolderError = true;
 			}
 			// output folder
 			SELLELOR.Data.EnvironmentData.DistributionSettings ds = new SELLELOR.Data.EnvironmentData.DistributionSettings();
@@ -477,7 +477,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 						{
 							errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
 							errorProvider1.SetError(selectFolderLabel2, OptionSettingsDlg.resmgr.GetString("IDS_PathDuplication"));
-							deleted = true;
+							deletedFolderError = true;
 						}
 					}
 				}
@@ -489,14 +489,14 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 				{
 					errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
 					errorProvider1.SetError(selectFolderLabel2, OptionSettingsDlg.resmgr.GetString("IDS_PathDuplication"));
-					deleted = true;
+					deletedFolderError = true;
 				}
 			}
 		}
 
 		private void setNextAccess()
 		{
-			if(deleted == false)
+			if(deletedFolderError == false)
 				errorProvider1.SetError(this.selectFolderLabel2, "");
 			// Clears a label only when its check found nothing. This removes messages left from an
 			// earlier run without hiding new ones.
@@ -514,7 +514,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 			setNextAccess();
 			// The result is inverted: true means at least one folder has a problem and the page
 			// should not advance.
-			if(deleted || error)
+			if(deletedFolderError || error)
 				return true;
 			else
 				return false;
@@ -534,8 +534,8 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 				// GetError returns an empty string when no error is set. Any message on the
 				// error-folder label stops saving silently. The bin-folder label is not consulted
 				// here.
-				string f = this.errorProvider1.GetError(labelSelectFolder);
-				if(f == null || f.Length != 0)
+				string errorText = this.errorProvider1.GetError(labelSelectFolder);
+				if(errorText == null || errorText.Length != 0)
 				{
 					return;
 				}
