@@ -210,7 +210,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             // value are not listed, but the distribution paths and item list tied to their keys
             // still are.
             string text = "";
-            bool newPage = true;
+            bool newKey = true;
 
             SummaryVO item = new SummaryVO();
             item.Key = key;
@@ -220,12 +220,12 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             {
                 if (summary.Key.Equals(key))
                 {
-                    newPage = false;
+                    newKey = false;
                     summary.Value = value;
                 }
             }
 
-            if (newPage)
+            if (newKey)
             {
                 summaryList.Add(item);
             }
@@ -579,9 +579,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 #region
                 if (update)
                 {
-                    // WorkflowId must convert to an int; otherwise the exception ends in the catch
-                    // below.
-                    workflowSettingsValue.WorkflowNumber = Convert.ToInt32(workflowDetails.WorkflowId);
+                    workflowSettingsValue.WorkflowNumber = workflowDetails.WorkflowId;
                 }
                 else
                 {
@@ -773,9 +771,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 workflowData.bMustSelect = WorkflowSettingsValue.OnOff.ON;
                 workflowData.bNewItem = WorkflowSettingsValue.OnOff.OFF;
                 workflowData.bMultipleSelected = WorkflowSettingsValue.OnOff.OFF;
-                List<string> itemDataList = new List<string>();
-                itemDataList = workflowControls.ItemList;
-                workflowData.itemDataList = itemDataList;
+                workflowData.itemDataList = workflowControls.ItemList;
 
                 #endregion
                 itemList.Add(m_strItems);
