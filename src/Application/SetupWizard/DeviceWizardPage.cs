@@ -660,15 +660,13 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// <summary>
         //  save device infodata to file
         /// </summary>
-        /// <param name="_devData"></param>
+        /// <param name="did"></param>
         /// <param name="working"></param>
-        private void SaveData(DeviceInfoData _devData, MainList.devInfoMenues working)
+        private void SaveData(DeviceInfoData did, MainList.devInfoMenues working)
         {
             SetUpWizardDlg2.logger.Debug("DeviceWizardPage: SaveData Called...");
 
             SELLELOR.Data.DeviceInfoData.DeviceInfoData saveData = new SELLELOR.Data.DeviceInfoData.DeviceInfoData();
-
-            DeviceInfoData did = _devData;
 
             DeviceSettingsValue _devsData = new DeviceSettingsValue();
 
@@ -831,7 +829,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             }
             else
             {
-                DeviceInfoData did2 = did;
                 loaderSyncObject.Enter();
                 loaderSyncObject.Exit();
             }
@@ -852,24 +849,23 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             }
             else
             {
-                DeviceInfoData did2 = did;
-                DataSet1.DataTable1Row row = (DataSet1.DataTable1Row)dataSet1.Tables[0].Rows.Find(did2.PhysicalAddress);
+                DataSet1.DataTable1Row row = (DataSet1.DataTable1Row)dataSet1.Tables[0].Rows.Find(did.PhysicalAddress);
                 if (row != null)
                 {
                     row.BeginEdit();
-                    row.IpAddress = did2.IPAddress;
-                    row.DisplayName = did2.ModelName;
-                    row.Hostname = did2.Hostname;
-                    row.Key = did2.PhysicalAddress;
-                    row.SerialNumber = did2.SerialNumber;
+                    row.IpAddress = did.IPAddress;
+                    row.DisplayName = did.ModelName;
+                    row.Hostname = did.Hostname;
+                    row.Key = did.PhysicalAddress;
+                    row.SerialNumber = did.SerialNumber;
                     // EndEdit leaves the row marked Modified, unlike AcceptChanges in the
                     // discovery path.
                     row.EndEdit();
                     SetUpWizardDlg2.logger.Debug("UpdateDeviceGridRow() IPAddress = " + row.IpAddress + " ModelName = " + row.DisplayName);
                     loaderSyncObject.Enter();
 
-                    if (listBusyModels.Contains(did2.PhysicalAddress))
-                        listBusyModels.Remove(did2.PhysicalAddress);
+                    if (listBusyModels.Contains(did.PhysicalAddress))
+                        listBusyModels.Remove(did.PhysicalAddress);
                     loaderSyncObject.Exit();
                 }
             }
