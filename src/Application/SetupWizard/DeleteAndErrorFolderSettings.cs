@@ -365,7 +365,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 			// output folder
 			SELLELOR.Data.EnvironmentData.DistributionSettings ds = new SELLELOR.Data.EnvironmentData.DistributionSettings();
 			List<DistributionSettingsValue> dsvlist = new List<DistributionSettingsValue>();
-			List<DistributionSettingsValue.OutputCondition> outcond = new List<DistributionSettingsValue.OutputCondition>();
 			dsvlist = ds.GetDistributionSettingsList();
 			if(dsvlist != null)
 			{
@@ -465,7 +464,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 			// output folder
 			SELLELOR.Data.EnvironmentData.DistributionSettings ds = new SELLELOR.Data.EnvironmentData.DistributionSettings();
 			List<DistributionSettingsValue> dsvlist = new List<DistributionSettingsValue>();
-			List<DistributionSettingsValue.OutputCondition> outcond = new List<DistributionSettingsValue.OutputCondition>();
 			dsvlist = ds.GetDistributionSettingsList();
 			if(dsvlist != null)
 			{
@@ -560,7 +558,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 				// output folder
 				SELLELOR.Data.EnvironmentData.DistributionSettings ds = new SELLELOR.Data.EnvironmentData.DistributionSettings();
 				List<DistributionSettingsValue> dsvlist = new List<DistributionSettingsValue>();
-				List<DistributionSettingsValue.OutputCondition> outcond = new List<DistributionSettingsValue.OutputCondition>();
 				dsvlist = ds.GetDistributionSettingsList();
 				if(dsvlist != null)
 				{

@@ -372,9 +372,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 //Query additional discovery data for supported models
                 if ( addSupportModel )
                 {
-                    //Always true
-                    bool useLocalSettings = true;
-
                     DiscoveryParameters parameters = (DiscoveryParameters)table["parameters"];
                     AdaptorFactory factory = AdaptorFactory.Instance;
                     SnmpAdaptor adaptor = (SnmpAdaptor)factory.GetAdaptor("Snmp");

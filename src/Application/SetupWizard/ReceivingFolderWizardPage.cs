@@ -1007,7 +1007,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 // different.
                 DSSA::DistributionSettings distSetting = new DSSA::DistributionSettings();
                 List<SVCD::DistributionSettingsValue> DistributionFolderList = new List<SVCD::DistributionSettingsValue>();
-                List<SVCD::DistributionSettingsValue.OutputCondition> outputCondList = new List<SVCD::DistributionSettingsValue.OutputCondition>();
 
                 DistributionFolderList = distSetting.GetDistributionSettingsList();
 
@@ -1202,7 +1201,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
                 DSSA::DistributionSettings distSetting = new DSSA::DistributionSettings();
                 List<SVCD::DistributionSettingsValue> DistributionFolderList = new List<SVCD::DistributionSettingsValue>();
-                List<SVCD::DistributionSettingsValue.OutputCondition> outputCondList = new List<SVCD::DistributionSettingsValue.OutputCondition>();
 
                 DistributionFolderList = distSetting.GetDistributionSettingsList();
 
@@ -1334,10 +1332,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         {
             logger.Debug("ReceivingFolderWizardPage : SetMonitoringFolderData() called...");
 
-            string shareDevice = null;
-            string checkDisplay = null;
-            string checkInterval = null;
-
             try
             {
                 //設定ファイルのeConfigurationﾃｰﾀﾌｧｲﾙに保存を行う
@@ -1354,17 +1348,14 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 //共有設定値
                 if (this.textBox_ShareName.Text.EndsWith("$"))
                 {
-                    shareDevice = MonitoringFolderDlg.resmgr.GetString("IDS_ON");
                     valueObject.HidenFolder = true;
                 }
                 else
                 {
-                    shareDevice = MonitoringFolderDlg.resmgr.GetString("IDS_OFF");
                     valueObject.HidenFolder = false;
                 }
 
                 //ポップアップ設定値
-                checkDisplay = MonitoringFolderDlg.resmgr.GetString("IDS_ON");
                 valueObject.DisplayPopup = true;
 
                 List<SVCD::MonitoringFolderValue.UserNameParam> lstFolderUserData = new List<SVCD::MonitoringFolderValue.UserNameParam>();
@@ -1377,7 +1368,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 // New folders get a fixed interval of 60, popups on and the six default
                 // extensions. On update the stored values replace these.
                 valueObject.IntervalValue = 60;
-                checkInterval = 60.ToString();      //表記用
 
                 filterParam.filterType = SVCD::MonitoringFolderValue.FilterType.OTHERFILTER;
                 filterParam.sFilterList.Add(DEFAULT_PDF);
@@ -1511,9 +1501,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 DSSA::MonitoringFolderSettings monitoringFolder = new DSSA::MonitoringFolderSettings();
 
                 List<SVCD::MonitoringFolderValue> monitoringFolderList;
-                List<SVCD::MonitoringFolderValue.UserNameParam> lstFolderUserData = new List<SVCD::MonitoringFolderValue.UserNameParam>();
 
-                List<string> deleteGUID = new List<string>();
                 monitoringFolderList = monitoringFolder.GetMonitoringFolderList();
                 if (monitoringFolderList == null)
                 {
