@@ -33,7 +33,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// </summary>
         List<SummaryVO> summaryList = new List<SummaryVO>();
 
-        ItemName m_strItems;
+        ItemName m_itemName;
 
         /// <summary>
         /// GetWorkflowControle Values
@@ -574,7 +574,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 SetUpWizardDlg2.logger.Debug("EndWizardPage : generateSettingValue() was called...");
 
                 List<ItemName> itemList = new List<ItemName>();
-                m_strItems = new ItemName();
+                m_itemName = new ItemName();
 
                 #region
                 if (update)
@@ -741,13 +741,13 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 WorkflowSettingsValue.WorkflowData workflowData = new WorkflowSettingsValue.WorkflowData();
 
                 #region workflow data
-                m_strItems.Name = workflowData.sItemName = workflowControls.ControlTitle;
-                m_strItems.IndexItemCategory = workflowControls.ControlCategoryIndex;
-                m_strItems.Property = 0;
+                m_itemName.Name = workflowData.sItemName = workflowControls.ControlTitle;
+                m_itemName.IndexItemCategory = workflowControls.ControlCategoryIndex;
+                m_itemName.Property = 0;
 
                 // Category index 0 to 3 maps to the four index categories; any other value becomes
                 // NONE. setUpSummary lists the items only for index 0.
-                switch (m_strItems.IndexItemCategory)
+                switch (m_itemName.IndexItemCategory)
                 {
                     case 0:
                         workflowData.indexCategory = WorkflowSettingsValue.IndexCategory.SELECT_FINAL_DESTINATION;
@@ -765,7 +765,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         workflowData.indexCategory = WorkflowSettingsValue.IndexCategory.NONE;
                         break;
                 }
-                m_strItems.InstructionMessage = workflowControls.ControlInstruction;
+                m_itemName.InstructionMessage = workflowControls.ControlInstruction;
                 workflowData.sInstructionMessage = workflowControls.ControlInstruction;
                 workflowData.bMultipleSelected = WorkflowSettingsValue.OnOff.OFF;
                 workflowData.bMustSelect = WorkflowSettingsValue.OnOff.ON;
@@ -774,7 +774,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 workflowData.itemDataList = workflowControls.ItemList;
 
                 #endregion
-                itemList.Add(m_strItems);
+                itemList.Add(m_itemName);
                 workflowDataList.Add(workflowData);
                 workflowSettingsValue.WorkFlowList = workflowDataList;
 
