@@ -33,7 +33,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// </summary>
         List<SummaryVO> summaryList = new List<SummaryVO>();
 
-        ItemName m_strItems;
+        ItemName m_itemName;
 
         /// <summary>
         /// GetWorkflowControle Values
@@ -210,7 +210,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             // value are not listed, but the distribution paths and item list tied to their keys
             // still are.
             string text = "";
-            bool newPage = true;
+            bool newKey = true;
 
             SummaryVO item = new SummaryVO();
             item.Key = key;
@@ -220,12 +220,12 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             {
                 if (summary.Key.Equals(key))
                 {
-                    newPage = false;
+                    newKey = false;
                     summary.Value = value;
                 }
             }
 
-            if (newPage)
+            if (newKey)
             {
                 summaryList.Add(item);
             }
@@ -574,14 +574,12 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 SetUpWizardDlg2.logger.Debug("EndWizardPage : generateSettingValue() was called...");
 
                 List<ItemName> itemList = new List<ItemName>();
-                m_strItems = new ItemName();
+                m_itemName = new ItemName();
 
                 #region
                 if (update)
                 {
-                    // WorkflowId must convert to an int; otherwise the exception ends in the catch
-                    // below.
-                    workflowSettingsValue.WorkflowNumber = Convert.ToInt32(workflowDetails.WorkflowId);
+                    workflowSettingsValue.WorkflowNumber = workflowDetails.WorkflowId;
                 }
                 else
                 {
@@ -743,13 +741,13 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 WorkflowSettingsValue.WorkflowData workflowData = new WorkflowSettingsValue.WorkflowData();
 
                 #region workflow data
-                m_strItems.Name = workflowData.sItemName = workflowControls.ControlTitle;
-                m_strItems.IndexItemCategory = workflowControls.ControlCategoryIndex;
-                m_strItems.Property = 0;
+                m_itemName.Name = workflowData.sItemName = workflowControls.ControlTitle;
+                m_itemName.IndexItemCategory = workflowControls.ControlCategoryIndex;
+                m_itemName.Property = 0;
 
                 // Category index 0 to 3 maps to the four index categories; any other value becomes
                 // NONE. setUpSummary lists the items only for index 0.
-                switch (m_strItems.IndexItemCategory)
+                switch (m_itemName.IndexItemCategory)
                 {
                     case 0:
                         workflowData.indexCategory = WorkflowSettingsValue.IndexCategory.SELECT_FINAL_DESTINATION;
@@ -767,18 +765,16 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         workflowData.indexCategory = WorkflowSettingsValue.IndexCategory.NONE;
                         break;
                 }
-                m_strItems.InstructionMessage = workflowControls.ControlInstruction;
+                m_itemName.InstructionMessage = workflowControls.ControlInstruction;
                 workflowData.sInstructionMessage = workflowControls.ControlInstruction;
                 workflowData.bMultipleSelected = WorkflowSettingsValue.OnOff.OFF;
                 workflowData.bMustSelect = WorkflowSettingsValue.OnOff.ON;
                 workflowData.bNewItem = WorkflowSettingsValue.OnOff.OFF;
                 workflowData.bMultipleSelected = WorkflowSettingsValue.OnOff.OFF;
-                List<string> itemDataList = new List<string>();
-                itemDataList = workflowControls.ItemList;
-                workflowData.itemDataList = itemDataList;
+                workflowData.itemDataList = workflowControls.ItemList;
 
                 #endregion
-                itemList.Add(m_strItems);
+                itemList.Add(m_itemName);
                 workflowDataList.Add(workflowData);
                 workflowSettingsValue.WorkFlowList = workflowDataList;
 

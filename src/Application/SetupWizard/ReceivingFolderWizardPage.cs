@@ -52,7 +52,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
         public static string DEFAULT_XPS = "xps";
 
-        private Hashtable m_hashDomains = new Hashtable();
+        private Hashtable m_hashFolderIds = new Hashtable();
 
         /// <summary>
         /// Parallel to m_lstDomains and to the rows of listBox_Users. Index i in all three is the
@@ -76,11 +76,11 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// Error flags: true means the matching check failed, and checkReceiving returns true if
         /// any is set. LoadPage clears all three.
         /// </summary>
-        private bool folderPath;
+        private bool folderPathError;
 
-        private bool userList;
+        private bool userListError;
 
-        private bool shareName;
+        private bool shareNameError;
 
         /// <summary>
         /// addUser and editUser read Domain from this dialog, so it must stay assigned while their
@@ -147,7 +147,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         {
             // Every list is recreated so reloading the page does not stack up entries, because
             // GetMonitoringFolderData only appends.
-            m_hashDomains = new Hashtable();
+            m_hashFolderIds = new Hashtable();
             m_lstUsers = new List<string>();
             m_lstDomains = new List<string>();
             m_lstFolderPaths = new List<string>();
@@ -157,7 +157,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             this.errorProvider1.RightToLeft = this.ParentForm.RightToLeftLayout;
 
             //監視フォルダ設定ボタンの使用可/不可
-            delete_users_button();
+            enableUserButtons();
 
             // Monitoring data 取得
             GetMonitoringFolderData();
@@ -175,11 +175,11 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             summary = textBox_FolderPath.Text;
 
             //シェアフォルダパスのチェック
-            folderPath = false;
+            folderPathError = false;
             //ユーザーのチェック
-            userList = false;
+            userListError = false;
             //シェアフォルダ名のチェック
-            shareName = false;
+            shareNameError = false;
         }
 
         #region 権限付与ユーザ
@@ -346,7 +346,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             this.errorProvider1.SetError(this.label11, "");
             // Clearing the flag lets setNextAccess remove the required-item error on the user
             // list.
-            this.userList = false;
+            this.userListError = false;
             setNextAccess();
         }
 
@@ -363,7 +363,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
 
             // Relies on a selected row, since SelectedIndex -1 would throw here.
-            // delete_users_button disables this button when nothing is selected.
+            // enableUserButtons disables this button when nothing is selected.
             if (Environment.MachineName.Equals(m_lstDomains[this.listBox_Users.SelectedIndex]))
             {
                 // The dialog shows a local account with an empty domain; editUser maps empty back
@@ -447,7 +447,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
                     // Buttons are disabled first. Reselecting the first remaining row below fires
                     // SelectedIndexChanged, which enables them again.
-                    delete_users_button();
+                    enableUserButtons();
 
                     // 一個以上項目が存在する場合は 先頭位置にフォーカスを設定
                     if (this.listBox_Users.Items.Count > 0)
@@ -465,7 +465,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// <summary>
         /// 編集・削除ボタンの使用可/不可
         /// </summary>
-        private void delete_users_button()
+        private void enableUserButtons()
         {
             //削除ボタンの有効化 無効
             if (this.listBox_Users.Items.Count == 0 || this.listBox_Users.SelectedItems.Count <= 0)
@@ -504,7 +504,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             if (e.Button != System.Windows.Forms.MouseButtons.Right)
             {
                 // 削除ボタンの使用可/不可
-                delete_users_button();
+                enableUserButtons();
             }
             else
             {
@@ -545,12 +545,12 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// </summary>
         private void loadFolderId()
         {
-            // Picks the lowest ID from 1 to 10 that is not a key of m_hashDomains, where keys are
+            // Picks the lowest ID from 1 to 10 that is not a key of m_hashFolderIds, where keys are
             // the ID as a string. Keys "1" and "2" give 3. With all ten taken, folderID keeps its
             // previous value.
             for (int ii = 1; ii <= 10; ii++)
             {
-                if (!m_hashDomains.Contains(ii.ToString()))
+                if (!m_hashFolderIds.Contains(ii.ToString()))
                 {
                     folderID = ii;
                     break;
@@ -865,11 +865,11 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         {
             // Only clears error icons for checks that passed; the check methods set the errors
             // themselves.
-            if (!this.shareName)
+            if (!this.shareNameError)
                 this.errorProvider1.SetError(this.label_ShareName, "");
-            if (!this.folderPath)
+            if (!this.folderPathError)
                 this.errorProvider1.SetError(this.label_FolderPath, "");
-            if (!this.userList)
+            if (!this.userListError)
                 this.errorProvider1.SetError(this.label11, "");
         }
 
@@ -880,14 +880,14 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// </summary>
         private void checkUserList()
         {
-            userList = false;
+            userListError = false;
             //ユーザー
             if (this.listBox_Users.Items.Count == 0)
             {
                 this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                 this.errorProvider1.SetError(label11, MonitoringFolderDlg.resmgr.GetString("exc_required_item"));
 
-                userList = true;
+                userListError = true;
             }
         }
 
@@ -896,7 +896,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// </summary>
         private void checkShareName()
         {
-            shareName = false;
+            shareNameError = false;
 
             //共有名
             if (this.textBox_ShareName.Text.Length == 0)
@@ -904,7 +904,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                 this.errorProvider1.SetError(label_ShareName, MonitoringFolderDlg.resmgr.GetString("exc_required_item"));
 
-                shareName = true;
+                shareNameError = true;
             }
                 //フォルダパスが設定されている場合
             else if (!this.textBox_FolderPath.Text.Equals("") && Path.IsPathRooted(this.textBox_FolderPath.Text) && Directory.Exists(this.textBox_FolderPath.Text))
@@ -918,7 +918,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                         this.errorProvider1.SetError(label_ShareName, MonitoringFolderDlg.resmgr.GetString("IDS_SHARENAME_DUPLICATION"));
 
-                        shareName = true;
+                        shareNameError = true;
                     }
 
                     FSO::FolderOperatorController fsOperator = new FSO::FolderOperatorController();
@@ -932,7 +932,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                             this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                             this.errorProvider1.SetError(label_ShareName, MonitoringFolderDlg.resmgr.GetString("exc_set_share_name"));
 
-                            shareName = true;
+                            shareNameError = true;
                         }
                     }
                     else
@@ -943,7 +943,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                             this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                             this.errorProvider1.SetError(label_ShareName, MonitoringFolderDlg.resmgr.GetString("exc_set_share_folder"));
 
-                            shareName = true;
+                            shareNameError = true;
                         }
                     }
                 }
@@ -963,7 +963,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                             this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                             this.errorProvider1.SetError(label_ShareName, MonitoringFolderDlg.resmgr.GetString("exc_set_share_folder"));
 
-                            shareName = true;
+                            shareNameError = true;
                         }
                     }
                 }
@@ -975,7 +975,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         /// </summary>
         private void checkFolderPath()
         {
-            folderPath = false;
+            folderPathError = false;
             // 新しく作るフォルダかどうかをチェック
             if (!m_lstFolderPaths.Contains(this.textBox_FolderPath.Text))
             {
@@ -984,21 +984,21 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                     this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("exc_required_item"));
 
-                    folderPath = true;
+                    folderPathError = true;
                 }
                 else if (!Path.IsPathRooted(this.textBox_FolderPath.Text))
                 {
                     this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                     this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("IDS_Input_value"));
 
-                    folderPath = true;
+                    folderPathError = true;
                 }
                 else if (!Directory.Exists(this.textBox_FolderPath.Text))
                 {
                     this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                     this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("exc_cannot_access_folder"));
 
-                    folderPath = true;
+                    folderPathError = true;
                 }
 
                 // The path must not coincide with any distribution destination, any path held by
@@ -1007,7 +1007,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 // different.
                 DSSA::DistributionSettings distSetting = new DSSA::DistributionSettings();
                 List<SVCD::DistributionSettingsValue> DistributionFolderList = new List<SVCD::DistributionSettingsValue>();
-                List<SVCD::DistributionSettingsValue.OutputCondition> outputCondList = new List<SVCD::DistributionSettingsValue.OutputCondition>();
 
                 DistributionFolderList = distSetting.GetDistributionSettingsList();
 
@@ -1023,7 +1022,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                                 this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                                 this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("IDS_PathDuplication"));
 
-                                folderPath = true;
+                                folderPathError = true;
                             }
                         }
                     }
@@ -1039,7 +1038,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                         this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("IDS_PathDuplication"));
 
-                        folderPath = true;
+                        folderPathError = true;
                     }
                 }
 
@@ -1053,7 +1052,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                         this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("IDS_PathDuplication"));
 
-                        folderPath = true;
+                        folderPathError = true;
                     }
                 }
 
@@ -1064,7 +1063,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                     this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("IDS_PathDuplication"));
 
-                    folderPath = true;
+                    folderPathError = true;
                 }
 
                 //Recycle Bin Folder Checking
@@ -1077,7 +1076,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                         this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
                         this.errorProvider1.SetError(label_FolderPath, MonitoringFolderDlg.resmgr.GetString("IDS_PathDuplication"));
 
-                        folderPath = true;
+                        folderPathError = true;
                     }
                 }
             }
@@ -1202,7 +1201,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
 
                 DSSA::DistributionSettings distSetting = new DSSA::DistributionSettings();
                 List<SVCD::DistributionSettingsValue> DistributionFolderList = new List<SVCD::DistributionSettingsValue>();
-                List<SVCD::DistributionSettingsValue.OutputCondition> outputCondList = new List<SVCD::DistributionSettingsValue.OutputCondition>();
 
                 DistributionFolderList = distSetting.GetDistributionSettingsList();
 
@@ -1254,30 +1252,30 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     if (!SetMonitoringFolderData(false))
                         return;
 
-                    //Delete default Distribution Folder when this folder is not monitoring folder
-                    string defaultDistPath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)
+                    //Delete default Receiving Folder when this folder is not monitoring folder
+                    string defaultReceivingPath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)
                         + MainList.resmgr.GetString("IDS_DEFAULT_RECEIVING_FOLDER_PATH");
                     // This runs after the add, so the list read back includes the new folder. If
                     // the user kept the default folder, it is found there and not deleted.
                     // Directory.Delete without recursion throws on a non-empty folder, and that
                     // error is only logged.
-                    bool delDistFolder = false;
+                    bool keepDefaultFolder = false;
                     DSSA::MonitoringFolderSettings monConfig = new DSSA::MonitoringFolderSettings();
                     List<SVCD::MonitoringFolderValue> monitoringFolderList = monConfig.GetMonitoringFolderList();
                     if (monitoringFolderList != null)
                     {
                         foreach (SVCD::MonitoringFolderValue monitoringFolder in monitoringFolderList)
                         {
-                            if (monitoringFolder.FolderPath.ToUpper() == defaultDistPath.ToUpper())
-                                delDistFolder = true;
+                            if (monitoringFolder.FolderPath.ToUpper() == defaultReceivingPath.ToUpper())
+                                keepDefaultFolder = true;
                         }
                     }
-                    if (!delDistFolder)
+                    if (!keepDefaultFolder)
                     {
                         try
                         {
-                            if (Directory.Exists(defaultDistPath))
-                                Directory.Delete(defaultDistPath);
+                            if (Directory.Exists(defaultReceivingPath))
+                                Directory.Delete(defaultReceivingPath);
                         }
                         catch (Exception ex)
                         {
@@ -1319,7 +1317,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
             checkUserList();
             setNextAccess();
 
-            if (shareName || folderPath || userList)
+            if (shareNameError || folderPathError || userListError)
                 return true;
             else
                 return false;
@@ -1333,10 +1331,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
         public bool SetMonitoringFolderData(bool update)
         {
             logger.Debug("ReceivingFolderWizardPage : SetMonitoringFolderData() called...");
-
-            string shareDevice = null;
-            string checkDisplay = null;
-            string checkInterval = null;
 
             try
             {
@@ -1354,17 +1348,14 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 //共有設定値
                 if (this.textBox_ShareName.Text.EndsWith("$"))
                 {
-                    shareDevice = MonitoringFolderDlg.resmgr.GetString("IDS_ON");
                     valueObject.HidenFolder = true;
                 }
                 else
                 {
-                    shareDevice = MonitoringFolderDlg.resmgr.GetString("IDS_OFF");
                     valueObject.HidenFolder = false;
                 }
 
                 //ポップアップ設定値
-                checkDisplay = MonitoringFolderDlg.resmgr.GetString("IDS_ON");
                 valueObject.DisplayPopup = true;
 
                 List<SVCD::MonitoringFolderValue.UserNameParam> lstFolderUserData = new List<SVCD::MonitoringFolderValue.UserNameParam>();
@@ -1377,7 +1368,6 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 // New folders get a fixed interval of 60, popups on and the six default
                 // extensions. On update the stored values replace these.
                 valueObject.IntervalValue = 60;
-                checkInterval = 60.ToString();      //表記用
 
                 filterParam.filterType = SVCD::MonitoringFolderValue.FilterType.OTHERFILTER;
                 filterParam.sFilterList.Add(DEFAULT_PDF);
@@ -1432,13 +1422,13 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 {
                     // Popup, interval and filter are kept from the stored entry with the same ID,
                     // so an update does not reset them to the defaults set above.
-                    foreach (SVCD::MonitoringFolderValue views in m_monitoringFolder)
+                    foreach (SVCD::MonitoringFolderValue storedFolder in m_monitoringFolder)
                     {
-                        if (views.FolderID.Equals(folderID))
+                        if (storedFolder.FolderID.Equals(folderID))
                         {
-                            valueObject.DisplayPopup = views.DisplayPopup;
-                            valueObject.IntervalValue = views.IntervalValue;
-                            valueObject.FilterInfo = views.FilterInfo;
+                            valueObject.DisplayPopup = storedFolder.DisplayPopup;
+                            valueObject.IntervalValue = storedFolder.IntervalValue;
+                            valueObject.FilterInfo = storedFolder.FilterInfo;
                         }
                     }
 
@@ -1511,9 +1501,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                 DSSA::MonitoringFolderSettings monitoringFolder = new DSSA::MonitoringFolderSettings();
 
                 List<SVCD::MonitoringFolderValue> monitoringFolderList;
-                List<SVCD::MonitoringFolderValue.UserNameParam> lstFolderUserData = new List<SVCD::MonitoringFolderValue.UserNameParam>();
 
-                List<string> deleteGUID = new List<string>();
                 monitoringFolderList = monitoringFolder.GetMonitoringFolderList();
                 if (monitoringFolderList == null)
                 {
@@ -1541,7 +1529,7 @@ namespace SELLELOR.Applications.MainDialog.Application.SetupWizard
                     else
                     {
                         // Its ID stays taken in the configuration, so loadFolderId skips it.
-                        m_hashDomains[value.FolderID.ToString()] = value.FolderPath;
+                        m_hashFolderIds[value.FolderID.ToString()] = value.FolderPath;
                         string shareName = folderOperator.GetShareName(value.FolderPath);
                         // A share without a resolvable name is skipped but stays in the
                         // configuration.
