@@ -432,8 +432,8 @@ namespace SELLELOR.Applications.MainDialog.GUI
             this.MinimizeBox = false;
             this.Name = "MainList";
             this.HelpButtonClicked += new System.ComponentModel.CancelEventHandler(this.MainList_HelpButtonClicked);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1Closing);
-            this.Load += new System.EventHandler(this.Form2_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainList_FormClosing);
+            this.Load += new System.EventHandler(this.MainList_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.MainList_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.deviceList)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSource1)).EndInit();

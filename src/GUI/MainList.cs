@@ -80,14 +80,14 @@ namespace SELLELOR.Applications.MainDialog.GUI
         private UILoaderSyncObject loaderSyncObject = new UILoaderSyncObject();
         /// <summary>
         /// True while a child dialog opened from showFPT, Receiving or Distribution is showing;
-        /// Form1Closing checks it before calling ExitThread.
+        /// MainList_FormClosing checks it before calling ExitThread.
         /// </summary>
         private bool bOpenForms = false;
         // the parent of the help window, one for all the times help is opened
         private Form helpForm = new Form();
         /// <summary>
         /// -1 means no row to select. Any other value must be a valid grid row index when
-        /// Form2_Load runs, which resets it to -1.
+        /// MainList_Load runs, which resets it to -1.
         /// </summary>
         public static int lastAddedIndex = -1;
         /// <summary>
@@ -214,7 +214,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
         /// cancels the close. It then shows the first-run message, stops a running refresh and
         /// exits the UI loop when allowed.
         /// </summary>
-        private void Form1Closing(object sender, FormClosingEventArgs e)
+        private void MainList_FormClosing(object sender, FormClosingEventArgs e)
         {
             logger.Debug("MainList: Form1Closing Called...");
              try
@@ -1306,7 +1306,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
         /// LoadDataFile because LoadDataFile uses them to derive support types. hashDevices is
         /// cleared first because LoadDataFile adds with Hashtable.Add.
         /// </summary>
-        private void Form2_Load(object sender, EventArgs e)
+        private void MainList_Load(object sender, EventArgs e)
         {
             logger.Debug("MainList: Form2_Load Called...");
             try
@@ -1806,7 +1806,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
         }
 
         /// <summary>
-        /// On OK the list is rebuilt from the store in the same order as Form2_Load: supported
+        /// On OK the list is rebuilt from the store in the same order as MainList_Load: supported
         /// models, clear, load, merge into the grid.
         /// </summary>
         private void toolStripButtonDeviceLogin_Click(object sender, EventArgs e)
@@ -1916,7 +1916,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 this.hashDevices = wiz.DeviceListPage.HashDevices;
                 deviceDataSet = wiz.DeviceListPage.getDataset();
 
-                this.Form2_Load(sender, e);
+                this.MainList_Load(sender, e);
             }
 
             // Restore scrollbars in both directions
