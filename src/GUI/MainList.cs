@@ -477,60 +477,60 @@ namespace SELLELOR.Applications.MainDialog.GUI
         /// </summary>
         private DeviceData.ValueObject.DeviceSettingsValue deviceSettings()
         {
-            DeviceData.ValueObject.DeviceSettingsValue dsvtr = new DeviceData.ValueObject.DeviceSettingsValue();
-            DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings dcmsvtr = new DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings();
+            DeviceData.ValueObject.DeviceSettingsValue dsettValue = new DeviceData.ValueObject.DeviceSettingsValue();
+            DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings commSettings = new DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings();
             GetSelectedRows();
 
             if (this.deviceList.SelectedRows.Count <= 0)
             {
-                return dsvtr;
+                return dsettValue;
             }
 
             DataGridViewRow dr = this.deviceList.SelectedRows[0];
             Application.model.DeviceInfoData did = (Application.model.DeviceInfoData)this.hashDevices[dr.Cells[6].Value.ToString()];
-            Application.model.DeviceInfoData diddada = (Application.model.DeviceInfoData)MainList.hashSelectedDevices[did.PhysicalAddress];
+            Application.model.DeviceInfoData selectedDevice = (Application.model.DeviceInfoData)MainList.hashSelectedDevices[did.PhysicalAddress];
             // Local settings mean basic authentication with the stored user account; otherwise no
             // authentication.
-            if (diddada.UseLocalSettings)
+            if (selectedDevice.UseLocalSettings)
             {
-                dcmsvtr.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
+                commSettings.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
             }
             else
             {
-                dcmsvtr.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_NOAUTH;
+                commSettings.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_NOAUTH;
             }
             
-            dcmsvtr.strUserName = diddada.UserAccountUsername;
-            dcmsvtr.strPassword = diddada.UserAccountPassword;
+            commSettings.strUserName = selectedDevice.UserAccountUsername;
+            commSettings.strPassword = selectedDevice.UserAccountPassword;
             
-            dsvtr.CommunicationData = dcmsvtr;
-            dsvtr.IPAddress = diddada.IPAddress;
-            dsvtr.MacAddress = diddada.PhysicalAddress;
-            dsvtr.ModelName = diddada.ModelName;
-            dsvtr.SerialNumber = diddada.SerialNumber;
-            dsvtr.HostName = diddada.Hostname;
-            dsvtr.BaseModelName = diddada.BaseModelName;
-            if (diddada.SSL)
-                dsvtr.CommunicationMethod = DeviceData.ValueObject.DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP_SSL;
+            dsettValue.CommunicationData = commSettings;
+            dsettValue.IPAddress = selectedDevice.IPAddress;
+            dsettValue.MacAddress = selectedDevice.PhysicalAddress;
+            dsettValue.ModelName = selectedDevice.ModelName;
+            dsettValue.SerialNumber = selectedDevice.SerialNumber;
+            dsettValue.HostName = selectedDevice.Hostname;
+            dsettValue.BaseModelName = selectedDevice.BaseModelName;
+            if (selectedDevice.SSL)
+                dsettValue.CommunicationMethod = DeviceData.ValueObject.DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP_SSL;
 
-            switch (diddada.SupportType)
+            switch (selectedDevice.SupportType)
             {
                 case MainList.NONE:
-                    dsvtr.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.NO_SUPPORT;
+                    dsettValue.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.NO_SUPPORT;
                     break;
                 case MainList.HP:
-                    dsvtr.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.HP_SUPPORT;
+                    dsettValue.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.HP_SUPPORT;
                     break;
                 case MainList.SE:
-                    dsvtr.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.SE_SUPPORT;
+                    dsettValue.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.SE_SUPPORT;
                     break;
                 case MainList.HPNOTINSTALL:
-                    dsvtr.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.HPNOTINSTALL_SUPPORT;
+                    dsettValue.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.HPNOTINSTALL_SUPPORT;
                     break;
                 default:
                     break;
             }
-            return dsvtr;
+            return dsettValue;
         }
 
         #endregion
@@ -897,35 +897,35 @@ namespace SELLELOR.Applications.MainDialog.GUI
         /// </summary>
         private DeviceData.ValueObject.DeviceSettingsValue generateSettingsValueforSupportType(Application.model.DeviceInfoData infoData)
         {
-            DeviceData.ValueObject.DeviceSettingsValue dsvtr = new DeviceData.ValueObject.DeviceSettingsValue();
+            DeviceData.ValueObject.DeviceSettingsValue dsettValue = new DeviceData.ValueObject.DeviceSettingsValue();
             // CommunicationSettings is used here without new, so it is a struct. Every field has
             // to be assigned before it is copied into CommunicationData, or the method no longer
             // compiles; a field added to the struct must get a value here too.
-            DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings dcmsvtr;
+            DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings commSettings;
             if (infoData.UseLocalSettings)
             {
-                dcmsvtr.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
+                commSettings.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
             }
             else
             {
-                dcmsvtr.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_NOAUTH;
+                commSettings.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_NOAUTH;
             }
-            dcmsvtr.strUserName = infoData.UserAccountUsername;
-            dcmsvtr.strPassword = infoData.UserAccountPassword;
+            commSettings.strUserName = infoData.UserAccountUsername;
+            commSettings.strPassword = infoData.UserAccountPassword;
 
-            dsvtr.CommunicationData = dcmsvtr;
-            dsvtr.IPAddress = infoData.IPAddress;
-            dsvtr.MacAddress = infoData.PhysicalAddress;
-            dsvtr.ModelName = infoData.ModelName;
-            dsvtr.SerialNumber = infoData.SerialNumber;
-            dsvtr.HostName = infoData.Hostname;
-            dsvtr.BaseModelName = infoData.BaseModelName;
+            dsettValue.CommunicationData = commSettings;
+            dsettValue.IPAddress = infoData.IPAddress;
+            dsettValue.MacAddress = infoData.PhysicalAddress;
+            dsettValue.ModelName = infoData.ModelName;
+            dsettValue.SerialNumber = infoData.SerialNumber;
+            dsettValue.HostName = infoData.Hostname;
+            dsettValue.BaseModelName = infoData.BaseModelName;
             if (infoData.SSL)
-                dsvtr.CommunicationMethod = DeviceData.ValueObject.DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP_SSL;
+                dsettValue.CommunicationMethod = DeviceData.ValueObject.DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP_SSL;
             else
-                dsvtr.CommunicationMethod = DeviceData.ValueObject.DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP;
+                dsettValue.CommunicationMethod = DeviceData.ValueObject.DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP;
 
-            return dsvtr;
+            return dsettValue;
         }
 
         /// <summary>
@@ -942,18 +942,18 @@ namespace SELLELOR.Applications.MainDialog.GUI
 
             // As in generateSettingsValueforSupportType, this struct local is filled field by
             // field, and all fields must be set before the assignment to CommunicationData.
-            DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings dcmsvtr;
+            DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings commSettings;
             if (did.UseLocalSettings)
             {
-                dcmsvtr.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
+                commSettings.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
             }
             else
             {
-                dcmsvtr.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_NOAUTH;
+                commSettings.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_NOAUTH;
             }
-            dcmsvtr.strUserName = did.UserAccountUsername;
-            dcmsvtr.strPassword = did.UserAccountPassword;
-            dsettValue.CommunicationData = dcmsvtr;
+            commSettings.strUserName = did.UserAccountUsername;
+            commSettings.strPassword = did.UserAccountPassword;
+            dsettValue.CommunicationData = commSettings;
           
             dsettValue.IPAddress = did.IPAddress;
             dsettValue.MacAddress = did.PhysicalAddress;
