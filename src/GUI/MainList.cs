@@ -613,7 +613,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             logger.Debug("HandleNewDeviceEvent");
             if(e != null && e.GetProperties() != null)
             {
-                Hashtable prop = (Hashtable)e.GetProperties();
+                Hashtable prop = e.GetProperties();
                 String sIp     = (String)prop["ipaddress"];
                 String sModel  = (String)prop["modelname"];
                 String sBaseModelName = (String)prop["basemodelname"];
@@ -639,7 +639,6 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 bSupportedModel = true;
                 if (bSupportedModel)
                 {
-                    bool useSnmpV3 = true;
 
                     SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryParameters parameters =
                         (SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryParameters)prop["parameters"];
@@ -932,12 +931,11 @@ namespace SELLELOR.Applications.MainDialog.GUI
         /// Writes one device to the store. Only ADD_DEVICE, UPDATE_DEVICE and DELETE_DEVICE do
         /// anything; other values build the value and return. A failed store call is only logged.
         /// </summary>
-        private void SaveData(SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData _devData, devInfoMenues working )
+        private void SaveData(SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did, devInfoMenues working )
         {
             logger.Debug("MainList: SaveData Called...");
             //Create the save data object
             SELLELOR.Data.DeviceInfoData.DeviceInfoData saveData = new DeviceData.DeviceInfoData();
-            SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did = _devData;
             DeviceData.ValueObject.DeviceSettingsValue dsettValue = new DeviceData.ValueObject.DeviceSettingsValue();
 
             // As in generateSettingsValueforSupportType, this struct local is filled field by
@@ -1176,7 +1174,6 @@ namespace SELLELOR.Applications.MainDialog.GUI
             }
             else
             {
-                SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did2 = did;
 
                 loaderSyncObject.Enter();
 
@@ -1198,17 +1195,16 @@ namespace SELLELOR.Applications.MainDialog.GUI
             }
             else
             {
-                SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did2 = did;
                 DataSet1.DataTable1Row dataRow = (DataSet1.DataTable1Row)this.deviceDataSet.Tables[0].
-                    Rows.Find(did2.PhysicalAddress);
+                    Rows.Find(did.PhysicalAddress);
                 if (dataRow != null)
                 {
                     dataRow.BeginEdit();
-                    dataRow.IpAddress = did2.IPAddress;
-                    dataRow.DisplayName = did2.ModelName;
-                    dataRow.Hostname = did2.Hostname;
-                    dataRow.Key = did2.PhysicalAddress;
-                    dataRow.SerialNumber = did2.SerialNumber;
+                    dataRow.IpAddress = did.IPAddress;
+                    dataRow.DisplayName = did.ModelName;
+                    dataRow.Hostname = did.Hostname;
+                    dataRow.Key = did.PhysicalAddress;
+                    dataRow.SerialNumber = did.SerialNumber;
                     dataRow.EndEdit();
                     
                     logger.Debug("UpdateDeviceGridRow() IPAddress = " + dataRow.IpAddress + " ModelName = " + dataRow.DisplayName);  
@@ -1216,8 +1212,8 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     // The busy mark is cleared only when the grid row still exists. A MAC whose
                     // row is gone stays in listBusyModels, and RefreshData will not queue it
                     // again.
-                    if (this.listBusyModels.Contains(did2.PhysicalAddress))
-                        this.listBusyModels.Remove(did2.PhysicalAddress);
+                    if (this.listBusyModels.Contains(did.PhysicalAddress))
+                        this.listBusyModels.Remove(did.PhysicalAddress);
                     loaderSyncObject.Exit();                  
                 }
             }
@@ -1653,8 +1649,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             try
             {
                 string path =  System.AppDomain.CurrentDomain.BaseDirectory + resmgr.GetString("help_path");
-                Form dummyDlg = helpForm;
-                Help.ShowHelp(dummyDlg, path, HelpNavigator.Topic, "72105.html");
+                Help.ShowHelp(helpForm, path, HelpNavigator.Topic, "72105.html");
             }
             catch (Exception ex)
             {
@@ -1865,7 +1860,6 @@ namespace SELLELOR.Applications.MainDialog.GUI
         private void toolStripButtonImportExport_Click(object sender, EventArgs e)
         {
             m_TargetDevice.Clear();
-            DeviceData.ValueObject.DeviceSettingsValue dsvtr = new DeviceData.ValueObject.DeviceSettingsValue();
             List<DeviceData.ValueObject.DeviceSettingsValue> dsset;
             DeviceData.DeviceInfoData datasvtr = new DeviceData.DeviceInfoData();
             dsset = datasvtr.GetDeviceInfoList();
