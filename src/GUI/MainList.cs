@@ -487,7 +487,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             }
 
             DataGridViewRow dr = this.deviceList.SelectedRows[0];
-            Application.model.DeviceInfoData did = (Application.model.DeviceInfoData)this.hashDevices[dr.Cells[6].Value.ToString()];
+            Application.model.DeviceInfoData did = (Application.model.DeviceInfoData)this.hashDevices[dr.Cells[Key.Index].Value.ToString()];
             Application.model.DeviceInfoData selectedDevice = (Application.model.DeviceInfoData)MainList.hashSelectedDevices[did.PhysicalAddress];
             // Local settings mean basic authentication with the stored user account; otherwise no
             // authentication.
@@ -1361,7 +1361,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     try
                     {
                         // Cell 6 is the Key column, which holds the MAC address.
-                        string sKey = dgvr.Cells[6].Value.ToString();
+                        string sKey = dgvr.Cells[Key.Index].Value.ToString();
                         this.hashDevices.Remove(sKey);
                         DeviceData.ValueObject.DeviceSettingsValue dsetValue = new SELLELOR.Data.DeviceInfoData.ValueObject.DeviceSettingsValue();
                         dsetValue.MacAddress = sKey;
@@ -1418,7 +1418,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 try
                 {
                     SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did =
-                        (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)this.hashDevices[dgvr.Cells[6].Value.ToString()];
+                        (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)this.hashDevices[dgvr.Cells[Key.Index].Value.ToString()];
 
                     SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData didDest =
                       (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)did.Clone();
@@ -1485,7 +1485,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 DataGridViewSelectedRowCollection rows = this.deviceList.SelectedRows;
                 if (rows.Count == 1)
                 {
-                    switch (rows[0].Cells[7].Value.ToString())
+                    switch (rows[0].Cells[SupportType.Index].Value.ToString())
                     {
                         case MainList.NONE:
                            toolStripButtonWorkflow.Enabled = false;
@@ -1501,7 +1501,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     
                     DataGridViewRow row = this.deviceList.CurrentRow;
                     int index = row.Index;
-                    deviceList[0, index].Value = true;
+                    deviceList[Selection.Index, index].Value = true;
                 }
                 //If more than one device is selected disable Fire Panel button
                 if (this.deviceList.SelectedRows.Count != 1)
@@ -1513,7 +1513,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
 
                     foreach (DataGridViewRow gridRow in this.deviceList.SelectedRows)
                     {
-                        if (gridRow.Cells[7].Value.ToString().Equals(NONE))
+                        if (gridRow.Cells[SupportType.Index].Value.ToString().Equals(NONE))
                             bUnSupportedSelected = true;
                     }
 
@@ -1540,10 +1540,10 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 // row is selected.
                 for (int j = 0; j < this.deviceList.RowCount; j++)
                 {
-                    if (deviceList[0, j].Selected)
-                        deviceList[0, j].Value = true;
+                    if (deviceList[Selection.Index, j].Selected)
+                        deviceList[Selection.Index, j].Value = true;
                     else
-                        deviceList[0, j].Value = false;
+                        deviceList[Selection.Index, j].Value = false;
 
                 }
 
@@ -1951,7 +1951,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
         {
             // e.RowIndex is the displayed row position, so after sorting the numbers still run 1,
             // 2, 3 from the top, whichever device is in each row.
-            if (e.ColumnIndex == 1) // Column Index
+            if (e.ColumnIndex == DeviceNumber.Index) // Column Index
                 e.Value = e.RowIndex + 1;
         }
 
@@ -1959,7 +1959,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
         private void show_chkBox()
         {
             // Row index -1 gives the header cell of column 0, the Selection checkbox column.
-            Rectangle rect = deviceList.GetCellDisplayRectangle(0, -1, true);
+            Rectangle rect = deviceList.GetCellDisplayRectangle(Selection.Index, -1, true);
             // place the checkbox inside the header cell
             rect.Y = 3;
             // For example, a header cell at X 0 and width 40 puts the box at X 10, then 12 after
@@ -2006,7 +2006,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             for (int i = 0; i < this.deviceList.RowCount; i++)
             {
                 // Each row check's is set to header check box value.  
-                this.deviceList.Rows[i].Cells[0].Value = checkboxHeader.Checked;
+                this.deviceList.Rows[i].Cells[Selection.Index].Value = checkboxHeader.Checked;
 
                 if (checkboxHeader.Checked == false)
                     this.deviceList.Rows[i].Selected = false;
