@@ -220,12 +220,12 @@ namespace SELLELOR.Applications.MainDialog.GUI
              try
              {
                   SELLELOR.Data.EnvironmentData.MonitoringFolderSettings msv = new SELLELOR.Data.EnvironmentData.MonitoringFolderSettings();
-                  List<SELLELOR.Data.EnvironmentData.ValueObject.MonitoringFolderValue> mfips = msv.GetMonitoringFolderList();
+                  List<SELLELOR.Data.EnvironmentData.ValueObject.MonitoringFolderValue> monitoringFolders = msv.GetMonitoringFolderList();
 
                   SELLELOR.Data.EnvironmentData.ErrorFolderSettings efsv = new SELLELOR.Data.EnvironmentData.ErrorFolderSettings();
-                  SELLELOR.Data.EnvironmentData.ValueObject.ErrorFolderSettingValue efis = efsv.GetErrorFolderSettings();
+                  SELLELOR.Data.EnvironmentData.ValueObject.ErrorFolderSettingValue errorFolderSetting = efsv.GetErrorFolderSettings();
 
-                  if (mfips == null || mfips.Count <= 0 || efis == null || efis.ErrorFolderPath == null || efis.ErrorFolderPath == "")
+                  if (monitoringFolders == null || monitoringFolders.Count <= 0 || errorFolderSetting == null || errorFolderSetting.ErrorFolderPath == null || errorFolderSetting.ErrorFolderPath == "")
                   {
                        if (DialogResult.No == MessageBox.Show(this, resmgr.GetString("IDS_NOTSET_NECESSARY_SETTINGS") + "\r\n" + resmgr.GetString("IDS_CONFIRM_CLOSE_DIALOG"), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning))
                        {
@@ -305,8 +305,8 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 //Set tge wizard up
                 SELLELOR.Applications.MainDialog.Application.Discovery.WizardDialog wizard = new SELLELOR.Applications.MainDialog.Application.Discovery.WizardDialog();
                 wizard.parameters = discParam;
-                DialogResult convo = wizard.ShowDialog(this);
-                if (convo == DialogResult.OK)
+                DialogResult wizardRes = wizard.ShowDialog(this);
+                if (wizardRes == DialogResult.OK)
                 {
                     this.nTotalDiscovered = 0;
 
@@ -547,13 +547,13 @@ namespace SELLELOR.Applications.MainDialog.GUI
             try
             {
                 XmlDocument doc;
-                String appDataLocation = string.Empty;
+                String relativePath = string.Empty;
 
-                appDataLocation = "conf\\\\Devices.xml";
+                relativePath = "conf\\\\Devices.xml";
                 String path = System.Reflection.Assembly.GetExecutingAssembly().Location;
                 FileInfo currExeFileInfo = new FileInfo(path);
 
-                FileInfo devSupportFile = new FileInfo(currExeFileInfo.Directory.FullName + "\\" + appDataLocation);
+                FileInfo devSupportFile = new FileInfo(currExeFileInfo.Directory.FullName + "\\" + relativePath);
 
                 if (devSupportFile.Exists == false)
                 {
@@ -1039,9 +1039,9 @@ namespace SELLELOR.Applications.MainDialog.GUI
 
             // Getting from data file
             List<DeviceData.ValueObject.DeviceSettingsValue> dsset;
-            DeviceData.DeviceInfoData datasvtr = new DeviceData.DeviceInfoData();
+            DeviceData.DeviceInfoData dataStore = new DeviceData.DeviceInfoData();
 
-            dsset = datasvtr.GetDeviceInfoList();
+            dsset = dataStore.GetDeviceInfoList();
 
             if (dsset != null)
             {
@@ -1123,7 +1123,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             {
                 loaderSyncObject.Enter();
                 //Add hash contents to data source
-                foreach (DictionaryEntry dhelp in this.hashDevices)
+                foreach (DictionaryEntry entry in this.hashDevices)
                 {
                     //If we were told to close
                     if (this.bStopRefresh)
@@ -1132,7 +1132,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     }
                     //Get the device data
                     SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did =
-                        (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)dhelp.Value;
+                        (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)entry.Value;
 
                     bool bFound = false;
                     foreach (DataSet1.DataTable1Row dr in this.deviceDataSet.Tables[0].Rows)
@@ -1861,8 +1861,8 @@ namespace SELLELOR.Applications.MainDialog.GUI
         {
             m_TargetDevice.Clear();
             List<DeviceData.ValueObject.DeviceSettingsValue> dsset;
-            DeviceData.DeviceInfoData datasvtr = new DeviceData.DeviceInfoData();
-            dsset = datasvtr.GetDeviceInfoList();
+            DeviceData.DeviceInfoData dataStore = new DeviceData.DeviceInfoData();
+            dsset = dataStore.GetDeviceInfoList();
             if (dsset != null)
             {
                 string sIP = string.Empty;
@@ -1872,11 +1872,11 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     {
                         sIP = deviceList[3, i].Value.ToString();
 
-                        foreach (DeviceData.ValueObject.DeviceSettingsValue dsvtrTemp in dsset)
+                        foreach (DeviceData.ValueObject.DeviceSettingsValue dsv in dsset)
                         {
-                            if (dsvtrTemp.IPAddress == sIP)
+                            if (dsv.IPAddress == sIP)
                             {
-                                m_TargetDevice.Add(dsvtrTemp);
+                                m_TargetDevice.Add(dsv);
                                 break;
                             }
                         }
