@@ -931,7 +931,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
         /// Writes one device to the store. Only ADD_DEVICE, UPDATE_DEVICE and DELETE_DEVICE do
         /// anything; other values build the value and return. A failed store call is only logged.
         /// </summary>
-        private void SaveData(SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did, devInfoMenues working )
+        private void SaveData(SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did, devInfoMenues operation )
         {
             logger.Debug("MainList: SaveData Called...");
             //Create the save data object
@@ -979,21 +979,21 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     break;
             }
 
-            if (working == devInfoMenues.ADD_DEVICE)
+            if (operation == devInfoMenues.ADD_DEVICE)
             {
                 if (saveData.AddDeviceInfo(dsettValue) == false)
                 {
                     logger.Error("SaveData() saveData.AddDeviceInfo(): IPAddress = " + dsettValue.IPAddress + "ModelName = " + dsettValue.ModelName );
                 }
             }
-            else if (working == devInfoMenues.UPDATE_DEVICE)
+            else if (operation == devInfoMenues.UPDATE_DEVICE)
             {
                 if (saveData.UpdateDeviceInfoData(dsettValue) == false)
                 {
                     logger.Error("SaveData() saveData.AddDeviceInfo(): IPAddress = " + dsettValue.IPAddress + "ModelName = " + dsettValue.ModelName );
                 }
             }
-            else if (working == devInfoMenues.DELETE_DEVICE)
+            else if (operation == devInfoMenues.DELETE_DEVICE)
             {
                 if (saveData.DeleteDeviceInfoData(dsettValue) == false)
                 {
@@ -1228,14 +1228,14 @@ namespace SELLELOR.Applications.MainDialog.GUI
         private void UpdateRowDataThread(object data)
         {
             logger.Debug("MainList: UpdateRowDataThread Called...");
-            SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData intf =
+            SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData device =
                 (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)data;
 
-            if (intf != null)
+            if (device != null)
             {
-                string sIP = intf.IPAddress;
+                string sIP = device.IPAddress;
 
-                this.SetGridRowBusy(intf);
+                this.SetGridRowBusy(device);
 
                 // Blank values are shown when the device cannot be reached
                 string sModelNbr = String.Empty; 
@@ -1246,27 +1246,27 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 try
                 {
                     SELLELOR.Applications.MainDialog.CheckDeviceAuthentication authObj = new SELLELOR.Applications.MainDialog.CheckDeviceAuthentication();
-                    SELLELOR.Applications.MainDialog.Controller.DeviceController invoker = new Controller.DeviceController(authObj.GetSnmpParameters(intf));
+                    SELLELOR.Applications.MainDialog.Controller.DeviceController invoker = new Controller.DeviceController(authObj.GetSnmpParameters(device));
 
                     // Only update when the device still answers with the same MAC address
                     string sMac = invoker.SnmpGetIfPhysAddr();
-                    if (sMac == intf.PhysicalAddress)
+                    if (sMac == device.PhysicalAddress)
                     {
-                        intf.Status = SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData.EStatus.eReady;
+                        device.Status = SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData.EStatus.eReady;
 
                         sModelNbr = invoker.SnmpGetModelname();
-                        intf.ModelName = sModelNbr;
+                        device.ModelName = sModelNbr;
                         logger.Debug(" Model Name " + sModelNbr);
 
                         sBasemodelName = invoker.SnmpGetBaseModelname();
-                        intf.BaseModelName = sBasemodelName;
+                        device.BaseModelName = sBasemodelName;
                         logger.Debug(" Base Model Name " + sBasemodelName);
 
                         sHostname = invoker.SnmpGetHostname();
-                        intf.Hostname = sHostname;
+                        device.Hostname = sHostname;
                         logger.Debug(" Hostname " + sHostname);
 
-                        intf.IPAddress = sIP;
+                        device.IPAddress = sIP;
                         logger.Debug("MainList: UpdateRowDataThread connect");
                     }
                 }
@@ -1281,17 +1281,17 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 // only ever swap whole entries.
                 loaderSyncObject.Enter();
                 SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did =
-                    (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)this.hashDevices[intf.PhysicalAddress];
+                    (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)this.hashDevices[device.PhysicalAddress];
                 // The hash holds a clone, not the object this thread worked on. A device deleted
                 // meanwhile is not put back.
-                did = (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)intf.Clone();
-                if (this.hashDevices.ContainsKey(intf.PhysicalAddress))
-                    this.hashDevices[intf.PhysicalAddress] = did;
+                did = (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)device.Clone();
+                if (this.hashDevices.ContainsKey(device.PhysicalAddress))
+                    this.hashDevices[device.PhysicalAddress] = did;
                 loaderSyncObject.Exit();
 
                 // Called after Exit, because UpdateDeviceGridRow takes loaderSyncObject itself on
                 // the UI thread.
-                this.UpdateDeviceGridRow(intf);
+                this.UpdateDeviceGridRow(device);
                 logger.Debug("MainList: UpdateRowDataThread Finish");
             }
         }
