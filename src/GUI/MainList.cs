@@ -656,7 +656,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     if (mode == Applications.MainDialog.Application.Discovery.DiscoveryMode.Auto)
                     {
                         // 0 is V1
-                        cfg.Add("snmp-version", 0);
+                        cfg.Add("snmp-version", (int)Application.Discovery.SnmpProtocolVersion.SnmpV1V2);
                     }
                     else
                     {
