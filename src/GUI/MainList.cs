@@ -80,14 +80,14 @@ namespace SELLELOR.Applications.MainDialog.GUI
         private UILoaderSyncObject loaderSyncObject = new UILoaderSyncObject();
         /// <summary>
         /// True while a child dialog opened from showFPT, Receiving or Distribution is showing;
-        /// Form1Closing checks it before calling ExitThread.
+        /// MainList_FormClosing checks it before calling ExitThread.
         /// </summary>
         private bool bOpenForms = false;
         // the parent of the help window, one for all the times help is opened
         private Form helpForm = new Form();
         /// <summary>
         /// -1 means no row to select. Any other value must be a valid grid row index when
-        /// Form2_Load runs, which resets it to -1.
+        /// MainList_Load runs, which resets it to -1.
         /// </summary>
         public static int lastAddedIndex = -1;
         /// <summary>
@@ -214,18 +214,18 @@ namespace SELLELOR.Applications.MainDialog.GUI
         /// cancels the close. It then shows the first-run message, stops a running refresh and
         /// exits the UI loop when allowed.
         /// </summary>
-        private void Form1Closing(object sender, FormClosingEventArgs e)
+        private void MainList_FormClosing(object sender, FormClosingEventArgs e)
         {
             logger.Debug("MainList: Form1Closing Called...");
              try
              {
                   SELLELOR.Data.EnvironmentData.MonitoringFolderSettings msv = new SELLELOR.Data.EnvironmentData.MonitoringFolderSettings();
-                  List<SELLELOR.Data.EnvironmentData.ValueObject.MonitoringFolderValue> mfips = msv.GetMonitoringFolderList();
+                  List<SELLELOR.Data.EnvironmentData.ValueObject.MonitoringFolderValue> monitoringFolders = msv.GetMonitoringFolderList();
 
                   SELLELOR.Data.EnvironmentData.ErrorFolderSettings efsv = new SELLELOR.Data.EnvironmentData.ErrorFolderSettings();
-                  SELLELOR.Data.EnvironmentData.ValueObject.ErrorFolderSettingValue efis = efsv.GetErrorFolderSettings();
+                  SELLELOR.Data.EnvironmentData.ValueObject.ErrorFolderSettingValue errorFolderSetting = efsv.GetErrorFolderSettings();
 
-                  if (mfips == null || mfips.Count <= 0 || efis == null || efis.ErrorFolderPath == null || efis.ErrorFolderPath == "")
+                  if (monitoringFolders == null || monitoringFolders.Count <= 0 || errorFolderSetting == null || errorFolderSetting.ErrorFolderPath == null || errorFolderSetting.ErrorFolderPath == "")
                   {
                        if (DialogResult.No == MessageBox.Show(this, resmgr.GetString("IDS_NOTSET_NECESSARY_SETTINGS") + "\r\n" + resmgr.GetString("IDS_CONFIRM_CLOSE_DIALOG"), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning))
                        {
@@ -305,8 +305,8 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 //Set tge wizard up
                 SELLELOR.Applications.MainDialog.Application.Discovery.WizardDialog wizard = new SELLELOR.Applications.MainDialog.Application.Discovery.WizardDialog();
                 wizard.parameters = discParam;
-                DialogResult convo = wizard.ShowDialog(this);
-                if (convo == DialogResult.OK)
+                DialogResult wizardRes = wizard.ShowDialog(this);
+                if (wizardRes == DialogResult.OK)
                 {
                     this.nTotalDiscovered = 0;
 
@@ -477,60 +477,60 @@ namespace SELLELOR.Applications.MainDialog.GUI
         /// </summary>
         private DeviceData.ValueObject.DeviceSettingsValue deviceSettings()
         {
-            DeviceData.ValueObject.DeviceSettingsValue dsvtr = new DeviceData.ValueObject.DeviceSettingsValue();
-            DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings dcmsvtr = new DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings();
+            DeviceData.ValueObject.DeviceSettingsValue dsettValue = new DeviceData.ValueObject.DeviceSettingsValue();
+            DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings commSettings = new DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings();
             GetSelectedRows();
 
             if (this.deviceList.SelectedRows.Count <= 0)
             {
-                return dsvtr;
+                return dsettValue;
             }
 
             DataGridViewRow dr = this.deviceList.SelectedRows[0];
-            Application.model.DeviceInfoData did = (Application.model.DeviceInfoData)this.hashDevices[dr.Cells[6].Value.ToString()];
-            Application.model.DeviceInfoData diddada = (Application.model.DeviceInfoData)MainList.hashSelectedDevices[did.PhysicalAddress];
+            Application.model.DeviceInfoData did = (Application.model.DeviceInfoData)this.hashDevices[dr.Cells[Key.Index].Value.ToString()];
+            Application.model.DeviceInfoData selectedDevice = (Application.model.DeviceInfoData)MainList.hashSelectedDevices[did.PhysicalAddress];
             // Local settings mean basic authentication with the stored user account; otherwise no
             // authentication.
-            if (diddada.UseLocalSettings)
+            if (selectedDevice.UseLocalSettings)
             {
-                dcmsvtr.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
+                commSettings.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
             }
             else
             {
-                dcmsvtr.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_NOAUTH;
+                commSettings.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_NOAUTH;
             }
             
-            dcmsvtr.strUserName = diddada.UserAccountUsername;
-            dcmsvtr.strPassword = diddada.UserAccountPassword;
+            commSettings.strUserName = selectedDevice.UserAccountUsername;
+            commSettings.strPassword = selectedDevice.UserAccountPassword;
             
-            dsvtr.CommunicationData = dcmsvtr;
-            dsvtr.IPAddress = diddada.IPAddress;
-            dsvtr.MacAddress = diddada.PhysicalAddress;
-            dsvtr.ModelName = diddada.ModelName;
-            dsvtr.SerialNumber = diddada.SerialNumber;
-            dsvtr.HostName = diddada.Hostname;
-            dsvtr.BaseModelName = diddada.BaseModelName;
-            if (diddada.SSL)
-                dsvtr.CommunicationMethod = DeviceData.ValueObject.DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP_SSL;
+            dsettValue.CommunicationData = commSettings;
+            dsettValue.IPAddress = selectedDevice.IPAddress;
+            dsettValue.MacAddress = selectedDevice.PhysicalAddress;
+            dsettValue.ModelName = selectedDevice.ModelName;
+            dsettValue.SerialNumber = selectedDevice.SerialNumber;
+            dsettValue.HostName = selectedDevice.Hostname;
+            dsettValue.BaseModelName = selectedDevice.BaseModelName;
+            if (selectedDevice.SSL)
+                dsettValue.CommunicationMethod = DeviceData.ValueObject.DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP_SSL;
 
-            switch (diddada.SupportType)
+            switch (selectedDevice.SupportType)
             {
                 case MainList.NONE:
-                    dsvtr.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.NO_SUPPORT;
+                    dsettValue.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.NO_SUPPORT;
                     break;
                 case MainList.HP:
-                    dsvtr.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.HP_SUPPORT;
+                    dsettValue.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.HP_SUPPORT;
                     break;
                 case MainList.SE:
-                    dsvtr.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.SE_SUPPORT;
+                    dsettValue.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.SE_SUPPORT;
                     break;
                 case MainList.HPNOTINSTALL:
-                    dsvtr.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.HPNOTINSTALL_SUPPORT;
+                    dsettValue.SupportType = DeviceData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE.HPNOTINSTALL_SUPPORT;
                     break;
                 default:
                     break;
             }
-            return dsvtr;
+            return dsettValue;
         }
 
         #endregion
@@ -547,13 +547,13 @@ namespace SELLELOR.Applications.MainDialog.GUI
             try
             {
                 XmlDocument doc;
-                String appDataLocation = string.Empty;
+                String relativePath = string.Empty;
 
-                appDataLocation = "conf\\\\Devices.xml";
+                relativePath = "conf\\\\Devices.xml";
                 String path = System.Reflection.Assembly.GetExecutingAssembly().Location;
                 FileInfo currExeFileInfo = new FileInfo(path);
 
-                FileInfo devSupportFile = new FileInfo(currExeFileInfo.Directory.FullName + "\\" + appDataLocation);
+                FileInfo devSupportFile = new FileInfo(currExeFileInfo.Directory.FullName + "\\" + relativePath);
 
                 if (devSupportFile.Exists == false)
                 {
@@ -613,7 +613,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             logger.Debug("HandleNewDeviceEvent");
             if(e != null && e.GetProperties() != null)
             {
-                Hashtable prop = (Hashtable)e.GetProperties();
+                Hashtable prop = e.GetProperties();
                 String sIp     = (String)prop["ipaddress"];
                 String sModel  = (String)prop["modelname"];
                 String sBaseModelName = (String)prop["basemodelname"];
@@ -639,7 +639,6 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 bSupportedModel = true;
                 if (bSupportedModel)
                 {
-                    bool useSnmpV3 = true;
 
                     SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryParameters parameters =
                         (SELLELOR.Applications.MainDialog.Application.Discovery.DiscoveryParameters)prop["parameters"];
@@ -657,7 +656,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     if (mode == Applications.MainDialog.Application.Discovery.DiscoveryMode.Auto)
                     {
                         // 0 is V1
-                        cfg.Add("snmp-version", 0);
+                        cfg.Add("snmp-version", (int)Application.Discovery.SnmpProtocolVersion.SnmpV1V2);
                     }
                     else
                     {
@@ -897,63 +896,62 @@ namespace SELLELOR.Applications.MainDialog.GUI
         /// </summary>
         private DeviceData.ValueObject.DeviceSettingsValue generateSettingsValueforSupportType(Application.model.DeviceInfoData infoData)
         {
-            DeviceData.ValueObject.DeviceSettingsValue dsvtr = new DeviceData.ValueObject.DeviceSettingsValue();
+            DeviceData.ValueObject.DeviceSettingsValue dsettValue = new DeviceData.ValueObject.DeviceSettingsValue();
             // CommunicationSettings is used here without new, so it is a struct. Every field has
             // to be assigned before it is copied into CommunicationData, or the method no longer
             // compiles; a field added to the struct must get a value here too.
-            DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings dcmsvtr;
+            DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings commSettings;
             if (infoData.UseLocalSettings)
             {
-                dcmsvtr.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
+                commSettings.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
             }
             else
             {
-                dcmsvtr.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_NOAUTH;
+                commSettings.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_NOAUTH;
             }
-            dcmsvtr.strUserName = infoData.UserAccountUsername;
-            dcmsvtr.strPassword = infoData.UserAccountPassword;
+            commSettings.strUserName = infoData.UserAccountUsername;
+            commSettings.strPassword = infoData.UserAccountPassword;
 
-            dsvtr.CommunicationData = dcmsvtr;
-            dsvtr.IPAddress = infoData.IPAddress;
-            dsvtr.MacAddress = infoData.PhysicalAddress;
-            dsvtr.ModelName = infoData.ModelName;
-            dsvtr.SerialNumber = infoData.SerialNumber;
-            dsvtr.HostName = infoData.Hostname;
-            dsvtr.BaseModelName = infoData.BaseModelName;
+            dsettValue.CommunicationData = commSettings;
+            dsettValue.IPAddress = infoData.IPAddress;
+            dsettValue.MacAddress = infoData.PhysicalAddress;
+            dsettValue.ModelName = infoData.ModelName;
+            dsettValue.SerialNumber = infoData.SerialNumber;
+            dsettValue.HostName = infoData.Hostname;
+            dsettValue.BaseModelName = infoData.BaseModelName;
             if (infoData.SSL)
-                dsvtr.CommunicationMethod = DeviceData.ValueObject.DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP_SSL;
+                dsettValue.CommunicationMethod = DeviceData.ValueObject.DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP_SSL;
             else
-                dsvtr.CommunicationMethod = DeviceData.ValueObject.DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP;
+                dsettValue.CommunicationMethod = DeviceData.ValueObject.DeviceSettingsValue.COMMUNICATION_METHOD.COMM_HTTP;
 
-            return dsvtr;
+            return dsettValue;
         }
 
         /// <summary>
         /// Writes one device to the store. Only ADD_DEVICE, UPDATE_DEVICE and DELETE_DEVICE do
         /// anything; other values build the value and return. A failed store call is only logged.
         /// </summary>
-        private void SaveData(SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData _devData, devInfoMenues working )
+        private void SaveData(SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did, devInfoMenues operation )
         {
             logger.Debug("MainList: SaveData Called...");
             //Create the save data object
             SELLELOR.Data.DeviceInfoData.DeviceInfoData saveData = new DeviceData.DeviceInfoData();
-            SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did = _devData;
             DeviceData.ValueObject.DeviceSettingsValue dsettValue = new DeviceData.ValueObject.DeviceSettingsValue();
 
             // As in generateSettingsValueforSupportType, this struct local is filled field by
             // field, and all fields must be set before the assignment to CommunicationData.
-            DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings dcmsvtr;
+            DeviceData.ValueObject.DeviceSettingsValue.CommunicationSettings commSettings;
             if (did.UseLocalSettings)
             {
-                dcmsvtr.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
+                commSettings.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_BASIC;
             }
             else
             {
-                dcmsvtr.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_NOAUTH;
+                commSettings.authtype = DeviceData.ValueObject.DeviceSettingsValue.AUTHENTICATION_TYPE.AUTH_NOAUTH;
             }
-            dcmsvtr.strUserName = did.UserAccountUsername;
-            dcmsvtr.strPassword = did.UserAccountPassword;
-            dsettValue.CommunicationData = dcmsvtr;
+            commSettings.strUserName = did.UserAccountUsername;
+            commSettings.strPassword = did.UserAccountPassword;
+            dsettValue.CommunicationData = commSettings;
           
             dsettValue.IPAddress = did.IPAddress;
             dsettValue.MacAddress = did.PhysicalAddress;
@@ -981,21 +979,21 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     break;
             }
 
-            if (working == devInfoMenues.ADD_DEVICE)
+            if (operation == devInfoMenues.ADD_DEVICE)
             {
                 if (saveData.AddDeviceInfo(dsettValue) == false)
                 {
                     logger.Error("SaveData() saveData.AddDeviceInfo(): IPAddress = " + dsettValue.IPAddress + "ModelName = " + dsettValue.ModelName );
                 }
             }
-            else if (working == devInfoMenues.UPDATE_DEVICE)
+            else if (operation == devInfoMenues.UPDATE_DEVICE)
             {
                 if (saveData.UpdateDeviceInfoData(dsettValue) == false)
                 {
                     logger.Error("SaveData() saveData.AddDeviceInfo(): IPAddress = " + dsettValue.IPAddress + "ModelName = " + dsettValue.ModelName );
                 }
             }
-            else if (working == devInfoMenues.DELETE_DEVICE)
+            else if (operation == devInfoMenues.DELETE_DEVICE)
             {
                 if (saveData.DeleteDeviceInfoData(dsettValue) == false)
                 {
@@ -1041,9 +1039,9 @@ namespace SELLELOR.Applications.MainDialog.GUI
 
             // Getting from data file
             List<DeviceData.ValueObject.DeviceSettingsValue> dsset;
-            DeviceData.DeviceInfoData datasvtr = new DeviceData.DeviceInfoData();
+            DeviceData.DeviceInfoData dataStore = new DeviceData.DeviceInfoData();
 
-            dsset = datasvtr.GetDeviceInfoList();
+            dsset = dataStore.GetDeviceInfoList();
 
             if (dsset != null)
             {
@@ -1125,7 +1123,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             {
                 loaderSyncObject.Enter();
                 //Add hash contents to data source
-                foreach (DictionaryEntry dhelp in this.hashDevices)
+                foreach (DictionaryEntry entry in this.hashDevices)
                 {
                     //If we were told to close
                     if (this.bStopRefresh)
@@ -1134,7 +1132,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     }
                     //Get the device data
                     SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did =
-                        (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)dhelp.Value;
+                        (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)entry.Value;
 
                     bool bFound = false;
                     foreach (DataSet1.DataTable1Row dr in this.deviceDataSet.Tables[0].Rows)
@@ -1176,7 +1174,6 @@ namespace SELLELOR.Applications.MainDialog.GUI
             }
             else
             {
-                SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did2 = did;
 
                 loaderSyncObject.Enter();
 
@@ -1198,17 +1195,16 @@ namespace SELLELOR.Applications.MainDialog.GUI
             }
             else
             {
-                SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did2 = did;
                 DataSet1.DataTable1Row dataRow = (DataSet1.DataTable1Row)this.deviceDataSet.Tables[0].
-                    Rows.Find(did2.PhysicalAddress);
+                    Rows.Find(did.PhysicalAddress);
                 if (dataRow != null)
                 {
                     dataRow.BeginEdit();
-                    dataRow.IpAddress = did2.IPAddress;
-                    dataRow.DisplayName = did2.ModelName;
-                    dataRow.Hostname = did2.Hostname;
-                    dataRow.Key = did2.PhysicalAddress;
-                    dataRow.SerialNumber = did2.SerialNumber;
+                    dataRow.IpAddress = did.IPAddress;
+                    dataRow.DisplayName = did.ModelName;
+                    dataRow.Hostname = did.Hostname;
+                    dataRow.Key = did.PhysicalAddress;
+                    dataRow.SerialNumber = did.SerialNumber;
                     dataRow.EndEdit();
                     
                     logger.Debug("UpdateDeviceGridRow() IPAddress = " + dataRow.IpAddress + " ModelName = " + dataRow.DisplayName);  
@@ -1216,8 +1212,8 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     // The busy mark is cleared only when the grid row still exists. A MAC whose
                     // row is gone stays in listBusyModels, and RefreshData will not queue it
                     // again.
-                    if (this.listBusyModels.Contains(did2.PhysicalAddress))
-                        this.listBusyModels.Remove(did2.PhysicalAddress);
+                    if (this.listBusyModels.Contains(did.PhysicalAddress))
+                        this.listBusyModels.Remove(did.PhysicalAddress);
                     loaderSyncObject.Exit();                  
                 }
             }
@@ -1232,14 +1228,14 @@ namespace SELLELOR.Applications.MainDialog.GUI
         private void UpdateRowDataThread(object data)
         {
             logger.Debug("MainList: UpdateRowDataThread Called...");
-            SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData intf =
+            SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData device =
                 (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)data;
 
-            if (intf != null)
+            if (device != null)
             {
-                string sIP = intf.IPAddress;
+                string sIP = device.IPAddress;
 
-                this.SetGridRowBusy(intf);
+                this.SetGridRowBusy(device);
 
                 // Blank values are shown when the device cannot be reached
                 string sModelNbr = String.Empty; 
@@ -1250,27 +1246,27 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 try
                 {
                     SELLELOR.Applications.MainDialog.CheckDeviceAuthentication authObj = new SELLELOR.Applications.MainDialog.CheckDeviceAuthentication();
-                    SELLELOR.Applications.MainDialog.Controller.DeviceController invoker = new Controller.DeviceController(authObj.GetSnmpParameters(intf));
+                    SELLELOR.Applications.MainDialog.Controller.DeviceController invoker = new Controller.DeviceController(authObj.GetSnmpParameters(device));
 
                     // Only update when the device still answers with the same MAC address
                     string sMac = invoker.SnmpGetIfPhysAddr();
-                    if (sMac == intf.PhysicalAddress)
+                    if (sMac == device.PhysicalAddress)
                     {
-                        intf.Status = SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData.EStatus.eReady;
+                        device.Status = SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData.EStatus.eReady;
 
                         sModelNbr = invoker.SnmpGetModelname();
-                        intf.ModelName = sModelNbr;
+                        device.ModelName = sModelNbr;
                         logger.Debug(" Model Name " + sModelNbr);
 
                         sBasemodelName = invoker.SnmpGetBaseModelname();
-                        intf.BaseModelName = sBasemodelName;
+                        device.BaseModelName = sBasemodelName;
                         logger.Debug(" Base Model Name " + sBasemodelName);
 
                         sHostname = invoker.SnmpGetHostname();
-                        intf.Hostname = sHostname;
+                        device.Hostname = sHostname;
                         logger.Debug(" Hostname " + sHostname);
 
-                        intf.IPAddress = sIP;
+                        device.IPAddress = sIP;
                         logger.Debug("MainList: UpdateRowDataThread connect");
                     }
                 }
@@ -1285,17 +1281,17 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 // only ever swap whole entries.
                 loaderSyncObject.Enter();
                 SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did =
-                    (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)this.hashDevices[intf.PhysicalAddress];
+                    (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)this.hashDevices[device.PhysicalAddress];
                 // The hash holds a clone, not the object this thread worked on. A device deleted
                 // meanwhile is not put back.
-                did = (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)intf.Clone();
-                if (this.hashDevices.ContainsKey(intf.PhysicalAddress))
-                    this.hashDevices[intf.PhysicalAddress] = did;
+                did = (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)device.Clone();
+                if (this.hashDevices.ContainsKey(device.PhysicalAddress))
+                    this.hashDevices[device.PhysicalAddress] = did;
                 loaderSyncObject.Exit();
 
                 // Called after Exit, because UpdateDeviceGridRow takes loaderSyncObject itself on
                 // the UI thread.
-                this.UpdateDeviceGridRow(intf);
+                this.UpdateDeviceGridRow(device);
                 logger.Debug("MainList: UpdateRowDataThread Finish");
             }
         }
@@ -1306,7 +1302,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
         /// LoadDataFile because LoadDataFile uses them to derive support types. hashDevices is
         /// cleared first because LoadDataFile adds with Hashtable.Add.
         /// </summary>
-        private void Form2_Load(object sender, EventArgs e)
+        private void MainList_Load(object sender, EventArgs e)
         {
             logger.Debug("MainList: Form2_Load Called...");
             try
@@ -1365,7 +1361,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     try
                     {
                         // Cell 6 is the Key column, which holds the MAC address.
-                        string sKey = dgvr.Cells[6].Value.ToString();
+                        string sKey = dgvr.Cells[Key.Index].Value.ToString();
                         this.hashDevices.Remove(sKey);
                         DeviceData.ValueObject.DeviceSettingsValue dsetValue = new SELLELOR.Data.DeviceInfoData.ValueObject.DeviceSettingsValue();
                         dsetValue.MacAddress = sKey;
@@ -1422,7 +1418,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 try
                 {
                     SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData did =
-                        (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)this.hashDevices[dgvr.Cells[6].Value.ToString()];
+                        (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)this.hashDevices[dgvr.Cells[Key.Index].Value.ToString()];
 
                     SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData didDest =
                       (SELLELOR.Applications.MainDialog.Application.model.DeviceInfoData)did.Clone();
@@ -1489,7 +1485,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 DataGridViewSelectedRowCollection rows = this.deviceList.SelectedRows;
                 if (rows.Count == 1)
                 {
-                    switch (rows[0].Cells[7].Value.ToString())
+                    switch (rows[0].Cells[SupportType.Index].Value.ToString())
                     {
                         case MainList.NONE:
                            toolStripButtonWorkflow.Enabled = false;
@@ -1505,7 +1501,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     
                     DataGridViewRow row = this.deviceList.CurrentRow;
                     int index = row.Index;
-                    deviceList[0, index].Value = true;
+                    deviceList[Selection.Index, index].Value = true;
                 }
                 //If more than one device is selected disable Fire Panel button
                 if (this.deviceList.SelectedRows.Count != 1)
@@ -1517,7 +1513,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
 
                     foreach (DataGridViewRow gridRow in this.deviceList.SelectedRows)
                     {
-                        if (gridRow.Cells[7].Value.ToString().Equals(NONE))
+                        if (gridRow.Cells[SupportType.Index].Value.ToString().Equals(NONE))
                             bUnSupportedSelected = true;
                     }
 
@@ -1544,10 +1540,10 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 // row is selected.
                 for (int j = 0; j < this.deviceList.RowCount; j++)
                 {
-                    if (deviceList[0, j].Selected)
-                        deviceList[0, j].Value = true;
+                    if (deviceList[Selection.Index, j].Selected)
+                        deviceList[Selection.Index, j].Value = true;
                     else
-                        deviceList[0, j].Value = false;
+                        deviceList[Selection.Index, j].Value = false;
 
                 }
 
@@ -1653,8 +1649,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             try
             {
                 string path =  System.AppDomain.CurrentDomain.BaseDirectory + resmgr.GetString("help_path");
-                Form dummyDlg = helpForm;
-                Help.ShowHelp(dummyDlg, path, HelpNavigator.Topic, "72105.html");
+                Help.ShowHelp(helpForm, path, HelpNavigator.Topic, "72105.html");
             }
             catch (Exception ex)
             {
@@ -1806,7 +1801,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
         }
 
         /// <summary>
-        /// On OK the list is rebuilt from the store in the same order as Form2_Load: supported
+        /// On OK the list is rebuilt from the store in the same order as MainList_Load: supported
         /// models, clear, load, merge into the grid.
         /// </summary>
         private void toolStripButtonDeviceLogin_Click(object sender, EventArgs e)
@@ -1865,10 +1860,9 @@ namespace SELLELOR.Applications.MainDialog.GUI
         private void toolStripButtonImportExport_Click(object sender, EventArgs e)
         {
             m_TargetDevice.Clear();
-            DeviceData.ValueObject.DeviceSettingsValue dsvtr = new DeviceData.ValueObject.DeviceSettingsValue();
             List<DeviceData.ValueObject.DeviceSettingsValue> dsset;
-            DeviceData.DeviceInfoData datasvtr = new DeviceData.DeviceInfoData();
-            dsset = datasvtr.GetDeviceInfoList();
+            DeviceData.DeviceInfoData dataStore = new DeviceData.DeviceInfoData();
+            dsset = dataStore.GetDeviceInfoList();
             if (dsset != null)
             {
                 string sIP = string.Empty;
@@ -1878,11 +1872,11 @@ namespace SELLELOR.Applications.MainDialog.GUI
                     {
                         sIP = deviceList[3, i].Value.ToString();
 
-                        foreach (DeviceData.ValueObject.DeviceSettingsValue dsvtrTemp in dsset)
+                        foreach (DeviceData.ValueObject.DeviceSettingsValue dsv in dsset)
                         {
-                            if (dsvtrTemp.IPAddress == sIP)
+                            if (dsv.IPAddress == sIP)
                             {
-                                m_TargetDevice.Add(dsvtrTemp);
+                                m_TargetDevice.Add(dsv);
                                 break;
                             }
                         }
@@ -1916,7 +1910,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
                 this.hashDevices = wiz.DeviceListPage.HashDevices;
                 deviceDataSet = wiz.DeviceListPage.getDataset();
 
-                this.Form2_Load(sender, e);
+                this.MainList_Load(sender, e);
             }
 
             // Restore scrollbars in both directions
@@ -1957,7 +1951,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
         {
             // e.RowIndex is the displayed row position, so after sorting the numbers still run 1,
             // 2, 3 from the top, whichever device is in each row.
-            if (e.ColumnIndex == 1) // Column Index
+            if (e.ColumnIndex == DeviceNumber.Index) // Column Index
                 e.Value = e.RowIndex + 1;
         }
 
@@ -1965,7 +1959,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
         private void show_chkBox()
         {
             // Row index -1 gives the header cell of column 0, the Selection checkbox column.
-            Rectangle rect = deviceList.GetCellDisplayRectangle(0, -1, true);
+            Rectangle rect = deviceList.GetCellDisplayRectangle(Selection.Index, -1, true);
             // place the checkbox inside the header cell
             rect.Y = 3;
             // For example, a header cell at X 0 and width 40 puts the box at X 10, then 12 after
@@ -2012,7 +2006,7 @@ namespace SELLELOR.Applications.MainDialog.GUI
             for (int i = 0; i < this.deviceList.RowCount; i++)
             {
                 // Each row check's is set to header check box value.  
-                this.deviceList.Rows[i].Cells[0].Value = checkboxHeader.Checked;
+                this.deviceList.Rows[i].Cells[Selection.Index].Value = checkboxHeader.Checked;
 
                 if (checkboxHeader.Checked == false)
                     this.deviceList.Rows[i].Selected = false;
