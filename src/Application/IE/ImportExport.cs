@@ -469,14 +469,14 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
         /// </summary>
         private void checkSourceDevice()
         {
-            List<DeviceSettingsValue> lstWorkflowSettingsValue;
+            List<DeviceSettingsValue> lstDeviceSettingsValue;
 
             DeviceInfoData deviceInfoData = new DeviceInfoData();
-            lstWorkflowSettingsValue = deviceInfoData.GetDeviceInfoList();
+            lstDeviceSettingsValue = deviceInfoData.GetDeviceInfoList();
 
-            if (lstWorkflowSettingsValue != null)
+            if (lstDeviceSettingsValue != null)
             {
-                foreach (DeviceSettingsValue value in lstWorkflowSettingsValue)
+                foreach (DeviceSettingsValue value in lstDeviceSettingsValue)
                 {
                     if (value.IPAddress == deviceList[3, deviceList.CurrentCell.RowIndex].Value.ToString())
                     {
@@ -754,7 +754,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
 
         //send the data to target machine one by one
         private void setToTargetDevice(SELLELOR.Data.DeviceInfoData.ValueObject.DeviceSettingsValue m_TargetDeviceValue,
-           DataConverter m_converter, FrontPanelTemplateDlg TargetFrontPanel, int counter, BackgroundWorker worker)
+           DataConverter converter, FrontPanelTemplateDlg TargetFrontPanel, int counter, BackgroundWorker worker)
         {
             try
             {
@@ -769,9 +769,9 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                     TargetFrontPanel.deleteAllWorkflow();
                 }
 
-                m_converter.GenerateDataforSet();
+                converter.GenerateDataforSet();
 
-                lstWorkflowSettingsValueSource = m_converter.lstWorkflowSettingsValue;
+                lstWorkflowSettingsValueSource = converter.lstWorkflowSettingsValue;
 
                 foreach (WorkflowSettingsValue data in lstWorkflowSettingsValueSource)
                 {
@@ -780,9 +780,9 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                     if (error <= 0)
                     {
                         allSent = false;
-                        SupportModels NumberExceed = new SupportModels(m_TargetDeviceValue.BaseModelName);
+                        SupportModels targetModel = new SupportModels(m_TargetDeviceValue.BaseModelName);
 
-                        if (TargetFrontPanel.getDataCountOnDevice() == NumberExceed.Workflow_Max ||
+                        if (TargetFrontPanel.getDataCountOnDevice() == targetModel.Workflow_Max ||
                             error == -2)
                         {
                             worker.ReportProgress(counter, ErrorCode.eExceedWorkflow);
@@ -836,11 +836,10 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
             panel_SelectFile.Visible = panel_Confirm.Visible 
                 = panel_SelectMethod.Visible = panel_Summary.Visible = false;
 
-            DataGridViewRow driver = deviceList.CurrentRow;
-            if (driver != null)
+            DataGridViewRow currentRow = deviceList.CurrentRow;
+            if (currentRow != null)
             {
-                int index = driver.Index;
-                deviceList[0, index].Value = true;
+                deviceList[0, currentRow.Index].Value = true;
             }
 
             btnNext.Text = resmgr.GetString("IDS_NEXT_ARROW");
