@@ -675,7 +675,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
 
         public int getTargetDeviceAuth(DeviceSettingsValue m_deviceSettingsValue)
         {
-            int error = 0;
+            int error = ErrorCode.eSuccess;
             try
             {
                 logger.Debug("ImportExport : getTargetDeviceAuth(): was called...");
@@ -692,17 +692,17 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                 if (TargetFrontPanel.LockedOutError == true)
                 {
                     logger.Debug("ImportExport : getTargetDeviceAuth():  Locked out error");
-                    return -7;
+                    return ErrorCode.ePasswordLockError;
                 }
                 if (TargetFrontPanel.PasswordPolicyError == true)
                 {
                     logger.Debug("ImportExport : getTargetDeviceAuth():  Password policy error");
-                    return -8;
+                    return ErrorCode.ePasswordPolicyError;
                 }
                 if (TargetFrontPanel.PasswordExpiredError == true)
                 {
                     logger.Debug("ImportExport : getTargetDeviceAuth():  Password expired error");
-                    return -9;
+                    return ErrorCode.ePasswordExpiredError;
                 }
                 if (TargetFrontPanel.AuthError == true)
                 {
@@ -713,7 +713,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                 if (m_deviceSettingsValue.SupportType == DeviceSettingsValue.SUPPORT_TYPE.NotInstalled)
                 {
                     logger.Debug("ImportExport : getTargetDeviceAuth():  HyPAS Not Installed");
-                    return -3;
+                    return ErrorCode.eNotInstalled;
                 }
 
                 if (m_deviceSettingsValue.SupportType == DeviceSettingsValue.SUPPORT_TYPE.SheetExtension)
@@ -723,7 +723,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                         if (TargetFrontPanel.AccessLevelSetting == AccessLevel.User)
                         {
                             logger.Debug("ImportExport : getTargetDeviceAuth(): Authentication Error");
-                            return -4;
+                            return ErrorCode.eAuthError;
                         }
                     }
                     else
@@ -1681,7 +1681,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                     //取得したターゲットデバイスの認証情報からデバイス情報を更新して取得
                     ConnectResult = getTargetDeviceAuth(value);
                     logger.Info("ImportExportDlg : getTargetDeviceAuth() called " + i.ToString());
-                    if (ConnectResult == 0)
+                    if (ConnectResult == ErrorCode.eSuccess)
                         setToTargetDevice(m_TargetDevice[i], m_converter[i], TargetFrontPanels[i], i, worker);
                     else
                         worker.ReportProgress(i, ConnectResult);
