@@ -558,31 +558,27 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
             try
             {
                 lstWorkflowSettingsValueSource.Clear();
-                WorkflowSettingsValue.AccessPermission accessPermission;
 
                 for (int i = 0; i < lstWorkflowSettingsValue.Count; i++)
                 {
-                    String AccessPermission = null;
+                    String accessPermission = null;
 
-                    accessPermission = lstWorkflowSettingsValue[i].AccessPermissionData;
-
-                    switch (accessPermission)
+                    switch (lstWorkflowSettingsValue[i].AccessPermissionData)
                     {
                         case WorkflowSettingsValue.AccessPermission.PASSWORD:
-                            AccessPermission = "PASSWORD";
+                            accessPermission = "PASSWORD";
                             break;
 
                         case WorkflowSettingsValue.AccessPermission.FREE:
-                            AccessPermission = "FREE";
+                            accessPermission = "FREE";
                             break;
 
                         default:
-                            AccessPermission = "OTHER";
+                            accessPermission = "OTHER";
                             break;
                     }
 
-                    WorkflowSettingsValue TempsettingsValue = new WorkflowSettingsValue();
-                    TempsettingsValue = lstWorkflowSettingsValue[i];
+                    WorkflowSettingsValue TempsettingsValue = lstWorkflowSettingsValue[i];
 
                     if (lstWorkflowSettingsValue[i].SharePassword == null)
                         lstWorkflowSettingsValue[i].SharePassword = string.Empty;
@@ -593,7 +589,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                         if (FrontPanel.getWorkFlowDitailData(
                             lstWorkflowSettingsValue[i].WorkflowNumber,
                             lstWorkflowSettingsValue[i].SharePassword,
-                            AccessPermission, true, ref TempsettingsValue) != true)
+                            accessPermission, true, ref TempsettingsValue) != true)
                         {
                             logger.Error("ImportExportDlg : getWorkflowDetailData_from_Device(): getWorkFlowDetailData()");
                             return false;
@@ -682,10 +678,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
 
                 FrontPanelTemplateDlg TargetFrontPanel = new FrontPanelTemplateDlg(m_deviceSettingsValue, null);
 
-                SELLELOR.Data.DeviceInfoData.ValueObject.DeviceSettingsValue.SUPPORT_TYPE supportType;
-                supportType = TargetFrontPanel.checkHyPasSupport(m_deviceSettingsValue);
-
-                m_deviceSettingsValue.SupportType = supportType;
+                m_deviceSettingsValue.SupportType = TargetFrontPanel.checkHyPasSupport(m_deviceSettingsValue);
 
                 TargetFrontPanel.checkAuthentication();
 
@@ -1367,7 +1360,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                 // Check if the root is valid and starts with backslash
                 if (root.StartsWith("\\")) return false;
 
-                string filePath = Path.GetFullPath(path);
+                Path.GetFullPath(path);
             }
             catch
             {
@@ -1462,9 +1455,8 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                         //workflow
                         writer.WriteStartElement(Workflow_settingsElement);
 
-                        foreach (var workflow in item.WorkFlowList)
+                        foreach (var flow in item.WorkFlowList)
                         {
-                            var flow = workflow;
                             writer.WriteStartElement(Select_item_propertyElement);
                             writer.WriteElementString(Index_item_typeElement, flow.indexCategory.ToString());
                             writer.WriteElementString(Index_item_nameElement, flow.sItemName);
@@ -1579,9 +1571,7 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                     string path = AppDomain.CurrentDomain.BaseDirectory
                        + resmgr.GetString("help_path");
 
-                    Form form = helpForm;
-
-                    Help.ShowHelp(form, path, HelpNavigator.Topic, "108164.html");
+                    Help.ShowHelp(helpForm, path, HelpNavigator.Topic, "108164.html");
                 }
                 else
                 {
@@ -1590,27 +1580,21 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
                         string path = AppDomain.CurrentDomain.BaseDirectory
                             + resmgr.GetString("help_path");
 
-                        Form form = helpForm;
-
-                        Help.ShowHelp(form, path, HelpNavigator.Topic, "108193.html");
+                        Help.ShowHelp(helpForm, path, HelpNavigator.Topic, "108193.html");
                     }
                     else if (radioButton_fromfile.Checked == true)
                     {
                         string path = AppDomain.CurrentDomain.BaseDirectory
                             + resmgr.GetString("help_path");
 
-                        Form form = helpForm;
-
-                        Help.ShowHelp(form, path, HelpNavigator.Topic, "108251.html");
+                        Help.ShowHelp(helpForm, path, HelpNavigator.Topic, "108251.html");
                     }
                     else if (radioButton_ToFile.Checked == true)
                     {
                         string path = AppDomain.CurrentDomain.BaseDirectory
                             + resmgr.GetString("help_path");
 
-                        Form form = helpForm;
-
-                        Help.ShowHelp(form, path, HelpNavigator.Topic, "108309.html");
+                        Help.ShowHelp(helpForm, path, HelpNavigator.Topic, "108309.html");
                     }
                 }
             }
@@ -1675,11 +1659,10 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
 
                 if (m_TargetDevice != null)
                 {
-                    DeviceSettingsValue value = m_TargetDevice[i];
                     int ConnectResult = 0;
 
                     //取得したターゲットデバイスの認証情報からデバイス情報を更新して取得
-                    ConnectResult = getTargetDeviceAuth(value);
+                    ConnectResult = getTargetDeviceAuth(m_TargetDevice[i]);
                     logger.Info("ImportExportDlg : getTargetDeviceAuth() called " + i.ToString());
                     if (ConnectResult == ErrorCode.eSuccess)
                         setToTargetDevice(m_TargetDevice[i], m_converter[i], TargetFrontPanels[i], i, worker);
