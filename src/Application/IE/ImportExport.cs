@@ -1081,12 +1081,12 @@ namespace SELLELOR.Applications.MainDialog.Application.IE
 
                             case Workflow_nameElement:
                                 if (xmlr.Read() && !xmlr.Value.Contains("\n"))
-                                    setting.WorkflowName = xmlr.Value.ToString();
+                                    setting.WorkflowName = xmlr.Value;
                                 break;
 
                             case Owner_nameElement:
                                 if (xmlr.Read() && !xmlr.Value.Contains("\n"))
-                                    setting.OwnerName = xmlr.Value.ToString();
+                                    setting.OwnerName = xmlr.Value;
                                 break;
 
                             case Published_settingElement:
