@@ -30,7 +30,7 @@ namespace SELLELOR.Applications.MainDialog.Application.model
         /// </summary>
         private string supportType = "None";
 
-        private bool bUserSnmpV3;
+        private bool bUseSnmpV3;
         private string sSnmpV3Username;
         private string sSnmpV3Password;
         private string sSnmpV3PrivacyPassword;
@@ -66,7 +66,7 @@ namespace SELLELOR.Applications.MainDialog.Application.model
             this.sPhysicalAddress = "";
             this.sSerialNumber = "";
             this.nNumberOfApps = 0;
-            this.bUserSnmpV3 = false;
+            this.bUseSnmpV3 = false;
             this.sSnmpV3Username = "";
             this.sSnmpV3Password = "";
             this.sSnmpV3PrivacyPassword = "";
@@ -104,7 +104,7 @@ namespace SELLELOR.Applications.MainDialog.Application.model
             this.sPhysicalAddress = "";
             this.sSerialNumber = "";
             this.nNumberOfApps = 0;
-            this.bUserSnmpV3 = false;
+            this.bUseSnmpV3 = false;
             this.sSnmpV3Username = "";
             this.sSnmpV3Password = "";
             this.sSnmpV3PrivacyPassword = "";
@@ -201,8 +201,8 @@ namespace SELLELOR.Applications.MainDialog.Application.model
         }
         public bool UseSnmpV3
         {
-            get { return this.bUserSnmpV3; }
-            set { this.bUserSnmpV3 = value; }
+            get { return this.bUseSnmpV3; }
+            set { this.bUseSnmpV3 = value; }
         }
 
         public string V3Username
