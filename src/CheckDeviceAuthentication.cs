@@ -71,7 +71,7 @@ namespace SELLELOR.Applications.MainDialog
             else
             {
                 snmp = GetGlobalSNMPParams(did.IPAddress);
-                v1snmp = !Convert.ToBoolean(wsl.UseSnmpV3);
+                v1snmp = !wsl.UseSnmpV3;
                 username = wsl.UserAccountUsername;
                 password = wsl.UserAccountPassword;
             }
@@ -229,10 +229,10 @@ namespace SELLELOR.Applications.MainDialog
                 snmp.WriteCommunity = data.WriteCommunity;
             }
             snmp.Port = 161;
-            snmp.Retry = Convert.ToInt32(data.SnmpRetries);
+            snmp.Retry = data.SnmpRetries;
             // The timeout setting is in seconds and SnmpParams takes milliseconds, e.g. 5 becomes
             // 5000.
-            snmp.Timeout = (Convert.ToInt32(data.SnmpTimeout) * 1000);
+            snmp.Timeout = (data.SnmpTimeout * 1000);
             // 65535 is the largest length a UDP datagram can declare, so no reply is cut short.
             snmp.ReceiveBufferSize = 65535;
 
@@ -240,15 +240,14 @@ namespace SELLELOR.Applications.MainDialog
         }
 
         /// <summary>
-        /// Mirrors GetLocalSNMPParams but reads the workspace settings, where flags are stored as
-        /// values that need conversion. Keep the two in step.
+        /// Mirrors GetLocalSNMPParams but reads the workspace settings. Keep the two in step.
         /// </summary>
         private SnmpParams GetGlobalSNMPParams(string sIpAddress)
         {
             SnmpParams snmp = new SnmpParams(sIpAddress);
 
             bool v3snmp = false;
-            if (Convert.ToBoolean(wsl.UseSnmpV3))
+            if (wsl.UseSnmpV3)
             {
                 v3snmp = true;
             }
@@ -258,10 +257,10 @@ namespace SELLELOR.Applications.MainDialog
                 snmp.Protocol = SnmpParams.ProtocolVersion.V3;
                 snmp.Level = SnmpParams.SecLevel.NOAUTH;
 
-                if (Convert.ToBoolean(wsl.V3Authentication) && !Convert.ToBoolean(wsl.V3Privacy))
+                if (wsl.V3Authentication && !wsl.V3Privacy)
                     snmp.Level = SnmpParams.SecLevel.AUTHNOPRIV;
 
-                if (Convert.ToBoolean(wsl.V3Authentication) && Convert.ToBoolean(wsl.V3Privacy))
+                if (wsl.V3Authentication && wsl.V3Privacy)
                     snmp.Level = SnmpParams.SecLevel.PRIV;
 
                 if (wsl.V3Encryption == "DES")
@@ -310,8 +309,8 @@ namespace SELLELOR.Applications.MainDialog
                 snmp.WriteCommunity = wsl.WriteCommunity;
             }
             snmp.Port = 161;
-            snmp.Retry = Convert.ToInt32(wsl.SnmpRetries);
-            snmp.Timeout = (Convert.ToInt32(wsl.SnmpTimeout) * 1000);
+            snmp.Retry = wsl.SnmpRetries;
+            snmp.Timeout = (wsl.SnmpTimeout * 1000);
             snmp.ReceiveBufferSize = 65535;
 
             return snmp;
