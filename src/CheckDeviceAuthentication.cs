@@ -93,16 +93,16 @@ namespace SELLELOR.Applications.MainDialog
 				{
 					SnmpTarget deviceTarget = new SnmpTarget(snmp.ToHashtable());
 
-					CheckDeviceLogin om = new CheckDeviceLogin(snmpAdp);
+					CheckDeviceLogin deviceLogin = new CheckDeviceLogin(snmpAdp);
 					// The state before login is recorded so the device is relocked only if this
 					// call unlocked it.
-					bool beforeUnlock = om.IsSecurityUnlocked(deviceTarget);
-					om.UnLockSecurity(deviceTarget, username, password);
-					bool afterUnlock = om.IsSecurityUnlocked(deviceTarget);
+					bool beforeUnlock = deviceLogin.IsSecurityUnlocked(deviceTarget);
+					deviceLogin.UnLockSecurity(deviceTarget, username, password);
+					bool afterUnlock = deviceLogin.IsSecurityUnlocked(deviceTarget);
 					// Only lock security if previously it was locked
 					if (!beforeUnlock & afterUnlock)
 					{
-						om.LockSecurity(deviceTarget);
+						deviceLogin.LockSecurity(deviceTarget);
 					}
 
 					// A device that was already unlocked reads as unlocked here whatever
@@ -130,13 +130,13 @@ namespace SELLELOR.Applications.MainDialog
 
                 if (deviceStatus)
                 {
-                    CheckDeviceLogin om = new CheckDeviceLogin(snmpAdp);
-                    bool beforeUnlock = om.IsSecurityUnlocked(deviceTarget);
-                    om.UnLockSecurity(deviceTarget, username, password);
-                    bool afterUnlock = om.IsSecurityUnlocked(deviceTarget);
+                    CheckDeviceLogin deviceLogin = new CheckDeviceLogin(snmpAdp);
+                    bool beforeUnlock = deviceLogin.IsSecurityUnlocked(deviceTarget);
+                    deviceLogin.UnLockSecurity(deviceTarget, username, password);
+                    bool afterUnlock = deviceLogin.IsSecurityUnlocked(deviceTarget);
                     if (!beforeUnlock & afterUnlock)
                     {
-                        om.LockSecurity(deviceTarget);
+                        deviceLogin.LockSecurity(deviceTarget);
                     }
 
                     if (!afterUnlock)
