@@ -107,10 +107,10 @@ namespace SELLELOR.Applications.MainDialog
             else
                 message = new byte[1+length_userName+1+length_passWord];
 
-            new byte[] {(byte)length_userName}.CopyTo(message, 0);
+            new byte[] {length_userName}.CopyTo(message, 0);
             userName.CopyTo(message, 1);
 
-            new byte[] {(byte)length_passWord}.CopyTo(message,
+            new byte[] {length_passWord}.CopyTo(message,
                 1 + length_userName);
             password.CopyTo(message, 1 + length_userName + 1);
 
