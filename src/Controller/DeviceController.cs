@@ -397,13 +397,11 @@ namespace SELLELOR.Applications.MainDialog.Controller
             sbyte nPrinterStatus = -1;
             SnmpTarget currentTarget = _target ?? new SnmpTarget(parameters.ToHashtable());
 
-            string targetOid = OID_DETECTED_ERROR_STATE;
-
             try
             {
                 // GetNext returns the first instance under this column, so the OID needs no index
                 // suffix.
-                SnmpData resData = snmpAdaptor.SendGetNext(currentTarget, targetOid);
+                SnmpData resData = snmpAdaptor.SendGetNext(currentTarget, OID_DETECTED_ERROR_STATE);
                 if (resData != null)
                 {
                     if (resData.OpStatus == SnmpWrapper.OperationStatus.Success)
@@ -423,8 +421,7 @@ namespace SELLELOR.Applications.MainDialog.Controller
                     }
                 }
 
-                targetOid = OID_PRINTER_STATUS;
-                resData = snmpAdaptor.SendGetNext(currentTarget, targetOid);
+                resData = snmpAdaptor.SendGetNext(currentTarget, OID_PRINTER_STATUS);
 
                 if (resData != null)
                 {
