@@ -330,12 +330,12 @@ namespace SELLELOR.Applications.MainDialog
 						{
 							// An empty target is saved as an element with no text and reads back
 							// as "".
-							string z = n.InnerText;
+							string target = n.InnerText;
 							// Targets are matched by exact string, so loading twice into this
 							// shared instance never duplicates an address.
-							if (!alTargets.Contains(z))
+							if (!alTargets.Contains(target))
 							{
-								alTargets.Add(z);						
+								alTargets.Add(target);						
 							}
 						}
 							
